@@ -1,0 +1,17 @@
+namespace LorbeTor
+{
+    
+    
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
+    internal sealed partial class GeneralSettings : global::System.Configuration.ApplicationSettingsBase {
+        
+        private static GeneralSettings defaultInstance = ((GeneralSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new GeneralSettings())));
+        
+        public static GeneralSettings Default {
+            get {
+                return defaultInstance;
+            }
+        }
+    }
+}

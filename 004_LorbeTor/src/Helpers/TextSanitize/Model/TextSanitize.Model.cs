@@ -1,0 +1,12 @@
+namespace LorbeTor.Helpers.TextSanitize.Model
+{
+    /// <summary>
+    /// The values are separate bits, so they can be combined with bitwise OR.
+    /// </summary>
+    public enum TextSanitizeType
+    {
+        Standard = 1,
+        Cyrillic = 2,
+        Greek = 4
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Xml.Serialization;
+
+using System.ComponentModel.DataAnnotations;
+namespace LorbeTor.KSeF.FA3
+{
+
+    [GeneratedCode("XmlSchemaClassGenerator", "3.0.1215.0")]
+    [Serializable]
+    [DebuggerStepThrough]
+    [DesignerCategory("code")]
+    [XmlType(TypeName = "TIdentyfikatorOsobyNiefizycznej1", Namespace = "http://crd.gov.pl/xml/schematy/dziedzinowe/mf/2022/01/05/eD/DefinicjeTypy/")]
+    [Description("Podstawowy zestaw danych identyfikacyjnych o osobie niefizycznej - bez elementu Numer REGON")]
+    public class TIdentyfikatorOsobyNiefizycznej1
+    {
+
+        private string nipField;
+
+        private string pelnaNazwaField;
+
+        [XmlElement("NIP")]
+        [RegularExpression("[1-9]((\\d[1-9])|([1-9]\\d))\\d{7}")]
+        [Required(AllowEmptyStrings = true)]
+        [Description("Identyfikator podatkowy NIP")]
+        public string Nip
+        {
+            get
+            {
+                return this.nipField;
+            }
+            set
+            {
+                this.nipField = value;
+            }
+        }
+
+        [XmlElement("PelnaNazwa")]
+        [MinLength(1)]
+        [MaxLength(240)]
+        [Required(AllowEmptyStrings = false)]
+        [Description("Pełna nazwa")]
+        public string PelnaNazwa
+        {
+            get
+            {
+                return this.pelnaNazwaField;
+            }
+            set
+            {
+                this.pelnaNazwaField = value;
+            }
+        }
+    }
+}

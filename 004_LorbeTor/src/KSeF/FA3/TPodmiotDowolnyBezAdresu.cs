@@ -1,0 +1,50 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Xml.Serialization;
+
+using System.ComponentModel.DataAnnotations;
+namespace LorbeTor.KSeF.FA3
+{
+
+    [GeneratedCode("XmlSchemaClassGenerator", "3.0.1215.0")]
+    [Serializable]
+    [DebuggerStepThrough]
+    [DesignerCategory("code")]
+    [XmlType(TypeName = "TPodmiotDowolnyBezAdresu", Namespace = "http://crd.gov.pl/xml/schematy/dziedzinowe/mf/2022/01/05/eD/DefinicjeTypy/")]
+    [XmlInclude(typeof(TPodmiotDowolny))]
+    [XmlInclude(typeof(TPodmiotDowolny1))]
+    [Description("Skrócony zestaw danych o osobie fizycznej lub niefizycznej")]
+    public class TPodmiotDowolnyBezAdresu
+    {
+        private TIdentyfikatorOsobyFizycznej osobaFizycznaField;
+        private TIdentyfikatorOsobyNiefizycznej osobaNiefizycznaField;
+
+        [XmlElement("OsobaFizyczna")]
+        public TIdentyfikatorOsobyFizycznej OsobaFizyczna
+        {
+            get
+            {
+                return this.osobaFizycznaField;
+            }
+            set
+            {
+                this.osobaFizycznaField = value;
+            }
+        }
+
+        [XmlElement("OsobaNiefizyczna")]
+        public TIdentyfikatorOsobyNiefizycznej OsobaNiefizyczna
+        {
+            get
+            {
+                return this.osobaNiefizycznaField;
+            }
+            set
+            {
+                this.osobaNiefizycznaField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Forms;
+using SOLVONIX;
+using SOLVONIX.Extensions;
+using SubSync2.BLL.WCF;
+
+namespace SOLVONIX
+{
+    /// <summary>
+    /// Whether an order may be reimported: always, conditionally, or never.
+    /// </summary>
+    internal enum ReimportZamowienia
+    {
+        Tak, Warunkowy, Nie
+    }
+}

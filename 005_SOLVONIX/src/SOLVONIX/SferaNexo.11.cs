@@ -1,0 +1,508 @@
+using App.Resources2;
+using Broker;
+using Broker.BrokerTypes;
+using ConfigLoader;
+using InsERT.Moria.API;
+using InsERT.Moria.Asortymenty;
+using InsERT.Moria.Dokumenty.Logistyka;
+using InsERT.Moria.Kody;
+using InsERT.Moria.Magazyny;
+using InsERT.Moria.ModelDanych;
+using InsERT.Moria.Sfera;
+using InsERT.Moria.Sfera.UI;
+using InsERT.Mox.Core;
+using InsERT.Mox.NumeracjaDokumentow;
+using InsERT.Mox.ObiektyBiznesowe;
+using InsERT.Mox.ObiektyBiznesowe.AuditLogowania;
+using Nexo;
+using Nexo.DataProcessing;
+using Nexo.DataProcessing.ConnectionSettings;
+using Nexo.Operations;
+using NexoDllImport;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Dynamic;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Text;
+
+namespace SOLVONIX
+{
+    public partial class SferaNexo : Sfera
+    {
+        /// <summary>
+        /// Adds each order line to document bc, then handles discount lines (RabatLiniowy) after
+        /// all other lines. bd picks gross (true) or net (false) pricing. be is passed to assembly
+        /// orders.
+        /// </summary>
+        private void ImportPositions(Broker.BrokerTypes.Order ba, RegulaPodatkowa bb, IDokumentZPozycjami bc, bool bd, DateTime be)
+        {
+            decimal bf = 0M;
+
+            if (!ba.Positions.Any())
+            {
+                throw new Exception(StringTable.BCf());
+            }
+
+            foreach (var item2 in ba.Positions)
+            {
+                // Normalize is applied before anything else, so every later use of quantity sees
+                // the normalized value, including the kit sum further down, which reads earlier
+                // lines.
+                item2.quantity = item2.quantity.Normalize();
+                // Discount lines are skipped here and handled after all other lines, so they can
+                // be merged with kit differences and placed last.
+                if (item2.type == OrderPosition.PositionType.RabatLiniowy)
+                {
+                    continue;
+                }
+
+                // Shipping priced at zero or less can be left out entirely by a setting.
+                if (item2.type == OrderPosition.PositionType.Shipping && item2.Price.price_gross <= decimal.Zero && Settings.GetBool(StringTable.sr()))
+                {
+                    continue;
+                }
+
+                // When A returns true, no VAT rate is set and the line keeps the rate the document
+                // gives it. The country comes from the shipping address, or from the payment
+                // address when there is no shipping address.
+                StawkaVAT stawkaVAT = (A(bb, item2) ? null : PobierzStawkeVat(item2, bb, ba.CustomerShipping?.country_iso_code ?? ba.CustomerPayment.country_iso_code));
+                StawkaVat stawkaVat = (A(bb, item2) ? null : MapToVatRateModel(stawkaVAT));
+                PozycjaDokumentu pozycjaDokumentu = lazyHandle.Value.PodajObiektTypu<PozycjaDokumentu>();
+                bool flag = Settings.GetBool(StringTable.aeS());
+                // Shipping lines without a symbol always become free-text lines, whatever the
+                // setting says.
+                if ((item2.type == OrderPosition.PositionType.Shipping || item2.type == OrderPosition.PositionType.RabatLiniowy) && string.IsNullOrEmpty(item2.symbol))
+                {
+                    flag = true;
+                }
+
+                if (flag)
+                {
+                    if (Settings.GetBool(StringTable.aip()))
+                    {
+                        item2.name = item2.symbol + StringTable.ry() + item2.name;
+                    }
+
+                    // The name is cut to 255 characters and the notes to 4000.
+                    pozycjaDokumentu = bc.Pozycje.Dodaj(null, item2.name?.Truncate(255), item2.quantity, iJednostkiMiar.DaneDomyslne.Sztuka, Settings.GetInt(StringTable.aJi()), item2.notes?.Truncate(4000) ?? StringTable.TextItem21());
+                }
+                else
+                {
+                    var @object = new
+                    {
+                        symbol = item2.symbol
+                    };
+                    try
+                    {
+                        using (IAsortyment iAsortyment = FindItemByOrderPosition(item2, bc.Dokument.MagazynId ?? 0))
+                        {
+                            if (iAsortyment == null)
+                            {
+                                throw new SymbolTowaruNieZnalezionyException(string.Format(StringTable.BCG(), @object.symbol));
+                            }
+
+                            Asortyment wat = iAsortyment.Dane;
+                            decimal? num = null;
+                            if (wat.Rodzaj.CzyKomplet())
+                            {
+                                int num2 = GetProductIdBySymbol(@object.symbol, bc.Dokument.MagazynId ?? 0);
+                                if (AkcjaDlaKompletu(num2, sqlSrv) == Sfera.ObslugaKompletow.Zmontuj)
+                                {
+                                    // The assembly quantity is the sum over every order line with
+                                    // this symbol, not just this line. If that call returns more
+                                    // than zero, a second assembly order is created for this
+                                    // line's quantity alone.
+                                    decimal num3 = (from _ in ba.Positions
+                                                    where _.symbol == @object.symbol
+                                                    select _).Sum((Broker.BrokerTypes.OrderPosition c) => c.quantity);
+                                    decimal num4 = CreateAssemblyOrder(num2, num3, ba.stock_id, be);
+                                    if (num4 > 0M)
+                                    {
+                                        EventLog.Write(string.Format(StringTable.BCg(), @object.symbol, num2, num4), EventLog.EventType.Information);
+                                        CreateAssemblyOrder(num2, item2.quantity, ba.stock_id, be);
+                                    }
+                                }
+
+                                // A split kit adds no line of its own. Its price difference is
+                                // summed into bf and later moved onto a discount line.
+                                if (AkcjaDlaKompletu(num2, sqlSrv) == Sfera.ObslugaKompletow.Rozbij)
+                                {
+                                    EventLog.Write(string.Format(StringTable.BCH(), @object.symbol, num2, item2.quantity), EventLog.EventType.Information);
+                                    num = CalculateKitPriceDifference(num2, item2, bc, bd, stawkaVat);
+                                    EventLog.Write($"{StringTable.BCh()}{num}{StringTable.TextItem20()}", EventLog.EventType.Information);
+                                }
+                            }
+
+                            // num is only set for a split kit, so every other article is added
+                            // with its own unit of measure.
+                            if (!num.HasValue)
+                            {
+                                pozycjaDokumentu = bc.Pozycje.Dodaj(wat, item2.quantity, FindUnitOfMeasure(wat, item2.symbol));
+                            }
+                            else if (num.HasValue)
+                            {
+                                bf += num.Value;
+                            }
+
+                            // This writes the line's notes into the stored article's name and
+                            // saves the article. It then clears notes so they do not also become
+                            // the line description.
+                            if (Settings.GetBool(StringTable.aiN()) && item2.type == OrderPosition.PositionType.Produkt && !string.IsNullOrEmpty(item2.notes))
+                            {
+                                ((IObiektBiznesowy<Asortyment>)(object)iAsortyment).Dane.Nazwa = item2.notes.Truncate(255);
+                                item2.notes = null;
+                                ((IObiektBiznesowy<Asortyment>)(object)iAsortyment).Zapisz();
+                            }
+                        }
+                    }
+                    catch (Exception ex2)
+                    {
+                        // Fallbacks for a failing article lookup, tried in this order: a one-off
+                        // service, a newly created product (only for a symbol that was not found),
+                        // and a configured replacement symbol. Any other failure is wrapped and
+                        // rethrown, which stops the whole import.
+                        if (Settings.GetBool(StringTable.ail()) && ((ex2 is Sfera.ProblemZSymbolemTowaruException) || (ex2 is SymbolTowaruNieZnalezionyException)))
+                        {
+                            pozycjaDokumentu = bc.Pozycje.Dodaj(UtworzUslugeJednorazowa(item2, ba), item2.quantity);
+                        }
+                        else if (Settings.GetBool(StringTable.aIu()) && (ex2 is SymbolTowaruNieZnalezionyException))
+                        {
+                            EventLog.Write(StringTable.BCI() + item2.symbol + StringTable.BCi(), EventLog.EventType.Information);
+                            try
+                            {
+                                var productId = CreateProductFromPosition(item2, ba.CustomerPayment);
+                                // The newly created product is searched by Id across all articles.
+                                // First throws if it is missing, and that error is wrapped with
+                                // the original lookup message.
+                                Asortyment dane = ((IDane<Asortyment>)iAsortymenty.Dane).Wszystkie().First((Asortyment _) => _.Id == productId);
+                                pozycjaDokumentu = bc.Pozycje.Dodaj(dane, item2.quantity, dane.JednostkaSprzedazy);
+                            }
+                            catch (Exception ex4)
+                            {
+                                throw new Exception(StringTable.BCj() + ex2.Message, ex4);
+                            }
+                        }
+                        else if (!string.IsNullOrEmpty(Settings.GetString(StringTable.aJo())) && ((ex2 is Sfera.ProblemZSymbolemTowaruException) || (ex2 is SymbolTowaruNieZnalezionyException)))
+                        {
+                            EventLog.Write($"{StringTable.BCK()}{item2.symbol}{StringTable.BCk()}{Settings.GetString(StringTable.aJo())}{StringTable.TextItem20()}", EventLog.EventType.Information);
+                            using IAsortyment iAsortyment2 = FindItemBySymbol(Settings.GetString(StringTable.aJo()), bc.Dokument.MagazynId ?? 0);
+                            if (iAsortyment2 == null)
+                            {
+                                throw new SymbolTowaruNieZnalezionyException(string.Format(StringTable.BCG(), @object.symbol));
+                            }
+
+                            pozycjaDokumentu = bc.Pozycje.Dodaj(((IObiektBiznesowy<Asortyment>)(object)iAsortyment2).Dane, item2.quantity, ((IObiektBiznesowy<Asortyment>)(object)iAsortyment2).Dane.JednostkaSprzedazy);
+                        }
+                        else
+                        {
+                            throw new Exception(ExceptionHelpers.GetExceptionDetails(ex2), ex2);
+                        }
+                    }
+                }
+
+                if (stawkaVat != null)
+                {
+                    pozycjaDokumentu.StawkaVat = stawkaVat;
+                }
+
+                if (!Settings.GetBool(StringTable.aJg()))
+                {
+                    // A positive original price is written as the price before discount and the
+                    // current price as the price after, so the document shows the discount. When
+                    // ajR is on, only the price after discount is set.
+                    if (item2.OriginalPrice != null && (item2.OriginalPrice.price_net > 0M || item2.OriginalPrice.price_gross > 0M) && !Settings.GetBool(StringTable.CachedString5534()))
+                    {
+                        // The discount kind defaults to 1 and is only taken from settings when the
+                        // configured value is positive.
+                        int num5 = 1;
+                        if (Settings.GetInt(StringTable.aJB()) > 0)
+                        {
+                            num5 = Settings.GetInt(StringTable.aJB());
+                        }
+
+                        pozycjaDokumentu.Cena.RodzajRabatu = num5;
+                        if (bd)
+                        {
+                            if (!Settings.GetBool(StringTable.ajR()))
+                                pozycjaDokumentu.Cena.BruttoPrzedRabatem = item2.OriginalPrice.price_gross;
+                            pozycjaDokumentu.Cena.BruttoPoRabacie = item2.Price.price_gross;
+                        }
+                        else
+                        {
+                            if (!Settings.GetBool(StringTable.ajR()))
+                                pozycjaDokumentu.Cena.NettoPrzedRabatem = item2.OriginalPrice.price_net;
+                            pozycjaDokumentu.Cena.NettoPoRabacie = item2.Price.price_net;
+                        }
+                    }
+                    else
+                    {
+                        if (bd)
+                        {
+                            if (!Settings.GetBool(StringTable.ajR()))
+                                pozycjaDokumentu.Cena.BruttoPrzedRabatem = item2.Price.price_gross;
+                            pozycjaDokumentu.Cena.BruttoPoRabacie = item2.Price.price_gross;
+                        }
+                        else
+                        {
+                            if (!Settings.GetBool(StringTable.ajR()))
+                                pozycjaDokumentu.Cena.NettoPrzedRabatem = item2.Price.price_net;
+                            pozycjaDokumentu.Cena.NettoPoRabacie = item2.Price.price_net;
+                        }
+                    }
+                }
+
+                // This setting makes the price before discount equal to the price after, with a
+                // zero discount value, so any discount from above is removed from the line. It
+                // applies even when aJg skipped pricing.
+                if (Settings.GetBool(StringTable.CachedString5534()))
+                {
+                    pozycjaDokumentu.Cena.BruttoPrzedRabatem = pozycjaDokumentu.Cena.BruttoPoRabacie;
+                    pozycjaDokumentu.Cena.RodzajRabatu = 1;
+                    pozycjaDokumentu.Cena.RabatWartosc = 0M;
+                }
+
+                string opis = StringTable.TextItem21();
+                if (item2.notes != null)
+                {
+                    opis = item2.notes;
+                }
+
+                // An optional script hook may replace the line description. It receives the order
+                // line, the whole order and the current text.
+                if (RtExtensions.MethodExists(StringTable.BCL()))
+                {
+                    dynamic val = new ExpandoObject();
+                    val.position = item2;
+                    val.data = ba;
+                    val.opis = opis;
+                    opis = RtExtensions.InvokeMember<string>(StringTable.BCL(), val, opis);
+                }
+
+                pozycjaDokumentu.Opis = opis;
+                // An optional script hook returns extra field values for the new line. Nothing is
+                // set when it returns null or an empty dictionary.
+                if (pozycjaDokumentu != null && RtExtensions.MethodExists(StringTable.BCm()))
+                {
+                    dynamic val2 = new ExpandoObject();
+                    val2.data = ba;
+                    val2.document = item2;
+                    val2.position = pozycjaDokumentu;
+                    Dictionary<string, object> dictionary = RtExtensions.InvokeMember<Dictionary<string, object>>(StringTable.BCm(), val2, null);
+                    if (dictionary != null && dictionary.Any())
+                    {
+                        SetCustomFields(pozycjaDokumentu, dictionary);
+                    }
+                }
+            }
+
+            IEnumerable<OrderPosition> enumerable = from _ in ba.Positions
+                                                    where _.type == OrderPosition.PositionType.RabatLiniowy
+                                                    select _;
+            // A kit price difference with no discount line in the order gets a synthetic discount
+            // line of quantity 1 and zero price. Its VAT rate is taken from the first product
+            // line, or 23 when there is no product line or it has no rate.
+            if (!enumerable.Any() && bf != 0M)
+            {
+                enumerable = new OrderPosition[1]
+                {
+                    new OrderPosition
+                    {
+                        type = OrderPosition.PositionType.RabatLiniowy,
+                        symbol = Settings.GetPrefixValue(StringTable.aet()),
+                        quantity = decimal.One,
+                        name = StringTable.BCn(),
+                        Price = new Price
+                        {
+                            price_gross = 0m,
+                            price_net = 0m,
+                            vat_rate = ba.Positions.FirstOrDefault((OrderPosition _) => _.type == OrderPosition.PositionType.Produkt)?.Price?.vat_rate ?? 23m
+                        }
+                    }
+                };
+            }
+
+            // bf is added to the first discount line and the other price side is recalculated to 2
+            // places. For example, with bd true, a first discount line at -10.00 gross and bf of
+            // -5.00 becomes -15.00 gross, and the net is derived from that. This changes the
+            // order's own position object.
+            if (bf != 0M)
+            {
+                if (bd)
+                {
+                    enumerable.First().Price.price_gross += bf;
+                    enumerable.First().Price.FromGrossToNet(2);
+                }
+                else
+                {
+                    enumerable.First().Price.price_net += bf;
+                    enumerable.First().Price.FromNetToGross(2);
+                }
+            }
+
+            // When the setting aJg is on, discount lines are dropped entirely, and so is the
+            // last-line adjustment below.
+            if (!enumerable.Any() || Settings.GetBool(StringTable.aJg()))
+            {
+                return;
+            }
+
+            // The last line is taken by highest LP and found before any discount line is added, so
+            // it is the last product or shipping line, not a discount line. For a document type
+            // not listed here it stays null and no folding happens.
+            PozycjaDokumentu pozycjaDokumentu2 = null;
+            if (bc is IZamowienieOdKlienta zamowienieOdKlienta)
+            {
+                pozycjaDokumentu2 = zamowienieOdKlienta.Dane.Pozycje.OrderByDescending<PozycjaDokumentu, decimal>((PozycjaDokumentu c) => c.LP).FirstOrDefault();
+            }
+            else if (bc is IDokumentSprzedazy dokumentSprzedazy)
+            {
+                pozycjaDokumentu2 = dokumentSprzedazy.Dane.Pozycje.OrderByDescending<PozycjaDokumentu, decimal>((PozycjaDokumentu c) => c.LP).FirstOrDefault();
+            }
+            else if (bc is IWydanieZewnetrzne wydanieZewnetrzne)
+            {
+                pozycjaDokumentu2 = wydanieZewnetrzne.Dane.Pozycje.OrderByDescending<PozycjaDokumentu, decimal>((PozycjaDokumentu c) => c.LP).FirstOrDefault();
+            }
+
+            // In this mode discount lines are never added as lines of their own. Their whole sum,
+            // positive or negative, goes into the last line's value after discount, and the method
+            // then returns.
+            if (Settings.GetBool(StringTable.sR()))
+            {
+                if (pozycjaDokumentu2 != null)
+                {
+                    if (bd)
+                    {
+                        pozycjaDokumentu2.Wartosc.BruttoPoRabacie += enumerable.Sum((OrderPosition _) => _.Price.price_gross);
+                    }
+                    else
+                    {
+                        pozycjaDokumentu2.Wartosc.NettoPoRabacie += enumerable.Sum((OrderPosition _) => _.Price.price_net);
+                    }
+                }
+
+                return;
+            }
+
+            foreach (OrderPosition item3 in enumerable.Where((OrderPosition _) => _.type == OrderPosition.PositionType.RabatLiniowy))
+            {
+                item3.quantity = item3.quantity.Normalize();
+                StawkaVAT stawkaVAT2 = (A(bb, item3) ? null : PobierzStawkeVat(item3, bb, ba.CustomerShipping?.country_iso_code ?? ba.CustomerPayment.country_iso_code));
+                StawkaVat stawkaVat2 = (A(bb, item3) ? null : MapToVatRateModel(stawkaVAT2));
+                PozycjaDokumentu pozycjaDokumentu3 = lazyHandle.Value.PodajObiektTypu<PozycjaDokumentu>();
+                bool flag2 = Settings.GetBool(StringTable.aeS());
+                // A discount line without a symbol becomes a one-off service rather than a
+                // free-text line as in the main loop.
+                if (string.IsNullOrEmpty(item3.symbol))
+                {
+                    flag2 = true;
+                }
+
+                if (flag2)
+                {
+                    if (Settings.GetBool(StringTable.aip()))
+                    {
+                        item3.name = item3.symbol + StringTable.ry() + item3.name;
+                    }
+
+                    pozycjaDokumentu3 = bc.Pozycje.Dodaj(UtworzUslugeJednorazowa(item3, ba), item3.quantity);
+                }
+                else
+                {
+                    string text = item3.symbol;
+                    using IAsortyment iAsortyment3 = FindItemByOrderPosition(item3, bc.Dokument.MagazynId ?? 0);
+                    if (iAsortyment3 == null)
+                    {
+                        // Unlike the main loop, an unknown discount symbol has no fallback and
+                        // always throws.
+                        throw new Exception(string.Format(StringTable.BCG(), text));
+                    }
+
+                    Asortyment dane2 = ((IObiektBiznesowy<Asortyment>)(object)iAsortyment3).Dane;
+                    pozycjaDokumentu3 = bc.Pozycje.Dodaj(dane2, item3.quantity, FindUnitOfMeasure(dane2, item3.symbol));
+                }
+
+                if (stawkaVat2 != null)
+                {
+                    pozycjaDokumentu3.StawkaVat = stawkaVat2;
+                }
+
+                // Here the discount kind is always 1, and any non-null original price is used,
+                // even one of zero.
+                if (item3.OriginalPrice != null)
+                {
+                    pozycjaDokumentu3.Cena.RodzajRabatu = 1;
+                    if (bd)
+                    {
+                        if (!Settings.GetBool(StringTable.ajR()))
+                            pozycjaDokumentu3.Cena.BruttoPrzedRabatem = item3.OriginalPrice.price_gross;
+                        pozycjaDokumentu3.Cena.BruttoPoRabacie = item3.Price.price_gross;
+                    }
+                    else
+                    {
+                        if (!Settings.GetBool(StringTable.ajR()))
+                            pozycjaDokumentu3.Cena.NettoPrzedRabatem = item3.OriginalPrice.price_net;
+                        pozycjaDokumentu3.Cena.NettoPoRabacie = item3.Price.price_net;
+                    }
+                }
+                else
+                {
+                    if (bd)
+                    {
+                        if (!Settings.GetBool(StringTable.ajR()))
+                            pozycjaDokumentu3.Cena.BruttoPrzedRabatem = item3.Price.price_gross;
+                        pozycjaDokumentu3.Cena.BruttoPoRabacie = item3.Price.price_gross;
+                    }
+                    else
+                    {
+                        if (!Settings.GetBool(StringTable.ajR()))
+                            pozycjaDokumentu3.Cena.NettoPrzedRabatem = item3.Price.price_net;
+                        pozycjaDokumentu3.Cena.NettoPoRabacie = item3.Price.price_net;
+                    }
+                }
+
+                string opis2 = StringTable.TextItem21();
+                if (item3.notes != null)
+                {
+                    opis2 = item3.notes;
+                }
+
+                if (RtExtensions.MethodExists(StringTable.BCL()))
+                {
+                    dynamic val3 = new ExpandoObject();
+                    val3.position = item3;
+                    val3.data = ba;
+                    val3.opis = opis2;
+                    opis2 = RtExtensions.InvokeMember<string>(StringTable.BCL(), val3, opis2);
+                }
+
+                pozycjaDokumentu3.Opis = opis2;
+            }
+
+            if (!enumerable.Any((OrderPosition _) => _.type == OrderPosition.PositionType.RabatLiniowy))
+            {
+                return;
+            }
+
+            // Discount lines are added as lines of their own above, and their negative total is
+            // also added to the value of the last pre-existing line. Only lines with a negative
+            // gross price count here. With bd false the net amounts of those same lines are
+            // summed.
+            if (pozycjaDokumentu2 != null)
+            {
+                if (bd)
+                {
+                    PozycjaDokumentu pozycjaDokumentu4 = pozycjaDokumentu2;
+                    pozycjaDokumentu4.Wartosc.BruttoPoRabacie = pozycjaDokumentu4.Wartosc.BruttoPoRabacie + enumerable.Where((OrderPosition _) => _.Price.price_gross < 0m).Sum((OrderPosition _) => _.Price.price_gross);
+                }
+                else
+                {
+                    PozycjaDokumentu pozycjaDokumentu4 = pozycjaDokumentu2;
+                    pozycjaDokumentu4.Wartosc.NettoPoRabacie = pozycjaDokumentu4.Wartosc.NettoPoRabacie + enumerable.Where((OrderPosition _) => _.Price.price_gross < 0m).Sum((OrderPosition _) => _.Price.price_net);
+                }
+            }
+        }
+    }
+}
