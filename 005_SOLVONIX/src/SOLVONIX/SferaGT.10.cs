@@ -17,7 +17,6 @@ using SOLVONIX.helpers;
 using SOLVONIX.helpers.exceptions;
 using SOLVONIX.services.api;
 using Broker.BrokerTypes;
-using BrokerProxy;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 using LorbeTor;

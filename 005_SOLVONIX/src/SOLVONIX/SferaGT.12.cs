@@ -193,7 +193,7 @@ namespace SOLVONIX
             // Only shipment and percent-discount lines are checked again against the rate on the
             // line. Product lines keep the id found by symbol.
             if (Settings.GetBool("UzywajSymboluZTworzeniaSztucznegoIndeksu") &&
-                item.type is OrderPosition.PositionType.shipment or OrderPosition.PositionType.percentdiscount)
+                item.type is OrderPosition.PositionType.Shipping or OrderPosition.PositionType.RabatLiniowy)
             {
                 var row = sqlSrv.GetRow("SELECT TW_IdSubiekt, TW_Symbol, TW_Id, stp_StawkaProcentowa, s.st_StId " +
                                         "FROM vwTowar t LEFT JOIN tw_Stawka tws ON t.tw_id = tws.tws_IdTowar " +
@@ -377,7 +377,7 @@ namespace SOLVONIX
             // general replacement rate applies only to other lines, so one rule can set both
             // without conflict.
             if (regulaPodatkowa?.ZamienStawkeVATTransport != null &&
-                position.type is OrderPosition.PositionType.shipment)
+                position.type is OrderPosition.PositionType.Shipping)
             {
                 vatRate = FindOrCreateVatRate(regulaPodatkowa.ZamienStawkeVATTransport.id, null, kraj_vat, prefixes);
                 // The gross price is kept and the net price is recalculated to two decimals with
@@ -391,7 +391,7 @@ namespace SOLVONIX
                     position.OriginalPrice.FromGrossToNet(2);
                 }
             }
-            else if (regulaPodatkowa?.ZamienStawkeVAT != null && (position.type is not OrderPosition.PositionType.shipment))
+            else if (regulaPodatkowa?.ZamienStawkeVAT != null && (position.type is not OrderPosition.PositionType.Shipping))
             {
                 vatRate = FindOrCreateVatRate(regulaPodatkowa.ZamienStawkeVAT.id, null, kraj_vat, prefixes);
                 position.Price.vat_rate = vatRate.wartosc;

@@ -88,11 +88,11 @@ namespace SOLVONIX
                 {
                     // In Auto mode the proforma flag is inverted and then read as "issue an
                     // invoice". For example, proforma = false gives Invoice and proforma = true
-                    // gives CashMemo. The inverted value is not used after this point.
+                    // gives Receipt. The inverted value is not used after this point.
                     proforma = !proforma; //tu wystarczy zanegowac PO
-                    typDokumentu = proforma ? Order.DocType.Invoice : Order.DocType.CashMemo;
+                    typDokumentu = proforma ? Order.DocType.Invoice : Order.DocType.Receipt;
                 }
-                else typDokumentu = wykrywanieTypuDokumentu == WykrywanieTypuDokumentu.Faktura ? Order.DocType.Invoice : Order.DocType.CashMemo;
+                else typDokumentu = wykrywanieTypuDokumentu == WykrywanieTypuDokumentu.Faktura ? Order.DocType.Invoice : Order.DocType.Receipt;
 
                 //bez zewnetrznego numeru dokumentu zamiast faktury tworzymy paragon
                 if (Settings.GetBool(ConfigEnums.NumerDokObcy) && typDokumentu == Order.DocType.Invoice)
@@ -102,7 +102,7 @@ namespace SOLVONIX
 
                     if (String.IsNullOrWhiteSpace(fv_obce))
                     {
-                        typDokumentu = Order.DocType.CashMemo;
+                        typDokumentu = Order.DocType.Receipt;
                     }
                 }
             }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using InsERT;
 using Broker.BrokerTypes;
-using Broker.Log;
 using SubSync2.BLL;
 using SubSync2.BLL.Extensions;
 using SubSync2.BLL.Helpers;

@@ -101,7 +101,7 @@ WHERE dok_Id = {dok_id}
             foreach (OrderedDictionary row in positions)
             {
                 OrderPosition position = new OrderPosition();
-                position.type = OrderPosition.PositionType.PRODUCT;
+                position.type = OrderPosition.PositionType.Product;
                 position.symbol = SqlSrv.Coalesce<string>(row["tw_Symbol"], "");
                 position.name = SqlSrv.Coalesce<string>(row["tw_Nazwa"], "");
                 if (string.IsNullOrEmpty(position.name))
@@ -130,14 +130,14 @@ WHERE dok_Id = {dok_id}
                 position.Price.vat_rate = SqlSrv.Coalesce<decimal>(row["twp_StawkaVAT"], decimal.Zero);
                 result.Positions.Add(position);
             }
-            // Every position starts as PRODUCT. Only those returned here are retyped as SHIPPING,
+            // Every position starts as Product. Only those returned here are retyped as Shipping,
             // so this must run after all positions are built.
             var shipping = getShippingPosition(result.Positions);
             if (shipping != null && shipping.Any())
             {
                 foreach (OrderPosition position in shipping)
                 {
-                    position.type = OrderPosition.PositionType.SHIPPING;
+                    position.type = OrderPosition.PositionType.Shipping;
                 }
             }
             // handling custom result adjustment
@@ -238,7 +238,7 @@ ORDER BY dok_DataMod DESC
                 // or the order is an invoice for a company, or when the tax rule sets
                 // RejestrujWKSeF. Even then OznaczDoKSeF must agree. Otherwise the traditional
                 // invoice form is kept.
-                if (((dokument.Typ == 16 || dokument.Typ == 2) && (order == null || (order.DocumentType == Order.DocType.INVOICE && (order.CustomerPayment?.IsCompany() ?? false)))) || taxRule?.RejestrujWKSeF != null)
+                if (((dokument.Typ == 16 || dokument.Typ == 2) && (order == null || (order.DocumentType == Order.DocType.Invoice && (order.CustomerPayment?.IsCompany() ?? false)))) || taxRule?.RejestrujWKSeF != null)
                 {
                     if (OznaczDoKSeF(taxRule))
                     {
@@ -404,12 +404,12 @@ WHERE dok_DokumentId = {dokument_id}");
             shouldPrintAfterwards = false;
             switch (order.DocumentType)
             {
-                // AUTO is handled like a plain receipt, and only this path can ask for printing
+                // Auto is handled like a plain receipt, and only this path can ask for printing
                 // afterwards. Every other type leaves shouldPrintAfterwards false.
-                case Order.DocType.RECEIPT:
-                case Order.DocType.AUTO:
+                case Order.DocType.Receipt:
+                case Order.DocType.Auto:
                     return CreateSalesDocumentPa(SuDokumentyManager, out shouldPrintAfterwards);
-                case Order.DocType.RECEIPT_WITH_VAT_ID:
+                case Order.DocType.RECEIPT_NIP:
                     return CreateParagonForBuyer(order.CustomerPayment.vat_id, SuDokumentyManager);
                 default:
                     // Any type not listed above becomes a sales invoice, using the DodajFSzal

@@ -30,7 +30,7 @@ namespace SOLVONIX
             switch (paragonType)
             {
                 case Order.DocType.NONFISCAL:
-                case Order.DocType.RECEIPT:
+                case Order.DocType.Receipt:
                     documentKind = RodzajDokumentuRealizacyjnego.Paragon;
                     break;
                 case Order.DocType.RECEIPT_NIP:

@@ -1,6 +1,4 @@
 using System;
-using Broker.Types;
-using BrokerCel.Types;
 using InsERT;
 using InsERT.Moria.Algorytmy;
 using InsERT.Moria.Algorytmy.WyszukiwanieCech;

@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using Broker;
 using SubSync2.BLL;
 using System.Linq;
-using Broker.Stock;
-using BrokerProxy;
 using Broker.BrokerTypes;
 using InsERT;
 using Newtonsoft.Json;

@@ -1,5 +1,4 @@
 using System;
-using BrokerTypes;
 using NexoDllImport;
 
 namespace SOLVONIX

@@ -89,7 +89,7 @@ namespace SOLVONIX
                 {
                     return ZnajdzKonahenta_Dropshipping("Dane_Faktury_DropShipping_FS_KOR");
                 }
-                else if (order.DocumentType == Order.DocType.PA && !string.IsNullOrEmpty(Settings.GetString("Dane_Faktury_DropShipping_PA")))
+                else if (order.DocumentType == Order.DocType.Receipt && !string.IsNullOrEmpty(Settings.GetString("Dane_Faktury_DropShipping_PA")))
                 {
                     return ZnajdzKonahenta_Dropshipping("Dane_Faktury_DropShipping_PA");
                 }

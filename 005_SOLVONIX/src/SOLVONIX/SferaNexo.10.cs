@@ -1,5 +1,4 @@
 using Broker.BrokerTypes;
-using Broker.Helpers;
 using InsERT.Mox.ObiektyBiznesowe;
 using InsERT.Moria.ModelDanych;
 using InsERT.Moria.Slowniki;
@@ -23,7 +22,7 @@ namespace SOLVONIX
 			var krajeVat = (regulaPodatkowa?.KrajOdbiorcy ?? new string[0])
 				.Union(regulaPodatkowa?.KrajPlatnika ?? new string[0])
 				.Distinct();
-			if (regulaPodatkowa?.ZamienStawkeVATTransport != null && position.type == OrderPosition.PositionType.Transport)
+			if (regulaPodatkowa?.ZamienStawkeVATTransport != null && position.type == OrderPosition.PositionType.Shipping)
 			{
 				stawke = ResolveVatRate(regulaPodatkowa.ZamienStawkeVATTransport.id, null, kraj_vat, krajeVat);
 				position.Price.vat_rate = stawke.wartosc;
@@ -34,7 +33,7 @@ namespace SOLVONIX
 					position.OriginalPrice.FromGrossToNet();
 				}
 			}
-			else if (regulaPodatkowa?.ZamienStawkeVAT != null && position.type != OrderPosition.PositionType.Transport)
+			else if (regulaPodatkowa?.ZamienStawkeVAT != null && position.type != OrderPosition.PositionType.Shipping)
 			{
 				stawke = ResolveVatRate(regulaPodatkowa.ZamienStawkeVAT.id, null, kraj_vat, krajeVat);
 				position.Price.vat_rate = stawke.wartosc;

@@ -150,7 +150,7 @@ namespace SOLVONIX
                             // This writes the line's notes into the stored article's name and
                             // saves the article. It then clears notes so they do not also become
                             // the line description.
-                            if (Settings.GetBool(StringTable.aiN()) && item2.type == OrderPosition.PositionType.Produkt && !string.IsNullOrEmpty(item2.notes))
+                            if (Settings.GetBool(StringTable.aiN()) && item2.type == OrderPosition.PositionType.Product && !string.IsNullOrEmpty(item2.notes))
                             {
                                 ((IObiektBiznesowy<Asortyment>)(object)iAsortyment).Dane.Nazwa = item2.notes.Truncate(255);
                                 item2.notes = null;
@@ -318,7 +318,7 @@ namespace SOLVONIX
                         {
                             price_gross = 0m,
                             price_net = 0m,
-                            vat_rate = ba.Positions.FirstOrDefault((OrderPosition _) => _.type == OrderPosition.PositionType.Produkt)?.Price?.vat_rate ?? 23m
+                            vat_rate = ba.Positions.FirstOrDefault((OrderPosition _) => _.type == OrderPosition.PositionType.Product)?.Price?.vat_rate ?? 23m
                         }
                     }
                 };

@@ -196,7 +196,7 @@ public partial class SferaNexo : Sfera {
     {
         var pi = GetProductIdBySymbol( position.symbol, option ); 
 
-        if( Settings.GetBool( StringTable.Bcg() ) && ( position.type == Broker.BrokerTypes.OrderPosition.PositionType.Vat || position.type == Broker.BrokerTypes.OrderPosition.PositionType.Postage ) )
+        if( Settings.GetBool( StringTable.Bcg() ) && ( position.type == Broker.BrokerTypes.OrderPosition.PositionType.Vat || position.type == Broker.BrokerTypes.OrderPosition.PositionType.Shipping ) )
         {
             // vat_rate is a percentage and is divided by 100 for the query, so 23 becomes 0.23.
             var r = sqlSrv.GetRow( $"{StringTable.BcH()}{Guid.Empty}{StringTable.Bch()}{StringTable.BcI()}{StringTable.Bci()}{StringTable.BcJ()}{StringTable.Bcj()}{Helper.DecimalToString(position.Price.vat_rate / 100)}{StringTable.TextItem20()}{StringTable.BcK()}{pi}{StringTable.TextItem20()}{StringTable.Bck()}{Guid.Empty}{StringTable.BcL()}" );

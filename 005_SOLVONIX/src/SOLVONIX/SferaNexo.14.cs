@@ -22,7 +22,7 @@ using InsERT.Moria.ModelDanych;
 /// <summary>
 /// Wersja systemu SferaNexo od INSERT
 /// </summary>
-public partial class SferaNexo : InsERT.Moria.Sfera.Sfera
+public partial class SferaNexo : Sfera
 {
     /// <summary>
     /// Creates and saves a one-off service item for an order line and returns its saved data;

@@ -16,7 +16,6 @@ using Broker.BrokerTypes;
 using InsERT.Moria.Logistyka;
 using InsERT.Moria.PodmiotyGospodarcze;
 using App.Resources2;
-using PaymentStatus = Broker.BrokerTypes.PaymentStatus;
 using QuantityMethod = LorbeTor.QuantityMethod;
 
 public partial class SferaNexo : Sfera

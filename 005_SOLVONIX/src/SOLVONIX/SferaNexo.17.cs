@@ -40,7 +40,7 @@ namespace SOLVONIX
                     return ZnajdzKonahenta_Dropshipping(podmioty, Settings.GetString("Nexo.Kontrahenci.SymbolKontrahentaZKaraZakupu"));
                 }
                 // pobierz kontrahenta z symbolu
-                else if (order.DocumentType == Order.DocType.invoice_vat && !string.IsNullOrEmpty(Settings.GetString("Nexo.Kontrahenci.SymbolKontrahentaZKaraSprzedazy")))
+                else if (order.DocumentType == Order.DocType.Invoice && !string.IsNullOrEmpty(Settings.GetString("Nexo.Kontrahenci.SymbolKontrahentaZKaraSprzedazy")))
                 {
                     return ZnajdzKonahenta_Dropshipping(podmioty, Settings.GetString("Nexo.Kontrahenci.SymbolKontrahentaZKaraSprzedazy"));
                 }

@@ -18,7 +18,6 @@ using InsERT.Moria.ModelDanych;
 using InsERT.Moria.ModelDanych.Parametry;
 using InsERT.Moria.Zdjecia;
 using Newtonsoft.Json;
-using BrokerProxy;
 
 namespace SOLVONIX
 {

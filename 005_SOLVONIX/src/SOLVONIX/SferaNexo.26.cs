@@ -131,7 +131,7 @@ namespace SOLVONIX
             {
                 var position = new OrderPosition();
 
-                position.type  = OrderPosition.PositionType.ProductPosition;
+                position.type  = OrderPosition.PositionType.Product;
 
                 position.symbol = SqlSrv.Coalesce<string>(pos[StringTable.ProductCode()], StringTable.TextItem21());
                 position.name   = SqlSrv.Coalesce<string>(pos[StringTable.ProductName()], StringTable.TextItem21());
@@ -186,7 +186,7 @@ namespace SOLVONIX
             {
                 foreach (var orderPosition in deliveryCost)
                 {
-                    orderPosition.type = OrderPosition.PositionType.DeliveryCostPosition;
+                    orderPosition.type = OrderPosition.PositionType.Shipping;
                 };
             }
 

@@ -89,7 +89,7 @@ namespace SOLVONIX
         {
             switch (docType)
             {
-                case Order.DocType.Paragon:
+                case Order.DocType.Receipt:
                 case Order.DocType.Paragon_Imienny:
                     // The setting turns named receipts into the plain receipt setup; anonymous
                     // receipts always use the plain one.

@@ -34,7 +34,6 @@ using Newtonsoft.Json;
 using InsERT.Moria.KSeF.KSeF2.Models;
 using InsERT.Mox.DataAccess.EntityFramework;
 using Broker;
-using Broker.Service;
 
 namespace SOLVONIX
 {
@@ -334,7 +333,7 @@ namespace SOLVONIX
 
                 if ((typDokumentu.HasFlag(TypDokumentuZamowienia.FS_PA) || typDokumentu.HasFlag(TypDokumentuZamowienia.ZK_FS_PA))
                     && (ds?.Dane?.Symbol == dokSymbolPA || ds?.Dane?.Symbol == dokSymbolPAV2)
-                    && order.DocumentType == Order.DocType.PA)
+                    && order.DocumentType == Order.DocType.Receipt)
                 {
                     try
                     {

@@ -11,7 +11,6 @@ using InsERT.Moria.ModelDanych;
 using InsERT.Moria.Numeracja;
 using InsERT.Moria.PolaWlasne2;
 using InsERT.Moria.Sfera;
-using Broker.Helpers;
 using PEX;
 using TypKonfiguracjiPlatnosci = InsERT.Moria.ModelDanych.TypKonfiguracjiPlatnosci;
 
@@ -251,7 +250,7 @@ namespace SOLVONIX
             try
             {
                 // Obtain name of delivery
-                string sDelivery = order.Positions.Where(o => o.type == "shipment").FirstOrDefault()?.name;
+                string sDelivery = order.Positions.Where(o => o.type == Broker.BrokerTypes.OrderPosition.PositionType.Shipping).FirstOrDefault()?.name;
 
                 // In order.tracking_number we have number from courier (and before pipe we can have delivery method name)
 

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using Broker.BrokerTypes;
-using Broker.Base;
-using Broker.Utilities;
 using SOLVONIX;
 using SOLVONIX.Model;
 using App.Resources2;

@@ -339,9 +339,9 @@ namespace SOLVONIX
             PrzygotujBaze();
             // This is an optional extension hook. It is invoked only when a method under that name
             // is registered.
-            if (LorbeTor.RtExtensions.MethodExists(StringTable.CachedString5451()))
+            if (RtExtensions.MethodExists(StringTable.CachedString5451()))
             {
-                LorbeTor.RtExtensions.Invoke<bool>(StringTable.CachedString5451(), this, false);
+                RtExtensions.Invoke<bool>(StringTable.CachedString5451(), this, false);
             }
         }
 

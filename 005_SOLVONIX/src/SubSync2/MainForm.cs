@@ -222,7 +222,7 @@ namespace SubSync2
                     setImportedResult.Results = ordersToApproveNoLocalRelation.Select(Sfera.GetRelationCommandResult).ToList();
                     // The shop is told directly only when it stores the marker on the order, or on
                     // WooCommerce; in that case the broker's results replace the local ones.
-                    if (broker.GetOrderMarkerStorage() == OrderMarkerStorage.Order || Program.StorePlatform == BrokerProxy.StorePlatform.WooCommerce)
+                    if (broker.GetOrderMarkerStorage() == OrderMarkerStorage.Order || Program.StorePlatform == StorePlatform.WooCommerce)
                     {
                         setImportedResult = broker.SetOrdersAsImportedCommand(ordersToApproveNoLocalRelation);
                     }

@@ -84,10 +84,10 @@ namespace SOLVONIX.Helpers
             // shipping with different prices is charged once.
             if (aggregateShippingCosts)
             {
-                if (result.Where(d => d.type == Broker.BrokerTypes.OrderPosition.PositionType.ShippingCost).Count() > 1)
+                if (result.Where(d => d.type == Broker.BrokerTypes.OrderPosition.PositionType.Shipping).Count() > 1)
                 {
-                    var shipping = result.Where(d => d.type == Broker.BrokerTypes.OrderPosition.PositionType.ShippingCost).First();
-                    result.RemoveAll(d => d.type == Broker.BrokerTypes.OrderPosition.PositionType.ShippingCost);
+                    var shipping = result.Where(d => d.type == Broker.BrokerTypes.OrderPosition.PositionType.Shipping).First();
+                    result.RemoveAll(d => d.type == Broker.BrokerTypes.OrderPosition.PositionType.Shipping);
                     result.Add(shipping);
                 }
             }

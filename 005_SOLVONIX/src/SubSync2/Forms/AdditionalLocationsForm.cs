@@ -142,7 +142,7 @@ public class AdditionalLocationsForm : Form
                 + StringTable.GetString2626();
             // The dialog closes with OK only after the elevated launch call returns without
             // throwing. A failure is logged and shown, and the form stays open.
-            Helper.RunAsElevated(assemblyLocation, arguments, true, false);
+            LorbeTor.Helpers.ProcessStartHelper.RunAsElevated(assemblyLocation, arguments, true, false);
             DialogResult = DialogResult.OK;
             Close();
         }

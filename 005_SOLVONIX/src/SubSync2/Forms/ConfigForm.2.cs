@@ -16,6 +16,7 @@ using LorbeTor;
 using LorbeTor.Controls;
 using LorbeTor.Forms;
 using Broker;
+using Broker.BrokerTypes;
 
 namespace SubSync2.Forms
 {

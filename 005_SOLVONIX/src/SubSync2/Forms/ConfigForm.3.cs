@@ -5,6 +5,7 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Windows.Forms;
 using Broker;
+using Broker.BrokerTypes;
 using LorbeTor.Entities;
 using LorbeTor;
 using LorbeTor.Forms;

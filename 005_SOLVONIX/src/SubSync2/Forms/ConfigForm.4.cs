@@ -315,7 +315,7 @@ namespace SubSync2.Forms
                 }
 
                 string location = EventLog.GetAssemblyLocation();
-                Process process = Helper.RunAsElevated(location, StringTable.ArgumentPrefix() + Program.SpecialStartupArgs.InstallService.ToString(StringTable.EnumFormat()), true, false);
+                Process process = ProcessStartHelper.RunAsElevated(location, StringTable.ArgumentPrefix() + Program.SpecialStartupArgs.InstallService.ToString(StringTable.EnumFormat()), true, false);
                 process.WaitForExit();
 
                 if (process.ExitCode != 0)
@@ -353,7 +353,7 @@ namespace SubSync2.Forms
                 }
 
                 string location = EventLog.GetAssemblyLocation();
-                Process process = Helper.RunAsElevated(location, StringTable.ArgumentPrefix() + Program.SpecialStartupArgs.StartService.ToString(StringTable.EnumFormat()), true, false);
+                Process process = ProcessStartHelper.RunAsElevated(location, StringTable.ArgumentPrefix() + Program.SpecialStartupArgs.StartService.ToString(StringTable.EnumFormat()), true, false);
                 process.WaitForExit();
 
                 if (process.ExitCode != 0)
@@ -385,7 +385,7 @@ namespace SubSync2.Forms
             try
             {
                 string location = EventLog.GetAssemblyLocation();
-                Process process = Helper.RunAsElevated(location, StringTable.ArgumentPrefix() + Program.SpecialStartupArgs.StopService.ToString(StringTable.EnumFormat()), true, false);
+                Process process = ProcessStartHelper.RunAsElevated(location, StringTable.ArgumentPrefix() + Program.SpecialStartupArgs.StopService.ToString(StringTable.EnumFormat()), true, false);
                 process.WaitForExit();
 
                 if (process.ExitCode != 0)
@@ -418,7 +418,7 @@ namespace SubSync2.Forms
             try
             {
                 string stopLocation = EventLog.GetAssemblyLocation();
-                Process process = Helper.RunAsElevated(stopLocation, StringTable.ArgumentPrefix() + Program.SpecialStartupArgs.StopService.ToString(StringTable.EnumFormat()), true, false);
+                Process process = ProcessStartHelper.RunAsElevated(stopLocation, StringTable.ArgumentPrefix() + Program.SpecialStartupArgs.StopService.ToString(StringTable.EnumFormat()), true, false);
                 process.WaitForExit();
 
                 if (process.ExitCode != 0)
@@ -427,7 +427,7 @@ namespace SubSync2.Forms
                 }
 
                 string uninstallLocation = EventLog.GetAssemblyLocation();
-                process = Helper.RunAsElevated(uninstallLocation, StringTable.ArgumentPrefix() + Program.SpecialStartupArgs.UninstallService.ToString(StringTable.EnumFormat()), true, false);
+                process = ProcessStartHelper.RunAsElevated(uninstallLocation, StringTable.ArgumentPrefix() + Program.SpecialStartupArgs.UninstallService.ToString(StringTable.EnumFormat()), true, false);
                 process.WaitForExit();
 
                 if (process.ExitCode != 0)

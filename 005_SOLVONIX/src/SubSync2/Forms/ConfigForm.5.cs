@@ -19,7 +19,6 @@ using LorbeTor.Helpers.TextSanitize.Model;
 using LorbeTor.Helpers.EncodingFallback.Model;
 using svcCtrl = System.ServiceProcess.ServiceController;
 using static SOLVONIX.ConfigEnums;
-using Broker.BrokerTypes.Stage1;
 using App.Resources2;
 
 namespace SubSync2.Forms
@@ -679,7 +678,7 @@ namespace SubSync2.Forms
         {
             try
             {
-                Process elevation = Helper.RunAsElevated(StringTable.ElevatedToolPath(), StringTable.PatchBrokerParamsSostitute(), true, false);
+                Process elevation = ProcessStartHelper.RunAsElevated(StringTable.ElevatedToolPath(), StringTable.PatchBrokerParamsSostitute(), true, false);
             }
             catch
             {
@@ -691,7 +690,7 @@ namespace SubSync2.Forms
             try
             {
                 string help_img = SOLVONIX.EventLog.GetAssemblyLocation();
-                Process elevation = Helper.RunAsElevated(help_img,
+                Process elevation = ProcessStartHelper.RunAsElevated(help_img,
                     StringTable.PrefixForParameter() + Program.SpecialStartupArgs.BinariaNexo.ToString(StringTable.ForCurrencyExchangeRateSource()), true, false);
                 // This handler waits for the elevated copy to exit so its exit code can be
                 // checked. Any non-zero code is treated as failure, and the user can then choose

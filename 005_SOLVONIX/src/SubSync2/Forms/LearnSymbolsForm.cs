@@ -1,7 +1,6 @@
 using App.Resources2;
 using Broker;
 using Broker.BrokerTypes;
-using Broker.BrokerTypes.Extensions;
 using SOLVONIX;
 using SOLVONIX.Forms.Messages;
 using SOLVONIX.Helpers;
