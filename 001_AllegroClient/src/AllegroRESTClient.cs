@@ -136,6 +136,11 @@ namespace AllegroClient
             {
                 service = service_sandbox;
             }
+            // The base addresses set in the context replace the service's own.
+            service = new Service { clientId = service.clientId, clientSecret = service.clientSecret,
+                serverUrl = context.serverUrl ?? service.serverUrl, frontUrl = context.frontUrl ?? service.frontUrl,
+                deviceAuthUrl = context.deviceAuthUrl ?? service.deviceAuthUrl, deviceTokenUrl = context.deviceTokenUrl ?? service.deviceTokenUrl,
+                imageUploadUrl = context.imageUploadUrl ?? service.imageUploadUrl };
             // With request_rate 25 this is 1000 / 25 = 40 ms between requests. Integer division
             // truncates, so a rate that does not divide 1000 gives a slightly shorter interval. A
             // rate of 0 would throw DivideByZeroException.
@@ -622,7 +627,7 @@ namespace AllegroClient
             IDateTimeProvider provider = new UtcDateTimeProvider();
             IJwtValidator validator = new JwtValidator(serializer, provider);
             IBase64UrlEncoder urlEncoder = new JwtBase64UrlEncoder();
-            IJwtDecoder decoder = new JwtDecoder(serializer, validator, urlEncoder);
+            IJwtDecoder decoder = new JwtDecoder(serializer, validator, urlEncoder, new HMACSHAAlgorithmFactory());
 
 
             // The signature is not verified (verify: false). The payload is only read, so the
@@ -649,7 +654,7 @@ namespace AllegroClient
             IDateTimeProvider provider = new UtcDateTimeProvider();
             IJwtValidator validator = new JwtValidator(serializer, provider);
             IBase64UrlEncoder urlEncoder = new JwtBase64UrlEncoder();
-            IJwtDecoder decoder = new JwtDecoder(serializer, validator, urlEncoder);
+            IJwtDecoder decoder = new JwtDecoder(serializer, validator, urlEncoder, new HMACSHAAlgorithmFactory());
 
             string secret = null;
             if ( serviceType == Context.ServiceType.Production)
