@@ -41,6 +41,7 @@ namespace Broker.BrokerTypes
         /// <summary>
         /// Prices per shop price level, keyed by the level's id.
         /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
         public Dictionary<string, Price> PriceMapping { get; set; } = new Dictionary<string, Price>();
         public Category category { get; set; }
         public List<int> categories { get; set; } = new List<int>();
