@@ -1,4 +1,3 @@
-using GUS.Security;
 using Microsoft.Win32;
 using LorbeTor.Properties;
 using System;

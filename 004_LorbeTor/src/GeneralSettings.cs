@@ -13,5 +13,13 @@ namespace LorbeTor
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://ec.europa.eu/taxation_customs/vies/rest-api")]
+        public string ViesAddress {
+            get {
+                return ((string)(this["ViesAddress"]));
+            }
+        }
     }
 }

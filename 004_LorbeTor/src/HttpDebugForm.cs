@@ -416,7 +416,7 @@ namespace LorbeTor
         {
             if (_mute_interface)
                 return;
-            more_app.ExecuteInUIThread(
+            ControlThreadingExtensions.RunOnUiThread(
                 this,
                 () => {
                     var item = connections.FirstOrDefault(x => x.RequestId == e.response.RequestId);
@@ -446,7 +446,7 @@ namespace LorbeTor
         {
             if (_mute_interface)
                 return;
-            more_app.ExecuteInUIThread(
+            ControlThreadingExtensions.RunOnUiThread(
                 this,
                 () => {
                     var item = new ListItem { request = e };
@@ -781,7 +781,7 @@ namespace LorbeTor
 
         private void _ShowException(Exception ex, string caption = null)
         {
-            more_dialogs.ShowMessage(this, ex.Message + "\r\n" + ex.StackTrace, caption ?? "Błąd", MessageBoxIcon.Hand, MessageBoxButtons.OK);
+            MsgBox.Show(this, ex.Message + "\r\n" + ex.StackTrace, caption ?? "Błąd", MessageBoxIcon.Hand, MessageBoxButtons.OK);
         }
 
         /// <summary>

@@ -64,8 +64,8 @@ namespace LorbeTor
             var item = e.Result as update_item;
             if( item != null )
             {
-                Program.MessageBoxDisplayAsync( this, "Aktualizacja wykonana pomyślnie, zainstalowano wersję " + item.version, null, MessageBoxIcon.Information, MessageBoxButtons.OK );
-                this.InvokeIfRequired( () =>
+                MsgBox.Show( this, "Aktualizacja wykonana pomyślnie, zainstalowano wersję " + item.version, null, MessageBoxIcon.Information, MessageBoxButtons.OK );
+                this.RunOnUiThread( () =>
                 {
                     DialogResult = DialogResult.OK;
                     Close();
@@ -83,7 +83,7 @@ namespace LorbeTor
             {
                 e.Result = ex;
                 OnError?.Invoke( this, ex );
-                Program.MessageBoxDisplayAsync( this, ex.Message, "Błąd", MessageBoxIcon.Error, MessageBoxButtons.OK );
+                MsgBox.Show( this, ex.Message, "Błąd", MessageBoxIcon.Error, MessageBoxButtons.OK );
             }
         }
 
@@ -258,7 +258,7 @@ namespace LorbeTor
             }
             catch( Exception ex )
             {
-                Program.MessageBoxDisplayAsync( this, ex.Message, "Błąd", MessageBoxIcon.Information, MessageBoxButtons.OK );
+                MsgBox.Show( this, ex.Message, "Błąd", MessageBoxIcon.Information, MessageBoxButtons.OK );
             }
         }
 

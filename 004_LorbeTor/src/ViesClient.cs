@@ -64,7 +64,7 @@ namespace LorbeTor
 
             if( vies_statuses.ContainsKey( vat_id ) == false )
             {
-                string address = $"https://ec.europa.eu/taxation_customs/vies/rest-api/ms/{country_iso_code}/vat/{WebUtility.UrlEncode(vat_id)}";
+                string address = $"{GeneralSettings.Default.ViesAddress}/ms/{country_iso_code}/vat/{WebUtility.UrlEncode(vat_id)}";
                 
                 try
                 {

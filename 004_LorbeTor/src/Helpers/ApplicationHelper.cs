@@ -63,7 +63,7 @@ namespace LorbeTor.Helpers
             // In any other mode the setting is only logged, with no dialog shown.
             if (isProgramNormalMode)
             {
-                global::A.e.A(form, "SS_DEBUG = 1", null, MessageBoxIcon.Information, MessageBoxButtons.OK);
+                MsgBox.Show(form, "SS_DEBUG = 1", null, MessageBoxIcon.Information, MessageBoxButtons.OK);
             }
         }
 

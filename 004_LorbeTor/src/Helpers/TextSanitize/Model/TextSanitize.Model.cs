@@ -5,8 +5,12 @@ namespace LorbeTor.Helpers.TextSanitize.Model
     /// </summary>
     public enum TextSanitizeType
     {
+        None = 0,
         Standard = 1,
         Cyrillic = 2,
-        Greek = 4
+        Greek = 4,
+        ConvertDiacritics = 8,
+        RemoveControlChars = 16,
+        RemoveEverything = 32
     }
 }

@@ -1,0 +1,92 @@
+using System.Drawing;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
+using LorbeTor;
+using LorbeTor.Controls;
+using LorbeTor.Helpers.TextSanitize.Model;
+using Xunit;
+
+namespace SubSync2.Tests
+{
+    public class LorbeTorTests
+    {
+        [Fact]
+        public void VatNumberIsCheckedAgainstTheViesStandIn()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+
+            using (var vies = new Vies.ViesServer(port, new[] { "PL5260250274" }))
+            {
+                // The program's setting points the client at the stand-in.
+                string address = GeneralSettings.Default.ViesAddress;
+                GeneralSettings.Default["ViesAddress"] = vies.BaseAddress;
+                try
+                {
+                    Assert.Equal(ViesClient.ViesStatus.Valid, ViesClient.CheckVIESStatus(" 5260250274 ", "PL"));
+                    Assert.Equal(ViesClient.ViesStatus.Invalid, ViesClient.CheckVIESStatus("5260250275", "PL"));
+                    // The service refuses a malformed number; the client reports it as a lookup error.
+                    Assert.Throws<ViesClient.ViesLookupException>(() => ViesClient.CheckVIESStatus("526-025", "PL"));
+                }
+                finally
+                {
+                    GeneralSettings.Default["ViesAddress"] = address;
+                }
+            }
+        }
+
+        [Fact]
+        public void SanitizeOptionsStayApartWhenCombined()
+        {
+            // The settings form sends None plus each checked option, or RemoveEverything when none
+            // is checked; whoever receives the number must tell each of these apart.
+            var both = TextSanitizeType.None | TextSanitizeType.ConvertDiacritics | TextSanitizeType.RemoveControlChars;
+
+            Assert.True(both.HasFlag(TextSanitizeType.ConvertDiacritics));
+            Assert.True(both.HasFlag(TextSanitizeType.RemoveControlChars));
+            Assert.Equal(TextSanitizeType.ConvertDiacritics, TextSanitizeType.None | TextSanitizeType.ConvertDiacritics);
+            Assert.Equal(TextSanitizeType.None, both & TextSanitizeType.RemoveEverything);
+        }
+
+        [Fact]
+        public void SettingsSearchFindsAControlByItsLabel()
+        {
+            using (var form = new Form())
+            {
+                var tabs = new TabControl { Name = "tabControlSettings", Dock = DockStyle.Fill };
+                var general = new TabPage("Ogólne");
+                general.Controls.Add(new Label { Name = "labelCompany", Text = "Nazwa firmy" });
+                var documents = new TabPage("Dokumenty");
+                var label = new Label { Name = "labelProducer", Text = "Źródło producenta" };
+                documents.Controls.Add(label);
+                tabs.TabPages.Add(general);
+                tabs.TabPages.Add(documents);
+                form.Controls.Add(tabs);
+
+                int? shownPage = null;
+                var menu = new ConfigTabPagesToSearchMenuBar(tabs, (sender, page) => shownPage = page) { Dock = DockStyle.Left };
+                form.Controls.Add(menu);
+                form.Show();
+                Application.DoEvents();
+
+                // Typed without diacritics and in other case, then Enter.
+                var search = (System.Windows.Forms.TextBox)menu.Controls.Find("textBoxSearch", true).Single();
+                search.Text = "ZRODLO";
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(search, new object[] { new KeyEventArgs(Keys.Return) });
+
+                var pages = (ListView)menu.Controls.Find("listViewMenu", true).Single();
+                Assert.Equal(new[] { "Dokumenty" }, pages.Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.Equal(Color.LightSkyBlue, label.BackColor);
+
+                pages.Items[0].Selected = true;
+                Assert.Equal(1, shownPage);
+            }
+        }
+    }
+}
