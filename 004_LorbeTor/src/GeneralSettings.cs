@@ -21,5 +21,16 @@ namespace LorbeTor
                 return ((string)(this["ViesAddress"]));
             }
         }
+        
+        /// <summary>
+        /// The licence server that Commands.Connexo asks for the licence.
+        /// </summary>
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8088/license")]
+        public string LicenseServerAddress {
+            get {
+                return ((string)(this["LicenseServerAddress"]));
+            }
+        }
     }
 }

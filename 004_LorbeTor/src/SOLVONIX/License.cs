@@ -214,6 +214,28 @@ namespace SOLVONIX
             return true;
         }
 
+        /// <summary>
+        /// Sprawdza czy licencja obejmuje podany kod (konfigurację programu), zapisany na liście
+        /// kodów licencji (właściwość "kod", rozdzielana ';'). Jak CheckNIP: brak zgodności rzuca
+        /// wyjątek.
+        /// </summary>
+        public bool CheckKod(string kod)
+        {
+            string kody = this.GetProperty("kod");
+            if (string.IsNullOrWhiteSpace(kod) || string.IsNullOrWhiteSpace(kody)
+                || !kody.Split(';').Any(k => string.Equals(k.Trim(), kod.Trim(), StringComparison.OrdinalIgnoreCase)))
+            {
+                throw new Exception(string.Format("Licencja nie obejmuje konfiguracji {0}", kod));
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Katalog roboczy sesji programu ERP i jej dzienników.
+        /// </summary>
+        public string TmpPath { get { return Path.GetTempPath(); } }
+
         public ToolStripDropDownButton GetToolStripStatusLabel()
         {
             ToolStripDropDownButton btn = new ToolStripDropDownButton();
@@ -271,7 +293,27 @@ namespace SOLVONIX
             ImportTowarowDoERPWHarmonogramie,
             SymbolNazwiskoImie,
             OneClickLoop,
-            UploadOrders
+            UploadOrders,
+            PTS,
+            MultiSite,
+            TransportInformation,
+            NoOfInvoiceInformation,
+            SubiektGT,
+            SubiektXL,
+            ShowSynchronizationStock,
+            DocumentGeneration,
+            OrganizationCustomization,
+            EnovaToMultistore,
+            UserRights,
+            SubiektNumeryDokumentowSprzedazy,
+            nexoNumeryPrzesylek,
+            ERPIntergrations,
+            ExportOrders,
+            ebiznes,
+            allegro,
+            Replenishment,
+            StanyU_Dostawcow_Osobno,
+            GetOrders_Sfera_BazaSerwerSQL
         }
 
         public enum LicenseType
