@@ -162,10 +162,13 @@ namespace Broker.BrokerTypes
     {
         public string file { get; }
         public string relative_path { get; }
+        /// <summary>Read at once: the caller deletes the extracted files before it sends them.</summary>
+        public byte[] data { get; }
 
         public UpgradeBrokerCommandItem(string file, string root)
         {
             this.file = file;
+            data = File.ReadAllBytes(file);
             string fullRoot = Path.GetFullPath(root).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
             string fullFile = Path.GetFullPath(file);
             relative_path = (fullFile.StartsWith(fullRoot, StringComparison.OrdinalIgnoreCase) ? fullFile.Substring(fullRoot.Length) : Path.GetFileName(fullFile))
