@@ -22,4 +22,13 @@ public static class StringExtension
     {
         return value / 1.000000000000000000000000000000000m;
     }
+
+    /// <summary>
+    /// Joins the texts for display; a result longer than maxLength is cut and ends with "...".
+    /// </summary>
+    public static string UIFriendlyJoin(this System.Collections.Generic.IEnumerable<string> items, string separator = ", ", int maxLength = int.MaxValue)
+    {
+        string joined = string.Join(separator, items);
+        return joined.Length <= maxLength ? joined : joined.Substring(0, System.Math.Max(0, maxLength - 3)) + "...";
+    }
 }
