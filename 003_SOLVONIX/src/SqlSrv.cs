@@ -1,15 +1,32 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using App.Resources2;
 
 namespace SOLVONIX
 {
-    internal class SqlSrv
+    public class SqlSrv : IDisposable
     {
+        public enum DbObjectType { U, TR, FN, P, UQ, V }
+
+        /// <summary>
+        /// The first values of a row read by ExecTableRow, in the order of the columns asked for;
+        /// a column not asked for or holding NULL stays null.
+        /// </summary>
+        public struct DaneOWierszuTabeli
+        {
+            public object ProsekcjaPelnaSygnatura;
+            public object DodatkowyIndeksBledu;
+            public object NazwaProdektow;
+            public object NowyOpisZPrefiksem;
+        }
+
         private SqlConnection connection;
+        private SqlTransaction transaction;
         /// <summary>
         /// Applies only to opening the connection, not to command execution.
         /// </summary>
@@ -37,13 +54,27 @@ namespace SOLVONIX
             connection.Open();
         }
 
-        public OrderedDictionary GetRow(string query, bool toString = true)
+        /// <summary>
+        /// Connects with the database settings of the program.
+        /// </summary>
+        public SqlSrv() : this(Settings.GetBool(StringTable.Ss()), Settings.GetString(StringTable.Ut()), Settings.GetStringMasked(StringTable.UU()), Settings.GetString(StringTable.TB()), Settings.GetString(StringTable.TA()))
         {
-            // Returns null when the query yields no rows.
-            return Query(query,toString).FirstOrDefault();
         }
 
-        public List<OrderedDictionary> Query(string query, bool toString = true)
+        /// <summary>
+        /// With integrated security the user and password are not used.
+        /// </summary>
+        public SqlSrv(bool integrated, string user, string password, string server, string database) : this(server, database, !integrated, user, password)
+        {
+        }
+
+        public OrderedDictionary GetRow(string query, bool toString = true, params SqlParameter[] parameters)
+        {
+            // Returns null when the query yields no rows.
+            return Query(query,toString, parameters).FirstOrDefault();
+        }
+
+        public List<OrderedDictionary> Query(string query, bool toString = true, params SqlParameter[] parameters)
         {
             List<OrderedDictionary> dics = new List<OrderedDictionary>();
             // A fresh map is made after each row, so every list entry is a separate object.
@@ -51,7 +82,8 @@ namespace SOLVONIX
             List<string> coloumnslist = new List<string>();
             int i = 0;
             SqlDataReader reader = null;
-            SqlCommand query_st = new SqlCommand(query, connection);
+            SqlCommand query_st = new SqlCommand(query, connection, transaction);
+            query_st.Parameters.AddRange(parameters);
             //Execute the query
             reader = query_st.ExecuteReader();
             // loop throw the result
@@ -99,7 +131,7 @@ namespace SOLVONIX
             long count = 0;
             long len = 0;
             SqlDataReader reader = null;
-            SqlCommand query_st = new SqlCommand(query, connection);
+            SqlCommand query_st = new SqlCommand(query, connection, transaction);
             // SequentialAccess streams the column instead of loading the whole value into memory,
             // so columns must be read in order and only column 0 is read here.
             reader = query_st.ExecuteReader(CommandBehavior.SequentialAccess);
@@ -148,10 +180,164 @@ namespace SOLVONIX
             reader.Close();
         }
 
-        public void Execute(string query)
+        public void Execute(string query, params SqlParameter[] parameters)
         {
-            SqlCommand query_st = new SqlCommand(query, connection);
+            SqlCommand query_st = new SqlCommand(query, connection, transaction);
+            query_st.Parameters.AddRange(parameters);
             query_st.ExecuteNonQuery();
+        }
+
+        public T GetValue<T>(string query, params SqlParameter[] parameters)
+        {
+            SqlCommand query_st = new SqlCommand(query, connection, transaction);
+            query_st.Parameters.AddRange(parameters);
+            // No row, or NULL, gives default(T), e.g. 0 for int and null for string.
+            return Coalesce(query_st.ExecuteScalar(), default(T));
+        }
+
+        public string GetValue(string query)
+        {
+            return GetValue<string>(query);
+        }
+
+        public bool ObjectExists(string name, DbObjectType type)
+        {
+            SqlCommand query_st = new SqlCommand("SELECT OBJECT_ID(@name, @type)", connection, transaction);
+            query_st.Parameters.AddWithValue("@name", name);
+            query_st.Parameters.AddWithValue("@type", type.ToString());
+            return !IsNull(query_st.ExecuteScalar());
+        }
+
+        public bool IndexExists(string index, string table)
+        {
+            SqlCommand query_st = new SqlCommand("SELECT 1 FROM sys.indexes WHERE name = @index AND object_id = OBJECT_ID(@table)", connection, transaction);
+            query_st.Parameters.AddWithValue("@index", index);
+            query_st.Parameters.AddWithValue("@table", table);
+            return !IsNull(query_st.ExecuteScalar());
+        }
+
+        /// <summary>
+        /// Reads the first row of the table; where, when given, is the text of a WHERE condition.
+        /// </summary>
+        public DaneOWierszuTabeli ExecTableRow(string where, string table, string[] columns)
+        {
+            OrderedDictionary row = GetRow("SELECT TOP 1 " + string.Join(", ", columns) + " FROM " + table + (where == null ? "" : " WHERE " + where), false);
+            object[] values = new object[4];
+            for (int i = 0; row != null && i < columns.Length && i < values.Length; i++)
+            {
+                values[i] = IsNull(row[i]) ? null : row[i];
+            }
+            return new DaneOWierszuTabeli { ProsekcjaPelnaSygnatura = values[0], DodatkowyIndeksBledu = values[1], NazwaProdektow = values[2], NowyOpisZPrefiksem = values[3] };
+        }
+
+        /// <summary>
+        /// The query's first column is the id and its second the value.
+        /// </summary>
+        public List<IdValuePair> GetIdValuePair(string query)
+        {
+            return Query(query).Select(row => new IdValuePair(Convert.ToInt32(row[0]), row[1].ToString())).ToList();
+        }
+
+        /// <summary>
+        /// The last identity value made on this connection, in whatever batch.
+        /// </summary>
+        public int GetInsertedId()
+        {
+            return GetValue<int>("SELECT @@IDENTITY");
+        }
+
+        /// <summary>
+        /// Until Commit or Rollback, every query of this object runs in the transaction.
+        /// </summary>
+        public SqlTransaction BeginTransaction()
+        {
+            transaction = connection.BeginTransaction();
+            return transaction;
+        }
+
+        public void Commit()
+        {
+            transaction?.Commit();
+            transaction = null;
+        }
+
+        public void Rollback()
+        {
+            transaction?.Rollback();
+            transaction = null;
+        }
+
+        public bool CheckSql(out Exception exception)
+        {
+            exception = null;
+            try
+            {
+                Execute("SELECT 1");
+                return true;
+            }
+            catch (Exception ex)
+            {
+                exception = ex;
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Doubles the single quotes, so the text can stand between quotes in a query.
+        /// </summary>
+        public static string Escape(string value)
+        {
+            return value?.Replace("'", "''");
+        }
+
+        /// <summary>
+        /// Query gives a NULL as an empty string, so that counts as null too.
+        /// </summary>
+        public static bool IsNull(object value)
+        {
+            return value == null || value is DBNull || (value as string) == "";
+        }
+
+        /// <summary>
+        /// defaultValue when value IsNull, else value converted to T in the current culture, as
+        /// Query wrote it.
+        /// </summary>
+        public static T Coalesce<T>(object value, T defaultValue)
+        {
+            if (IsNull(value))
+            {
+                return defaultValue;
+            }
+            if (value is T)
+            {
+                return (T)value;
+            }
+            if (typeof(T) == typeof(string))
+            {
+                return (T)(object)value.ToString();
+            }
+            return (T)Convert.ChangeType(value, typeof(T));
+        }
+
+        public static string Coalesce(object value, string defaultValue)
+        {
+            return Coalesce<string>(value, defaultValue);
+        }
+
+        public static T ValueOrDefault<T>(object value, T defaultValue)
+        {
+            return Coalesce(value, defaultValue);
+        }
+
+        public static bool IsExceptionColumnNotFound(SqlException exception)
+        {
+            // 207: invalid column name.
+            return exception.Number == 207;
+        }
+
+        public void Dispose()
+        {
+            Close();
         }
 
         public void Close()

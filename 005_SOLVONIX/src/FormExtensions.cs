@@ -46,6 +46,26 @@ public static partial class FormExtensions
 
 
     /// <summary>
+    /// Runs the function on the UI thread and returns its result; an exception thrown there is
+    /// rethrown here with its own stack.
+    /// </summary>
+    public static T GetInvoke<T>(this Form control, Func<T> func)
+    {
+        if (!control.InvokeRequired)
+            return func();
+
+        T result = default(T);
+        ExceptionDispatchInfo error = null;
+        control.Invoke(new Action(() =>
+        {
+            try { result = func(); }
+            catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); }
+        }));
+        error?.Throw();
+        return result;
+    }
+
+    /// <summary>
     /// This method is intend to be used to invoke with return type void
     /// </summary>
     public static void InvokeEx(this Form control, Action action)

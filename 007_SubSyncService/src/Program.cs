@@ -23,6 +23,10 @@ namespace SubSyncService
             {
                 new SubSyncService()
             };
+            // Not started by the service control manager (a console on Windows; on Mono, no
+            // mono-service runner in ServiceBase.RunService): runs the service in this process.
+            if (Environment.UserInteractive || typeof(ServiceBase).GetField("RunService", BindingFlags.Static | BindingFlags.NonPublic) is FieldInfo runner && runner.GetValue(null) == null)
+                RunInteractive(ServicesToRun[0]);
             // Blocks until the service control manager stops the service, so Main does not return
             // while the service runs.
             ServiceBase.Run(ServicesToRun);

@@ -150,7 +150,7 @@ namespace SubSyncService
 
         private void Die(string message)
         {
-            EventLog.Write(message, EventLog.EventType.Error);
+            SOLVONIX.EventLog.Write(message, SOLVONIX.EventLog.EventType.Error);
             Helper.ExitApp(Helper.ExitAppReason.UnhandledError);
         }
 
@@ -179,12 +179,12 @@ namespace SubSyncService
                 }
                 if (this.configurations != null)
                 {
-                    EventLog.Write($"Configurations = {string.Join(", ", this.configurations.Select(c => c.path))}");
+                    SOLVONIX.EventLog.Write($"Configurations = {string.Join(", ", this.configurations.Select(c => c.path))}");
                 }
             }
             catch (Exception ex)
             {
-                EventLog.Write(ex);
+                SOLVONIX.EventLog.Write(ex);
             }
         }
 
@@ -211,7 +211,7 @@ namespace SubSyncService
                         IEnumerable<string> locationsEnum = addLocations
                             .Split(';')
                             .Where(loc => !string.IsNullOrWhiteSpace(loc) && Directory.Exists(loc));
-                        EventLog.Write("Additional locations = " + string.Join(";", locationsEnum));
+                        SOLVONIX.EventLog.Write("Additional locations = " + string.Join(";", locationsEnum));
                         locations.AddRange(locationsEnum);
                         locations = [.. locations.Distinct()];
                     }
@@ -220,7 +220,7 @@ namespace SubSyncService
             }
             catch (Exception ex)
             {
-                EventLog.Write(ex, "GetLocations");
+                SOLVONIX.EventLog.Write(ex, "GetLocations");
             }
             return locations;
         }
@@ -232,10 +232,10 @@ namespace SubSyncService
         /// </summary>
         protected override void OnStart(string[] args)
         {
-            EventLog.TryLogMaintenance();
+            SOLVONIX.EventLog.TryLogMaintenance();
 
-            EventLog.Write("SubSyncService START", EventLog.EventType.Information);
-            EventLog.Write($"TaskTimeout = '{taskTimeout}'", EventLog.EventType.Information);
+            SOLVONIX.EventLog.Write("SubSyncService START", SOLVONIX.EventLog.EventType.Information);
+            SOLVONIX.EventLog.Write($"TaskTimeout = '{taskTimeout}'", SOLVONIX.EventLog.EventType.Information);
 
             try
             {
@@ -243,7 +243,7 @@ namespace SubSyncService
             }
             catch (Exception ex)
             {
-                EventLog.Write(ex, nameof(CheckGDUAndUserQuota));
+                SOLVONIX.EventLog.Write(ex, nameof(CheckGDUAndUserQuota));
             }
 
             try
@@ -251,23 +251,23 @@ namespace SubSyncService
                 taskList = ScheduledTaskList.Deserialize();
                 if (taskList?.TaskList?.Any() == true)
                 {
-                    EventLog.Write($"TaskList:\r\n{string.Join("\r\n", taskList.TaskList)}", EventLog.EventType.Information);
+                    SOLVONIX.EventLog.Write($"TaskList:\r\n{string.Join("\r\n", taskList.TaskList)}", SOLVONIX.EventLog.EventType.Information);
                 }
                 else
                 {
-                    EventLog.Write("TaskList EMPTY", EventLog.EventType.Information);
+                    SOLVONIX.EventLog.Write("TaskList EMPTY", SOLVONIX.EventLog.EventType.Information);
                     taskList = new ScheduledTaskList();
                     taskList.TaskList = new List<ScheduledTask>();
                 }
             }
             catch (Exception ex)
             {
-                EventLog.Write(ex, "Deserializacja harmonogramu");
+                SOLVONIX.EventLog.Write(ex, "Deserializacja harmonogramu");
             }
 
             foreach (var task in taskList.TaskList)
             {
-                if (task.scheduleType == ScheduledTask.ScheduleType.Interval)
+                if (task.scheduleType == ScheduledTask.ScheduleType.Interwał)
                 {
                     // Converts the interval in minutes to milliseconds, for example 15 becomes
                     // 900000. A null interval gives 0 and makes startup throw.
@@ -311,12 +311,12 @@ namespace SubSyncService
 
             foreach (var task in this.taskList.TaskList)
             {
-                if (task.scheduleType == ScheduledTask.ScheduleType.Sum)
+                if (task.scheduleType == ScheduledTask.ScheduleType.Określona_godzina)
                 {
                     if (RoundDown(task.specifiedTime) == now)
                         RunTask(task);
                 }
-                else if (task.scheduleType == ScheduledTask.ScheduleType.Cyclic)
+                else if (task.scheduleType == ScheduledTask.ScheduleType.Harmonogram)
                 {
                     // This is the time of day. A cyclic task runs when one of its hours equals it
                     // exactly and the weekday is allowed.
@@ -334,7 +334,7 @@ namespace SubSyncService
         /// </summary>
         private void RunTask(ScheduledTask task)
         {
-            EventLog.Write("Uruchamianie: " + task.ToString());
+            SOLVONIX.EventLog.Write("Uruchamianie: " + task.ToString());
             try
             {
                 this.currentTask = task;
@@ -342,9 +342,9 @@ namespace SubSyncService
                 string arguments = task.GetCmdLineArgs();
                 GetAktualizacjaZwrotnaLimits(out int azLimit, out int azTimeout);
                 bool isAzSetup = false;
-                // Only AktRaportAuto tasks get the limit argument, and they are then repeated
-                // until the timeout or until nothing is left to send.
-                if (azLimit > 0 && task.aciton == ScheduledTask.TaskActionType.AktRaportAuto)
+                // Only StanyMagazynowe (feedback) tasks get the limit argument, and they are then
+                // repeated until the timeout or until nothing is left to send.
+                if (azLimit > 0 && task.aciton == SubSync2.StartupConditionsData.OperatingMode.StanyMagazynowe)
                 {
                     isAzSetup = true;
                     arguments += $" /AktualizacjaZwrotnaLimit={azLimit}";
@@ -389,7 +389,7 @@ namespace SubSyncService
             }
             catch (Exception ex)
             {
-                EventLog.Write(ex);
+                SOLVONIX.EventLog.Write(ex);
             }
         }
 
@@ -402,7 +402,7 @@ namespace SubSyncService
         {
             if (isStarting)
             {
-                EventLog.Write("Nie można teraz uruchomić tego zadania");
+                SOLVONIX.EventLog.Write("Nie można teraz uruchomić tego zadania");
                 return false;
             }
 
@@ -435,7 +435,7 @@ namespace SubSyncService
                                 message += $" Nowe zadanie nie zostanie uruchomione.";
                             }
                         }
-                        EventLog.Write(message, EventLog.EventType.Warning);
+                        SOLVONIX.EventLog.Write(message, SOLVONIX.EventLog.EventType.Warning);
                         if (kill)
                         {
                             this.KillSubsyncProcess();
@@ -446,7 +446,7 @@ namespace SubSyncService
                 }
                 catch (InvalidOperationException iex)
                 {
-                    EventLog.Write(iex);
+                    SOLVONIX.EventLog.Write(iex);
                     try { this.subsyncProcess.Dispose(); this.subsyncProcess = null; } catch { }
                     return true;
                 }
@@ -466,7 +466,7 @@ namespace SubSyncService
                 {
                     try
                     {
-                        EventLog.Write("Próba zamknięcia.");
+                        SOLVONIX.EventLog.Write("Próba zamknięcia.");
                         var childs = this.subsyncProcess.GetChildProcesses(ChildProcessNames);
                         if (childs.Any())
                         {
@@ -475,12 +475,12 @@ namespace SubSyncService
                     }
                     catch (Exception ex)
                     {
-                        EventLog.Write(ex, nameof(KillOrphanedProcesses));
+                        SOLVONIX.EventLog.Write(ex, nameof(KillOrphanedProcesses));
                     }
                 }
                 this.subsyncProcess?.Kill();
                 this.subsyncProcess?.WaitForExit();
-                EventLog.Write("Proces został zamknięty.");
+                SOLVONIX.EventLog.Write("Proces został zamknięty.");
                 try { this.subsyncProcess.Dispose(); this.subsyncProcess = null; } catch { }
             }
             catch (InvalidOperationException) { }
@@ -520,7 +520,7 @@ namespace SubSyncService
 
             string exe = System.IO.Path.Combine(location, "SubSync2.exe");
 
-            EventLog.Write("Uruchamianie: \"" + exe + "\" " + arguments);
+            SOLVONIX.EventLog.Write("Uruchamianie: \"" + exe + "\" " + arguments);
 
             try
             {
@@ -533,11 +533,11 @@ namespace SubSyncService
                 subsyncProcess.StartInfo.WorkingDirectory = d;
                 subsyncProcess.Start();
 
-                EventLog.Write($"Uruchomiono #{subsyncProcess.Id}");
+                SOLVONIX.EventLog.Write($"Uruchomiono #{subsyncProcess.Id}");
                 this.isStarting = false;
 
                 subsyncProcess.WaitForExit();
-                EventLog.Write("Kod wyjścia: " + subsyncProcess.ExitCode);
+                SOLVONIX.EventLog.Write("Kod wyjścia: " + subsyncProcess.ExitCode);
 
                 try { this.subsyncProcess.Dispose(); this.subsyncProcess = null; } catch { }
 
@@ -548,7 +548,7 @@ namespace SubSyncService
             }
             catch (Exception ex)
             {
-                EventLog.Write("Uruchamianie procesu nie powiodło się: " + ex.Message, EventLog.EventType.Error);
+                SOLVONIX.EventLog.Write("Uruchamianie procesu nie powiodło się: " + ex.Message, SOLVONIX.EventLog.EventType.Error);
             }
             finally { this.isStarting = false; }
         }
@@ -562,7 +562,7 @@ namespace SubSyncService
         {
             if (timeout <= 0) { timeout = 60; }
             var timeLimit = DateTime.Now.AddMinutes(timeout);
-            EventLog.Write($"Uruchamianie w pętli do {timeLimit}");
+            SOLVONIX.EventLog.Write($"Uruchamianie w pętli do {timeLimit}");
 
             const int azOutputDelay = 10;
 
@@ -579,7 +579,7 @@ namespace SubSyncService
                     // the loop continue.
                     if (int.TryParse(res, out int res_i) && res_i <= 0)
                     {
-                        EventLog.Write("Nie ma więcej dokumentów do wysłania - przerywanie");
+                        SOLVONIX.EventLog.Write("Nie ma więcej dokumentów do wysłania - przerywanie");
                         return;
                     }
                 }
@@ -603,10 +603,10 @@ namespace SubSyncService
                 var newProcesses = subiekt_pids_left.Except(subiekt_pids_start);
                 if (newProcesses.Any())
                 {
-                    EventLog.Write("Pozostały uruchomione procesy Subiekta: #" + string.Join(", #", newProcesses) + ".");
+                    SOLVONIX.EventLog.Write("Pozostały uruchomione procesy Subiekta: #" + string.Join(", #", newProcesses) + ".");
                     if (KillOrphanedProcesses())
                     {
-                        EventLog.Write("Próba zamknięcia.");
+                        SOLVONIX.EventLog.Write("Próba zamknięcia.");
                         KillChildProcesses(newProcesses);
                     }
                 }
@@ -622,23 +622,23 @@ namespace SubSyncService
             {
                 try
                 {
-                    EventLog.Write($"Zamykanie #{item}");
+                    SOLVONIX.EventLog.Write($"Zamykanie #{item}");
                     var p = Process.GetProcessById(item);
                     if (p == null)
                         throw new Exception("subiekt == null");
-                    EventLog.Write($"#{item} = {p.ProcessName}");
+                    SOLVONIX.EventLog.Write($"#{item} = {p.ProcessName}");
                     p.Kill();
                 }
                 catch (Exception ex)
                 {
-                    EventLog.Write($"Zamykanie #{item} nie powiodło się: {ex.Message}");
+                    SOLVONIX.EventLog.Write($"Zamykanie #{item} nie powiodło się: {ex.Message}");
                 }
             }
         }
 
         protected override void OnStop()
         {
-            EventLog.Write("SubSyncService STOP", EventLog.EventType.Information);
+            SOLVONIX.EventLog.Write("SubSyncService STOP", SOLVONIX.EventLog.EventType.Information);
             if (subsyncProcess != null)
             {
                 try
@@ -679,13 +679,13 @@ namespace SubSyncService
 
                     if (userQuota < 17000)
                     {
-                        EventLog.Write($"USERProcessHandleQuota = '{userQuota}'. Zmiana na '{17000}'.", EventLog.EventType.Information);
+                        SOLVONIX.EventLog.Write($"USERProcessHandleQuota = '{userQuota}'. Zmiana na '{17000}'.", SOLVONIX.EventLog.EventType.Information);
                         Parameters.SetValue("USERProcessHandleQuota", 17000);
                     }
 
                     if (gdiQuota < 17000)
                     {
-                        EventLog.Write($"GDIProcessHandleQuota = '{gdiQuota}'. Zmiana na '{17000}'.", EventLog.EventType.Information);
+                        SOLVONIX.EventLog.Write($"GDIProcessHandleQuota = '{gdiQuota}'. Zmiana na '{17000}'.", SOLVONIX.EventLog.EventType.Information);
                         Parameters.SetValue("GDIProcessHandleQuota", 17000);
                     }
                 }

@@ -162,7 +162,7 @@ namespace OrderReturns
             foreach (var item in undefinedReports)
             {
                 // добавляем в лог все интересующие нас элементы
-                activity.Details.Append($"{StringTable.ReturnLabelText()}{item.return_id}{StringTable.UndefinedDocumentText()}", isError: true);
+                activity.Details.Append($"{StringTable.ReturnLabelText()}{item.return_id}{StringTable.UndefinedDocumentText()}", true);
                 activity.HasWarning = true;
             }
             // убираем их из дальнейшей работы

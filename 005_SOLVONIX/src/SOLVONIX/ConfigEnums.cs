@@ -6,7 +6,7 @@ namespace SOLVONIX
     /// The Description texts are the labels shown to users for each setting. The numeric values are
     /// what gets stored, so existing members must not be renumbered.
     /// </summary>
-    public class ConfigEnums
+    public partial class ConfigEnums
     {
         public ConfigEnums()
         {

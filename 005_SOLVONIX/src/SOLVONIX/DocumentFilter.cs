@@ -264,8 +264,18 @@ namespace SOLVONIX
         /// The values are powers of two, so types combine as flags for HasFlag. Zero is undefined;
         /// with it every HasFlag call would be false and no codes would be produced.
         /// </summary>
+        /// <summary>
+        /// The names of the cancelled-document statuses (hidden like the program's texts).
+        /// </summary>
+        public static class StatusDocument
+        {
+            public static string AnulowanyObcy => App.Resources2.StringTable.Cache[9496] ?? App.Resources2.StringTable.DecodeAndCache(9496, 0, 0);
+            public static string AnulowanyWlasny => App.Resources2.StringTable.Cache[9497] ?? App.Resources2.StringTable.DecodeAndCache(9497, 0, 0);
+        }
+
         public enum TypyDokumentow
         {
+            None = 0,
             PurchaseOrder = 1,
             Invoice = 2,
             CashReceipt = 4,

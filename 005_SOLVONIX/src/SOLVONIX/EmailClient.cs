@@ -11,7 +11,7 @@ namespace SOLVONIX
         /// </summary>
         static DateTime last = DateTime.MinValue;
 
-        public static void SendMessage(IEnumerable<string> receivers, string body, string subject, IEnumerable<string> attachments)
+        public static void SendMessage(IEnumerable<string> receivers, string subject, string body, IEnumerable<string> attachments)
         {
             if (subject == null)
                 subject = Settings.GetString("Application");
@@ -42,23 +42,23 @@ namespace SOLVONIX
                 last = DateTime.Now;
             }
 
-            LorbeTor.EmailClient.SendMessage(GetSMTPConfiguration(), receivers, subject, body, attachments);
+            LorbeTor.EmailClient.EmailClient.SendMessage(GetSMTPConfiguration(), receivers, subject, body, attachments);
         }
 
         public static LorbeTor.EmailClient.SMTPConfiguration GetSMTPConfiguration()
         {
             return new LorbeTor.EmailClient.SMTPConfiguration()
             {
-                Server = Settings.GetString("Email.Account.SMTP.Server"),
-                Port = Settings.GetInt("Email.Account.SMTP.Port"),
-                Login = Settings.GetString("Email.Account.SMTP.Login"),
-                Password = Settings.GetStringMasked("Email.Account.SMTP.Password"),
-                SSL = Settings.GetBool("Email.Account.SMTP.SSL"),
-                IgnoreSSLErrors = Settings.GetBool("Email.Account.SMTP.IgnoreSSLErrors"),
-                BCCAddress = Settings.GetString("Email.Account.SMTP.BCC"),
-                Sender = Settings.GetString("Email.Account.SMTP.Sender"),
-                IsTestMode = Settings.GetBool("Email.Test.Mode"),
-                TestAddress = Settings.GetString("Email.Test.Address")
+                Server = Settings.GetString("email_smtp"),
+                Port = Settings.GetInt("email_port"),
+                Login = Settings.GetString("email_login"),
+                Password = Settings.GetStringMasked("email_password"),
+                SSL = Settings.GetBool("email_ssl"),
+                IgnoreSSLErrors = Settings.GetBool("email_ignore_ssl_errors"),
+                BCCAddress = Settings.GetString("email_adres_bcc"),
+                Sender = Settings.GetString("email_adres"),
+                IsTestMode = Settings.GetBool("email_testmode"),
+                TestAddress = Settings.GetString("email_addr_testmode")
             };
         }
     }

@@ -238,14 +238,14 @@ namespace SOLVONIX
 
         public static string GetLogPath()
         {
-            // The log file sits next to the executable and is named after it, with ".log"
+            // The log file sits next to the executable and is named after it, with ".log.txt"
             // appended.
-            return $"{GetAssemblyLocation()}.log";
+            return $"{GetAssemblyLocation()}.log.txt";
         }
 
         public static string GetAssemblyLocation()
         {
-            return Environment.ProcessPath;
+            return (System.Reflection.Assembly.GetEntryAssembly() ?? typeof(EventLog).Assembly).Location;
         }
 
         public static string GetAssemblyDir()

@@ -134,6 +134,8 @@ namespace SOLVONIX
     {
         public enum Znaczniki
         {
+            Brak = 0,
+
             [Description("Do sklepu internetowego")]
             DoSklepuInternetowego = 1,
 
@@ -146,12 +148,14 @@ namespace SOLVONIX
 
         public enum Modes
         {
+            Brak = 0,
             Przypisz = 1,
             Usuń     = 2,
         }
 
         public enum Parameters
         {
+            Brak = 0,
             Znacznik = 1,
             Cechę    = 2,
             Grupę    = 3,

@@ -5,7 +5,7 @@ using static LorbeTor.ViesClient;
 using LorbeTor;
 using System.ComponentModel;
 using Broker;
-using Sfera;
+using static SOLVONIX.Sfera;
 using Broker.BrokerHelpers;
 using LorbeTor.REGON;
 using Broker.BrokerTypes;

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using SOLVONIX;
-using SOLVONIX.Extensions;
-using SubSync2.BLL.WCF;
 
 namespace SOLVONIX
 {

@@ -145,7 +145,7 @@ namespace SOLVONIX {
          return null;
       }
 
-      public override void AnulujZamowienie( SOLVONIX.Sfera.OrderRelation relation) {
+      public override void AnulujZamowienie( OrderRelation relation) {
          // numer dla logu
          Int32? bx = relation.ZK_Id ?? relation.DS_Id ?? relation.WZ_Id;
          String bb = relation.ZK_Numer ?? relation.DS_Numer ?? relation.WZ_Numer;

@@ -7,8 +7,6 @@ using System.Xml.Serialization;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.Collections.Specialized;
-using SubSync2.BLL.Classes;
-using SubSync2.BLL.Business;
 using System.Data;
 using System.Dynamic;
 using Newtonsoft.Json;

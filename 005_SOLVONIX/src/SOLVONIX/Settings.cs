@@ -17,7 +17,7 @@ using SubSync2.Forms;
 
 namespace SOLVONIX
 {
-    public class Settings
+    public partial class Settings
     {
         /// <summary>
         /// SetMasked and GetStringMasked both use this key. Values already stored were masked with
@@ -39,7 +39,10 @@ namespace SOLVONIX
         /// Used only as a fallback when a key is missing from the file. These values are never
         /// written to the file.
         /// </summary>
-        private static NameValueCollection DefaultSettings = new NameValueCollection()
+        private static NameValueCollection DefaultSettings => defaultSettings.Value;
+        // Built when first read: its values come from hidden texts (one is an enum format), and a
+        // failure to build it lands in the try/catch around each read, not in the type initializer.
+        private static readonly Lazy<NameValueCollection> defaultSettings = new Lazy<NameValueCollection>(() => new NameValueCollection()
                                                              {
                                                                  { StringTable.StringAt1871(), StringTable.StringAt1872() },
                                                                  { StringTable.StringAt1873(), StringTable.StringAt1874() },
@@ -111,7 +114,7 @@ namespace SOLVONIX
                                                                  { StringTable.StringAt1971(), StringTable.StringAt1972() },
                                                                  { StringTable.StringAt1973(), StringTable.StringAt1878() },
                                                                  { StringTable.StringAt1974(), StringTable.StringAt1975() },
-                                                             };
+                                                             });
 
         /// <summary>
         /// Every key here must have a non-empty value for IsConfigured to return true.
@@ -527,10 +530,13 @@ namespace SOLVONIX
             {
                 cache.TryRemove(name, out _);
             }
-            if (conf.AppSettings.Settings.AllKeys.Contains(name))
+            // Nothing to save for an absent key: Mono's Save of an unchanged file, once its
+            // appSettings were read, writes an empty configuration.
+            if (!conf.AppSettings.Settings.AllKeys.Contains(name))
             {
-                conf.AppSettings.Settings.Remove(name);
+                return;
             }
+            conf.AppSettings.Settings.Remove(name);
 
             try
             {
@@ -545,16 +551,23 @@ namespace SOLVONIX
         private static void inner_unset(IEnumerable<string> values)
         {
             Configuration conf = GetConfig();
+            bool removed = false;
             foreach (var name in values)
             {
                 if (conf.AppSettings.Settings.AllKeys.Contains(name))
                 {
                     conf.AppSettings.Settings.Remove(name);
+                    removed = true;
                 }
                 if (cache.ContainsKey(name))
                 {
                     cache.TryRemove(name, out _);
                 }
+            }
+            // As in inner_unset(string): saving an unchanged file empties it under Mono.
+            if (!removed)
+            {
+                return;
             }
 
             try

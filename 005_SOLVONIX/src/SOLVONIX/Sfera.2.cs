@@ -4,7 +4,6 @@ using Newtonsoft.Json.Linq;
 using NexoDllImport;
 using LorbeTor;
 using System;
-using System.Buffers.Text;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Data;
@@ -21,7 +20,6 @@ namespace SOLVONIX
 {
     public abstract partial class Sfera : IDisposable, ISferaOrderReturns
     {
-        internal abstract void ProcessOrder(long orderId, Broker.BrokerTypes.Order order, RegulaPodatkowa regulaPodatkowa);
 
         protected static void ParsujFormePlatnosci(Order order, out int idFormyPlatnosci, out int idKredytu, out int? idRachunku)
         {
@@ -55,7 +53,7 @@ namespace SOLVONIX
                     rt_ext.order = order;
                     rt_ext.id_nazwa = fp;
 
-                    rt_ext.id_nazwa = RtExtensions.MapowanieFormPlatnosci((ExpandoObject)rt_ext);
+                    rt_ext.id_nazwa = RtExtensions.Invoke<IdNamePair>("MapowanieFormPlatnosci", (ExpandoObject)rt_ext, fp);
                     fp = (IdNamePair)rt_ext.id_nazwa;
                 }
 
@@ -149,7 +147,7 @@ namespace SOLVONIX
                         bool nexoT_k_konfig_serwera_exists = sqlSrv.ObjectExists("[" + safeDbName + "].dbo.t_k_konfig_serwera", SqlSrv.DbObjectType.U);
                         if (nexoT_k_konfig_serwera_exists)
                         {
-                            NexoRelease rel = Settings.GetEnum<NexoRelease>("nexo_release");
+                            NexoRelease rel = Settings.GetEnum<NexoRelease>("nexo_release", NexoRelease.Nexo_11_10, false);
                             var dbs_link = sqlSrv.GetRow(
                                 string.Format(@"select * from [{0}].dbo.t_k_konfig_serwera{1}{2}{3}",
                                     safeDbName,
@@ -458,7 +456,7 @@ namespace SOLVONIX
                                             imported_by_alert = ''
 	                                    where
 		                                    imported = 0
-                                            and order_id in ({(string.Join(",", orderImportFlags.Select(o => SqlSrv.Escape(Convert.ToString(o.remote_order_id)))))})
+                                            and order_id in ({(string.Join(",", orderImportFlags.Select(o => SqlSrv.Escape(Convert.ToString(o.order_id)))))})
 		                                            {(wyroznikMapowaniaKategorii is null ? "" : StringTable.CachedString2196() + wyroznikMapowaniaKategorii + StringTable.TextItem20())}{StringTable.CachedString2179()}");
                         }
                         else

@@ -11,7 +11,6 @@ namespace SOLVONIX
 {
     public abstract partial class Sfera : IDisposable, ISferaOrderReturns
     {
-        abstract internal void ProcessOrder(long MagazynId, Order order, RegulaPodatkowa regulaPodatkowa);
 
         #region ISferaOrderReturns
 
@@ -127,13 +126,13 @@ namespace SOLVONIX
                     {
                         // ZM ids are text, so each one is quoted and any single quote is doubled
                         // before it goes into the SQL literal.
-                        sql += StringTable.CachedString2255() + string.Join(StringTable.StringAt1837(), checkable_ids.Select(o => o.id?.Replace("'", "''"))) + StringTable.CachedString2256();
+                        sql += StringTable.CachedString2255() + string.Join(StringTable.StringAt1837(), checkable_ids.Select(o => o.id.ToString())) + StringTable.CachedString2256();
                     }
                     else
                     {
                         // long.Parse ensures only numeric values reach the SQL text. An id outside
                         // the long range throws OverflowException.
-                        sql += StringTable.CachedString2257() + string.Join(StringTable.StringAt1852(), checkable_ids.Select(o => long.Parse(o.id))) + StringTable.CachedString2202();
+                        sql += StringTable.CachedString2257() + string.Join(StringTable.StringAt1852(), checkable_ids.Select(o => o.id)) + StringTable.CachedString2202();
                     }
 
                     List<OrderedDictionary> orderRelations = sqlSrv.Query(sql);
@@ -146,7 +145,7 @@ namespace SOLVONIX
 
                     if (all_zm)
                     {
-                        List<string> checkable_ids_list = checkable_ids.Select(o => o.id).ToList();
+                        List<string> checkable_ids_list = checkable_ids.Select(o => o.id.ToString()).ToList();
                         // Missing ids are taken against everything in result so far, which
                         // includes earlier pages. Except also drops duplicate ids, and for ZM the
                         // match ignores case.
@@ -165,7 +164,7 @@ namespace SOLVONIX
                     }
                     else
                     {
-                        List<long> checkable_ids_list = checkable_ids.Select(o => long.Parse(o.id)).ToList();
+                        List<long> checkable_ids_list = checkable_ids.Select(o => o.id).ToList();
                         // Every RemoteId already in result must parse as a long here, including
                         // flags added by earlier pages.
                         List<long> missing_ids = checkable_ids_list
@@ -249,13 +248,13 @@ namespace SOLVONIX
                     if (all_zm)
                     {
                         var sql = StringTable.CachedString2193() + Sfera.GetDbSchema() + StringTable.CachedString2262() +
-                                    string.Join(StringTable.StringAt1837(), checkable_ids.Select(o => o.id?.Replace("'", "''"))) +
+                                    string.Join(StringTable.StringAt1837(), checkable_ids.Select(o => o.id.ToString())) +
                                     StringTable.CachedString2086() + StringTable.CachedString2170() +
                                     (Sfera.wyroznikMapowaniaKategorii == null ? StringTable.CachedString2093() : StringTable.CachedString2092() + Sfera.wyroznikMapowaniaKategorii.ToString());
                         sqlSrv.Execute(sql);
 
                         sql = StringTable.CachedString2193() + Sfera.GetDbSchema() + StringTable.CachedString2194() +
-                                string.Join(StringTable.StringAt1837(), checkable_ids.Select(o => o.id?.Replace("'", "''"))) +
+                                string.Join(StringTable.StringAt1837(), checkable_ids.Select(o => o.id.ToString())) +
                                 StringTable.CachedString2086() + StringTable.CachedString2263() +
                                 (Sfera.wyroznikMapowaniaKategorii.HasValue ? $"{StringTable.CachedString2196()}{Sfera.wyroznikMapowaniaKategorii}{StringTable.TextItem20()}" : StringTable.CachedString2093()) +
                                 StringTable.CachedString2179();
@@ -264,13 +263,13 @@ namespace SOLVONIX
                     else
                     {
                         var sql = StringTable.CachedString2193() + Sfera.GetDbSchema() + StringTable.CachedString2264() +
-                                string.Join(StringTable.StringAt1837(), checkable_ids.Select(o => long.Parse(o.id))) +
+                                string.Join(StringTable.StringAt1837(), checkable_ids.Select(o => o.id)) +
                                 StringTable.CachedString2086() + StringTable.CachedString2170() +
                                 (Sfera.wyroznikMapowaniaKategorii == null ? StringTable.CachedString2093() : StringTable.CachedString2092() + Sfera.wyroznikMapowaniaKategorii.ToString());
                         sqlSrv.Execute(sql);
 
                         sql = StringTable.CachedString2193() + Sfera.GetDbSchema() + StringTable.CachedString2265() +
-                                string.Join(StringTable.StringAt1837(), checkable_ids.Select(o => long.Parse(o.id))) +
+                                string.Join(StringTable.StringAt1837(), checkable_ids.Select(o => o.id)) +
                                 StringTable.CachedString2086() + StringTable.CachedString2263() +
                                 (Sfera.wyroznikMapowaniaKategorii.HasValue ? $"{StringTable.CachedString2196()}{Sfera.wyroznikMapowaniaKategorii}{StringTable.TextItem20()}" : StringTable.CachedString2093()) +
                                 StringTable.CachedString2179();
@@ -379,7 +378,7 @@ namespace SOLVONIX
             if (!string.IsNullOrWhiteSpace(atrybutyDoPominiecia))
             {
                 var regex = new Regex(atrybutyDoPominiecia);
-                item.attributes = item.attributes.Where(p => !regex.IsMatch(p.Name)).ToList();
+                item.attributes = item.attributes.Where(p => !regex.IsMatch(p.id)).ToList();
             }
         }
 

@@ -42,9 +42,7 @@ namespace SOLVONIX
 
         #endregion
 
-        internal abstract void ProcessOrder(long id, Order order, RegulaPodatkowa regula);
 
-        public abstract void UsunSledzenieZmian(bool wszystkie_wyrozniki_kategorii);
 
         #region metody wewnętrzne
 
@@ -469,7 +467,7 @@ namespace SOLVONIX
             // is written to the event log before throwing.
             if (StoreReturnedItems.Count > 0)
             {
-                var positions = string.Join(StringTable.StringAt1852(), StoreReturnedItems.Select(static x => Convert.ToString(x.order_position_order_number)));
+                var positions = string.Join(StringTable.StringAt1852(), StoreReturnedItems.Select(static x => Convert.ToString(x.Lp)));
                 var errorMsg = string.Concat(StringTable.LoadString2444(), returnStoreOrderId, StringTable.LoadString2445(), positions);
 
                 // The kill action runs before the log write and the throw, so it happens even if
@@ -497,9 +495,9 @@ namespace SOLVONIX
 
         private void ValidateReturnPositionCount(RetunOrderDto order, int count)
         {
-            // Only positions with a non-null item are counted. For example, 3 positions of which 1
-            // has no item give 2, which must equal count.
-            int SubIdCount = order.StoreOrderPositions.Count(static x => x.item != null);
+            // Only product positions are counted. For example, 3 positions of which 1 is shipping
+            // give 2, which must equal count.
+            int SubIdCount = order.StoreOrderPositions.Count(static x => x.type == OrderPosition.PositionType.Product);
 
             if (SubIdCount != count)
             {

@@ -12,7 +12,6 @@ namespace SOLVONIX
 {
     public abstract partial class Sfera : IDisposable, ISferaOrderReturns
     {
-        internal abstract void ProcessOrder(long id, global::Broker.BrokerTypes.Order order, RegulaPodatkowa taxRule);
 
         private static bool ValidateReturnPosition(RemoteOrSubId orderId, RemoteOrSubId returnId, string symbol, decimal quantity, bool isStorePosition, OrderPosition[] storePositions, List<string> errors, string name)
         {
@@ -262,7 +261,7 @@ namespace SOLVONIX
             {
                 // These checks look across all non-product sale lines, not only the current one. A
                 // zero-priced line together with a promo-priced line rejects any match.
-                bool isEmptyPriceMatch = salePositions.Where(p => p.IsPositionOfTypeProduct == false && p.PriceGross == decimal.Zero).Any();
+                bool isEmptyPriceMatch = salePositions.Where(p => p.IsPositionOfTypeProduct == false && p.PositonPriceGrossPromo == decimal.Zero).Any();
 
                 if (isEmptyPriceMatch)
                 {
@@ -456,7 +455,7 @@ namespace SOLVONIX
 
             if (mapping != null)
             {
-                shipmentSymbols.AddRange(mapping.Items.Select(item => item.and));
+                shipmentSymbols.AddRange(mapping.Items.Select(item => item.value?.id?.ToLower()));
             }
 
             return shipmentSymbols.Contains(erpPositionSymbol.ToLower());
@@ -482,7 +481,7 @@ namespace SOLVONIX
             {
                 // A returned position with no Lp matches the first set with that symbol. Otherwise
                 // its Lp must be positive and equal to the set's Lp.
-                OrderPositionSet set = sets.FirstOrDefault(s => s.OrderPositionBeforeSplitSymbol == returnedPosition.Symbol && (returnedPosition.Lp == null || returnedPosition.Lp > 0 && returnedPosition.Lp <= int.MaxValue && Convert.ToInt32(s.Lp) == returnedPosition.Lp.Value));
+                OrderPositionSet set = sets.FirstOrDefault(s => s.OrderPositionBeforeSplitSymbol == returnedPosition.Symbol && (returnedPosition.Lp == null || returnedPosition.Lp > 0 && returnedPosition.Lp <= int.MaxValue && s.OrderPositionBeforeSplitLp == returnedPosition.Lp.Value));
 
                 if (set == null) continue;
 
@@ -661,6 +660,8 @@ namespace SOLVONIX
                             OrderPositionSet set = new()
                             {
                                 ErpOrderPositionSetItemsIndexs = matchedLines.Keys.ToArray(),
+                                OrderPositionBeforeSplitLp = basePosition.Lp,
+                                erpId = basePosition.Symbol,
                                 OrderPositionBeforeSplitSymbol = item.Key,
                                 SetParts = item.Value
                             };

@@ -1,10 +1,8 @@
 using App.Erp.Sync;
 using App.Resources2;
 using Broker.BrokerTypes;
-using LorbeTor.Structures;
 using SubSync2.BLL.Interfaces;
 using SubSync2.BLL.Model.OrderReturn;
-using SubSync2.BLL.WebAPI2.Entity;
 using System;
 using System.Collections.Generic;
 using System.Dynamic;
@@ -50,7 +48,6 @@ namespace SOLVONIX
         private readonly string returnSaveTemplate = "Eksport-faktur";
         protected readonly string GetOrderReturnCorrectionDocumentIdSqlQueryTemplate = StringTable.LoadString2467();
 
-        internal abstract void ProcessOrder(long id, Order order, RegulaPodatkowa regulaPodatkowa);
 
 			#region ObslugaKompletow
 	    /// <summary>
@@ -244,7 +241,7 @@ namespace SOLVONIX
 	        // 15 this gives 12, the separator, then 15.
 	        var do_ustawienia_flagi = string.Join(StringTable.CachedString2438(), orderReturnsIds.Select(id => (long)id));
 	        // Only the SubIds that are set are used to pick the target documents.
-	        var subIds_identyfikacja_dokumentu_docelowego = orderReturnsIds.Select(id => id.SubId).Where(subId => subId != null).ToArray();
+	        var subIds_identyfikacja_dokumentu_docelowego = orderReturnsIds.Select(id => id.sub_id).Where(subId => subId != null).ToArray();
 	        var identyfikacja = string.Empty;
 	        if (subIds_identyfikacja_dokumentu_docelowego.Length>0)
 	        {

@@ -331,7 +331,7 @@ namespace SOLVONIX
                     parms.KhId = kh_Id;
                     parms.sqlsrv = sqlSrv;
                     parms.broker_order = order;
-                    RtExtensions.CallStaticMethod<object>("InsERT.Moria.APIEksport.InsERTHelper.CallBeforeSave", parms, null);
+                    RtExtensions.Invoke<object>("InsERT.Moria.APIEksport.InsERTHelper.CallBeforeSave", parms, null);
                 }
  
                 // With pokaz_okno set, an exception from Zapisz is logged and not rethrown. The id

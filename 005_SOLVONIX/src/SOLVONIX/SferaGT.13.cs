@@ -52,7 +52,7 @@ namespace SOLVONIX
 
                     if (Settings.GetBool(Settings.STOCK_MAPPING) && stockMapping?.Items != null)
                     {
-                        magazyny.AddRange(stockMapping?.Items?.SelectMany(x => x.stockIdList));
+                        magazyny.AddRange(stockMapping?.Items?.SelectMany(x => x.stocks.Select(s => Convert.ToInt32(s.id))));
                     }
 
                     magazyny = magazyny?.Distinct()?.ToList();

@@ -64,8 +64,8 @@ namespace SOLVONIX
             Lazy<Towar> towar = new(() =>
             {
                 modified = true;
-                GT.WczytajTowar(towId, "twID");
-                return GT.PobierzTowar();
+                gt.Value.WczytajTowar(towId, "twID");
+                return gt.Value.PobierzTowar();
             });
             try
             {
@@ -312,7 +312,7 @@ namespace SOLVONIX
                             // used later comes from the last call made.
                             stan = PobierzStanMag(towId, mapItem.stocks.Select(s => Convert.ToInt32(s.id)).ToArray(), pokazRezerwacje, out stanDostawcy);
 
-                            if (trybZaokraglaniaIlosci != BrokerAPI.TrybZaokraglaniaIlosci.BezZaokraglania)
+                            if (trybZaokraglaniaIlosci != TrybZaokraglania.Brak)
                             {
                                 stan = Zaokraglij(stan, trybZaokraglaniaIlosci);
                             }
@@ -330,7 +330,7 @@ namespace SOLVONIX
                     {
                         stan = PobierzStanMag(towId, magId, pokazRezerwacje, out stanDostawcy);
 
-                        if (trybZaokraglaniaIlosci != BrokerAPI.TrybZaokraglaniaIlosci.BezZaokraglania)
+                        if (trybZaokraglaniaIlosci != TrybZaokraglania.Brak)
                         {
                             stan = Zaokraglij(stan, trybZaokraglaniaIlosci);
                         }
@@ -352,7 +352,7 @@ namespace SOLVONIX
                             // The id carries the warehouse name and the name carries the quantity
                             // as text.
                             stan = PobierzStanMag(towId, new int[] { Convert.ToInt32(m.id) }, pokazRezerwacje, out stanDostawcy);
-                            if (trybZaokraglaniaIlosci != BrokerAPI.TrybZaokraglaniaIlosci.BezZaokraglania)
+                            if (trybZaokraglaniaIlosci != TrybZaokraglania.Brak)
                             {
                                 stan = Zaokraglij(stan, trybZaokraglaniaIlosci);
                             }
@@ -591,7 +591,7 @@ namespace SOLVONIX
                             // then resolve that text into the final value. An attribute with a
                             // blank name or value is not added.
                             IdNamePair att = new IdNamePair(r.nazwa, string.Format("[{0}]", towar.Value[r.nazwa]));
-                            if (r.rodzaj == RozszerzonePoleWlasne.FieldKind.SQL || r.rodzaj == RozszerzonePoleWlasne.FieldKind.Słownik)
+                            if (r.rodzaj == RozszerzonePoleWlasne.Rodzaj.SQL || r.rodzaj == RozszerzonePoleWlasne.Rodzaj.Słownik)
                             {
                                 att.name = r.PobierzWartosc(att.name, sqlSrv, towId);
                             }

@@ -11,7 +11,6 @@ using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using SOLVONIX;
-using IRtClass;
 using System.Dynamic;
 
 namespace SOLVONIX
@@ -81,7 +80,7 @@ namespace SOLVONIX
 
                 if (product.Price != null)
                 {
-                    tw.CenaKartotekowa = product.Price.price_net.Round(2);
+                    tw.CenaKartotekowa = Math.Round(product.Price.price_net, 2);
 
                     if (product.Price != null)
                         ApplyProductPrices(product, tw, false);
@@ -165,7 +164,7 @@ namespace SOLVONIX
                     dynamic Config = new ExpandoObject();
                     Config.Product = product;
                     Config.Item = tw;
-                    if (!RtExtensions.Execute<bool>(Constants.EXTENSION_FILE_PREFIX + Constants.SCRIPT_PRZED_UTWORZENIEM_TOWARU, Config, true))
+                    if (!RtExtensions.Invoke<bool>(Constants.EXTENSION_FILE_PREFIX + Constants.SCRIPT_PRZED_UTWORZENIEM_TOWARU, Config, true))
                     {
                         throw new Exception("Tworzenie produktu zostało zatrzymane przez skrypt '" + Constants.SCRIPT_PRZED_UTWORZENIEM_TOWARU + "'");
                     }
@@ -266,7 +265,7 @@ namespace SOLVONIX
                 {
                     // Matching here is by href against the field key, unlike the check above,
                     // which uses the name.
-                    var foundAtr = attributes.Where(atrybut => atrybut.href == polWlasn.Key).FirstOrDefault();
+                    var foundAtr = attributes.Where(atrybut => atrybut.id == polWlasn.Key).FirstOrDefault();
 
                     // Every known custom field is written, and a field with no matching attribute
                     // is set to an empty string.
@@ -368,7 +367,7 @@ namespace SOLVONIX
             {
                 foreach (var catId in product.categories)
                 {
-                    var idLokalnejKategorii = mapowanieKategorii.Where(x => x.ID_Remote == catId).Select(x => x.ID_Local);
+                    var idLokalnejKategorii = mapowanieKategorii.Where(x => x.remote_id == catId).Select(x => x.local_id);
 
                     if (idLokalnejKategorii.Any())
                     {

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Broker.BrokerTypes;
 using Newtonsoft.Json;
 using System.Data;
@@ -121,7 +124,7 @@ namespace SOLVONIX
                 dynJson.attributes = product;
                 dynJson.towar = twr;
 
-                if (!RtExtensions.Execute<bool>(SferaGTKey.TowarAktualizujCenaMetoda, dynJson, true))
+                if (!RtExtensions.Invoke<bool>(SferaGTKey.TowarAktualizujCenaMetoda, dynJson, true))
                 {
                     throw new Exception("Rozszerzenie aktualizacji towaru zakończyło się błędem.");
                 }
@@ -247,7 +250,7 @@ namespace SOLVONIX
         {
             // Values are joined with ";", e.g. "red", "XL" gives "red;XL". A null list yields an
             // empty text, which clears the field.
-            string wartosc = attributes == null ? "" : string.Join(";", attributes.Select(x => x.value));
+            string wartosc = attributes == null ? "" : string.Join(";", attributes.Select(x => x.name));
 
             // A text of 255 or more characters throws instead of being cut.
             if (wartosc?.Length > 254)
@@ -408,7 +411,7 @@ namespace SOLVONIX
                 values = sqlSrv.Query(@$"Select Atg_AtgId, Atg_Nazwa from Cdn.AtrybutyGrupy join cdn.AtrybutyKlasy on Atg_AtgId = Atk_AtgId where Atk_ObiTyp = 16 and Atg_typ <> 8 order by Atg_Nazwa");
             }
 
-            wynik = values.Select(a => new IdValuePair(a[0].ToString(), a[1].ToString())).ToList();
+            wynik = values.Select(a => new IdValuePair(Convert.ToInt32(a[0]), a[1].ToString())).ToList();
 
             return wynik;
         }

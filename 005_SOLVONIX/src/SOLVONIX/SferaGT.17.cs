@@ -10,7 +10,6 @@ using System.Collections.Specialized;
 using System.Dynamic;
 using LorbeTor;
 using Broker.BrokerTypes;
-using static SOLVONIX.SendErrorLogLib;
 using Newtonsoft.Json;
 using InsERT;
 
@@ -131,7 +130,7 @@ namespace SOLVONIX
 
                 // puste zwracanie oznacza kontynuuj, konkretna tresc oznacza przerwij realizacje i wyswietl tresc na ekranie,
                 // dlatego warunek jest jaki jest
-                string[] OnBeforeZrealizujZamowienieResult = RtExtensions.ExecuteMethodSafely<string[]>("OnBeforeZrealizujZamowienie", appData, null);
+                string[] OnBeforeZrealizujZamowienieResult = RtExtensions.Invoke<string[]>("OnBeforeZrealizujZamowienie", appData, null);
 
                 // Any non-empty result stops the run before a document exists, so nothing needs
                 // closing. Only PoZrealizowaniuZamowienia runs before returning.
@@ -185,7 +184,7 @@ namespace SOLVONIX
 
             // Kit positions are grouped by goods id and their quantities are added up. For
             // example, two lines of the same kit with 2 and 3 units give one assembly of 5.
-            if (realizacjaZK_ObslugaKompletow != Enums.ObslugaKompletowPrzyRealizacjiZamowien.Wyłączona)
+            if (realizacjaZK_ObslugaKompletow != RealizacjaZK_ObslugaKompletow.Wyłączona)
             {
                 //przy realizacji ze wsparciem dla kompletow zbieramy komplety z pozycji dokumentu realizacyjnego
 
@@ -269,7 +268,7 @@ namespace SOLVONIX
                     _docData.dokId = dokId;
                     _docData.sqlSrv = this.sqlSrv;
 
-                    dokRealizacyjny.DataZakonczeniaDostawy = RtExtensions.ExecuteMethodSafely<DateTime>("GetDataZakonczeniaDostawy", _docData, dokRealizacyjny.DataZakonczeniaDostawy);
+                    dokRealizacyjny.DataZakonczeniaDostawy = RtExtensions.Invoke<DateTime>("GetDataZakonczeniaDostawy", _docData, dokRealizacyjny.DataZakonczeniaDostawy);
                 }
 
                 if (data_realizacji.HasValue)

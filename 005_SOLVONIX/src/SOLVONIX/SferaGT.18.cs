@@ -6,8 +6,7 @@ using System.Linq;
 using System.Xml.Linq;
 using Broker;
 using Broker.BrokerTypes;
-using ConfigEnums;
-using Helpers;
+using static SOLVONIX.ConfigEnums;
 using InsERT;
 using Settings = SOLVONIX.Settings;
 
@@ -20,7 +19,6 @@ namespace SOLVONIX
     {
         #region Sfera GT
 
-        private TowaryManager towary { get; }
 
         #region Articles Methods
         private string GetSqlValueById(int id)
@@ -412,7 +410,7 @@ Teraz należy ją wywoływać w następujący sposób: [usp_changes_reset" + Cha
             var parametrySerwera = new ParametrySerwera();
 
             var sekretFile = File.ReadAllText(path);
-            var paramsFilesXML = sekretFile.Deserialize<PlikKonfiguracyjny.Config>();
+            var paramsFilesXML = XmlHelper.Deserialize<PlikKonfiguracyjny.Config>(sekretFile);
             parametrySerwera.serwer = paramsFilesXML.startup.sql_server;
             parametrySerwera.baza = paramsFilesXML.startup.database;
             // Windows authentication is the default. Only auth_mode "sql", in any letter case,

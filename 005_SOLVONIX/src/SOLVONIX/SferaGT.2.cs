@@ -4,18 +4,12 @@ using System.Linq;
 using InsERT;
 using Broker.BrokerTypes;
 using SubSync2.BLL;
-using SubSync2.BLL.Extensions;
 using SubSync2.BLL.Helpers;
-using SubSync2.BLL.Internals.Sqls;
 using SubSync2.BLL.Model.OrderReturn;
-using SubSync2.SqlStorage.Json;
 using SubSync2.Types;
-using SubSync2.Types.InitData;
-using SubSync2.Types.OrderReturns;
 using SubSync2.Types.Returns;
 using App.Erp.Sync;
 using App.Resources2;
-using SubSync2.SqlStorage.Sqls;
 
 // ReSharper disable StringLiteralTypo
 
@@ -174,15 +168,15 @@ namespace SOLVONIX
             var nexoIds = string.Join(DBQueries.ReturnSqlSeparator, orderReturnIds.Select(x => x.remote_id));
             var query = string.Format(ReturnsQueryFormat, LongIdColumn, nexoIds);
             var sqlResponse = sqlSrv.Query(query);
-            return sqlResponse.ToDictionary(RemoteOrSubIdFromRemoteId, GetDocumentHeaderSelector());
+            return sqlResponse.ToDictionary(RemoteOrSubIdFromRemoteId, DocumentHeaderSelector());
         }
 
         private Dictionary<RemoteOrSubId, DocumentHeaderDto> GetDocumentsBySubIds(RemoteOrSubId[] orderReturnIds)
         {
-            var ids = string.Join(DBQueries.ReturnSqlSeparator, orderReturnIds.Select(x => x.sql_id));
+            var ids = string.Join(DBQueries.ReturnSqlSeparator, orderReturnIds.Select(x => x.sub_id));
             var query = string.Format(ReturnsQueryFormat, StringIdColumn, ids);
             var sqlResponse = sqlSrv.Query(query);
-            return sqlResponse.ToDictionary(RemoteOrSubIdFromSubId, GetDocumentHeaderSelector());
+            return sqlResponse.ToDictionary(RemoteOrSubIdFromSubId, DocumentHeaderSelector());
         }
 
         public override string DodajZwrot(RetunOrderDto returnDto, bool pokazDokument, out string[] createOrderReturnMessages)

@@ -8,7 +8,6 @@ using System.Data;
 using System.Linq;
 using mBox = System.Windows.MessageBox;
 
-using static SubSync2.Helpers.HelperFunctions;
 using SubSync2.Helpers;
 using Microsoft.Win32;
 using SubSync2.Forms;

@@ -132,7 +132,7 @@ WHERE dok_Id = {dok_id}
             }
             // Every position starts as Product. Only those returned here are retyped as Shipping,
             // so this must run after all positions are built.
-            var shipping = getShippingPosition(result.Positions);
+            var shipping = GetDeliveryCostAsOrderPositions(result.Positions);
             if (shipping != null && shipping.Any())
             {
                 foreach (OrderPosition position in shipping)

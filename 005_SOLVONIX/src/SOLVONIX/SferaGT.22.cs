@@ -58,7 +58,7 @@ namespace SOLVONIX
                 extensionFields[StringTable.ExtensionSqlSrvArg()] = sqlSrv;
                 extensionFields[StringTable.ExtensionOrderArg()] = order;
                 extensionFields[StringTable.ExtensionDocumentKindArg()] = (int)documentKind;
-                documentKind = (RodzajDokumentuRealizacyjnego)RtExtensions.CallMethod<int>(StringTable.ResourceString6261(), extensionArgs, (int)documentKind);
+                documentKind = (RodzajDokumentuRealizacyjnego)RtExtensions.Invoke<int>(StringTable.ResourceString6261(), extensionArgs, (int)documentKind);
             }
 
             return documentKind;

@@ -22,7 +22,7 @@ namespace SOLVONIX
 			status_uploaded
 		}
 
-		private async Task<long[]> GetOrderInvoicesIdsAsync(long[] ids, CancellationToken token)
+		public override async Task<long[]> FilterDocumentIdsByKsefRealizationAsync(long[] ids, CancellationToken token = default)
 		{
 			var allInvoices = new List<long>();
 
@@ -65,7 +65,7 @@ namespace SOLVONIX
 			Gotówka=-1,
 			KredytKupiecki=0,
 			Karta=1,
-			Credit=3
+			Kredyt=3
 		}
 
 		private sealed partial class CorrectionMatcher
@@ -147,7 +147,7 @@ namespace SOLVONIX
 					values[StringTable.YG()] = Owner.sqlSrv;
 					values[StringTable.aFo()] = Owner;
 					values[StringTable.BNy()] = Owner.Subiekt.Value;
-					RtExtensions.Invokee<object>(StringTable.BRS(), context, null);
+					RtExtensions.Invoke<object>(StringTable.BRS(), context, null);
 				}
 			}
 

@@ -1,16 +1,13 @@
 using Broker.BrokerTypes;
 using InsERT;
 using SubSync2.BLL;
-using SubSync2.Documents;
-using SubSync2.Documents.Docs;
-using SubSync2.Lib;
 using SubSync2.Types.Returns;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using App.Erp.Sync;
 using App.Resources2;
-using ConfigEnums;
+using static SOLVONIX.ConfigEnums;
 
 namespace SOLVONIX
 {
@@ -383,7 +380,7 @@ namespace SOLVONIX
             System.Collections.Generic.Dictionary<int, int> positionMap;
             // The out map is filled by the base class. Only its side effects on matching matter
             // here.
-            base.MatchReturnPositions(this.CreatePositionsProvider(state.Document), state.ReturnOrder, out positionMap);
+            base.ComputeErpLpMap(this.CreatePositionsProvider(state.Document), state.ReturnOrder, out positionMap);
 
             salePositions = this.BuildPositionMaps(state.Document, state.Documents, state.Notify);
             onUnmatched = new System.Action(state.Run);

@@ -20,13 +20,13 @@ namespace SOLVONIX
         /// Copies the amount due into the one payment field that matches the form of payment. For
         /// any other form of payment the document is left unchanged.
         /// </summary>
-        private void SetPaymentAmounts(SuDokument dokument, SOLVONIX.Sfera.TypFormyPlatnosciDokumentuGT formaPlatnosci, int idForma, int? idKontaKsiegoweGotowka)
+        private void SetPaymentAmounts(SuDokument dokument, SferaGT.TypFormyPlatnosciDokumentuGT formaPlatnosci, int idForma, int? idKontaKsiegoweGotowka)
         {
             decimal kwotaDoZaplaty = this.GetAmountDue(dokument);
 
             switch (formaPlatnosci)
             {
-                case SOLVONIX.Sfera.TypFormyPlatnosciDokumentuGT.ZapłaconPrzelewem:
+                case SferaGT.TypFormyPlatnosciDokumentuGT.ZapłaconPrzelewem:
                     dokument.PlatnoscPrzelewKwota = kwotaDoZaplaty;
                     if (idKontaKsiegoweGotowka != null)
                     {
@@ -39,10 +39,10 @@ namespace SOLVONIX
 						} catch (NotImplementedException) { }
                     }
                     break;
-                case SOLVONIX.Sfera.TypFormyPlatnosciDokumentuGT.Gotówka:
+                case SferaGT.TypFormyPlatnosciDokumentuGT.Gotówka:
                     dokument.PlatnoscGotowkaKwota = kwotaDoZaplaty;
                     break;
-                case SOLVONIX.Sfera.TypFormyPlatnosciDokumentuGT.KredytKupiecki:
+                case SferaGT.TypFormyPlatnosciDokumentuGT.KredytKupiecki:
                     dokument.PlatnoscKredytKwota = kwotaDoZaplaty;
                     dokument.PlatnoscKredytId = idForma;
 
@@ -57,7 +57,7 @@ namespace SOLVONIX
                         modelDanych.dokumentId = dokument.KontrahentId;
                         // The default of -1 means "no term". The due date is set only when the
                         // model method returns some other value.
-                        dynamic terminKredytu = RtExtensions.InvokeMetdhod<int>(ModelDanychMethodName.KredytKupieckiTermin, modelDanych, -1);
+                        dynamic terminKredytu = RtExtensions.Invoke<int>(ModelDanychMethodName.KredytKupieckiTermin, modelDanych, -1);
                         if (terminKredytu != -1)
                         {
                             // Example: issued on day D with a returned term of 14 gives a credit
@@ -68,11 +68,11 @@ namespace SOLVONIX
                     }
 
                     break;
-                case SOLVONIX.Sfera.TypFormyPlatnosciDokumentuGT.Karta:
+                case SferaGT.TypFormyPlatnosciDokumentuGT.Karta:
                     dokument.PlatnoscKartaKwota = kwotaDoZaplaty;
                     dokument.PlatnoscKartaId = idForma;
                     break;
-                case SOLVONIX.Sfera.TypFormyPlatnosciDokumentuGT.Kredyt:
+                case SferaGT.TypFormyPlatnosciDokumentuGT.Kredyt:
                     dokument.PlatnoscRatyKwota = kwotaDoZaplaty;
                     dokument.PlatnoscRatyId = idForma;
                     break;
@@ -268,7 +268,7 @@ namespace SOLVONIX
                 model.typWydruku = wzorzec;
                 // The model method may replace the configured template name. The configured name
                 // is passed as the fallback value.
-                nazwa_wydruku = RtExtensions.InvokeMetdhod<string>(ModelDanychMethodName.NazwaWydruku, model, nazwa_wydruku);
+                nazwa_wydruku = RtExtensions.Invoke<string>(ModelDanychMethodName.NazwaWydruku, model, nazwa_wydruku);
             }
 
             // With no template name the standard template is used. Otherwise the name must resolve

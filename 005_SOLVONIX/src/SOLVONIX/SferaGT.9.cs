@@ -76,7 +76,7 @@ namespace SOLVONIX
                 contractor_params.Order = order;
                 contractor_params.IsDropshipping = dropshipping;
 
-                khId = RtExtensions.InvokeMethod<int>("FindContractor", contractor_params, khId);
+                khId = RtExtensions.Invoke<int>("FindContractor", contractor_params, khId);
             }
 
             // In dropshipping, the billing account named by symbol in configuration is returned

@@ -16,7 +16,7 @@ namespace SOLVONIX
         {
             var urzadzenia_fiskalne =
                 sqlSrv.Query(SqlQueries.SferaGT.UrzadzeniaFiskalne.All());
-            return urzadzenia_fiskalne.Select(x => new IdNamePair() { id = Convert.ToInt64(x[SqlQueries.SferaGT.UrzadzeniaFiskalne.id]), name = x[SqlQueries.SferaGT.UrzadzeniaFiskalne.name].ToString() });
+            return urzadzenia_fiskalne.Select(x => new IdNamePair() { id = Convert.ToInt64(x[SqlQueries.SferaGT.UrzadzeniaFiskalne.id]).ToString(), name = x[SqlQueries.SferaGT.UrzadzeniaFiskalne.name].ToString() });
         }
 
         private bool HasPriceForProduct(long twId)
@@ -69,7 +69,7 @@ namespace SOLVONIX
                     if (sprzedaz_walutowa && mapowanie_grup_cenowych != null)
                     {
                         // A price list with no mapping gets an empty customer group string.
-                        price.customer_group = String.Join(SqlQueries.Generic.PriceGroupSeparator, mapowanie_grup_cenowych.PriceMappings.Where(x => x.erp == priceList.id).FirstOrDefault()?.CustomerGroups?.Select(x => x.name) ?? new string[0]);
+                        price.customer_group = String.Join(SqlQueries.Generic.PriceGroupSeparator, mapowanie_grup_cenowych.PriceMappings.Where(x => x.Price?.id == priceList.id.ToString()).FirstOrDefault()?.CustomerGroups?.Select(x => x.name) ?? new string[0]);
                     }
                     prices.Add(price);
                 }
@@ -142,7 +142,7 @@ namespace SOLVONIX
                 var rozszerzone_pole_wlasne = new RozszerzonePoleWlasne(
                         Convert.ToInt32(val[SqlQueries.SferaGT.Pola.RozszerzonePolaWlasne.Id]),
                         SqlSrv.Coalesce<string>(val[SqlQueries.SferaGT.Pola.RozszerzonePolaWlasne.Name], SqlQueries.SferaGT.Pola.RowUnitEmpty),
-                        (RozszerzonePoleWlasne.FieldKind)Convert.ToInt32(val[SqlQueries.SferaGT.Pola.RozszerzonePolaWlasne.Type]),
+                        (RozszerzonePoleWlasne.Rodzaj)Convert.ToInt32(val[SqlQueries.SferaGT.Pola.RozszerzonePolaWlasne.Type]),
                         SqlSrv.Coalesce<string>(val[SqlQueries.SferaGT.Pola.RozszerzonePolaWlasne.Unit], SqlQueries.SferaGT.Pola.RowUnitEmpty));
                 rozszerzone_pola_wlasne.Add(rozszerzone_pole_wlasne);
             }
@@ -354,9 +354,9 @@ namespace SOLVONIX
                     t.KodyKreskowe.Podstawowy = oi.symbol;
 				}
 				t.Opis = oi.notes.Truncate(255);
-				if (pf.SklepInternetowy != null) t.DoSklepuInternetowego = (int)pf.SklepInternetowy;
-				if (pf.SerwisAukcyjny != null) t.DoSerwisuAukcyjnego = (int)pf.SerwisAukcyjny;
-				if (pf.SprzedazMobilna != null) t.DoSprzedazyMobilnej = (int)pf.SprzedazMobilna;
+				if (pf.SklepInternetowy != null) t.DoSklepuInternetowego = (pf.SklepInternetowy.Value ? 1 : 0);
+				if (pf.SerwisAukcyjny != null) t.DoSerwisuAukcyjnego = (pf.SerwisAukcyjny.Value ? 1 : 0);
+				if (pf.SprzedazMobilna != null) t.DoSprzedazyMobilnej = (pf.SprzedazMobilna.Value ? 1 : 0);
 
 				var vat = FindVatRateByValue(oi.Price.vat_rate, null);
 				if (vat == null)
@@ -369,7 +369,7 @@ namespace SOLVONIX
 				t.ZakupVatId = t.SprzedazVatId;
 				t.VatZakJakPrzySp = true;
 
-			    t.CenaKartotekowa = oi.Price.price_net.Round(2);
+			    t.CenaKartotekowa = Math.Round(oi.Price.price_net, 2);
 			    // Each price is set separately. A price that cannot be set is logged and skipped,
 			    // so the product is still saved.
 			    foreach (TwCena c in t.Ceny)
@@ -378,7 +378,7 @@ namespace SOLVONIX
 			        {
 			            c.Marza = 0;
 			            c.Narzut = 0;
-					    c.Netto = oi.Price.price_net.Round(2);
+					    c.Netto = Math.Round(oi.Price.price_net, 2);
 			        }
 			        catch (Exception d)
 			        {

@@ -1,7 +1,6 @@
 using App.Resources2;
 using Broker;
 using Broker.BrokerTypes;
-using ConfigLoader;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using System;
@@ -24,6 +23,7 @@ namespace SOLVONIX
         //Subiekt.API
         protected Lazy<InsERT.GT> gt;
         protected Lazy<InsERT.Subiekt> sgt;
+        protected Lazy<InsERT.Subiekt> Subiekt { get => sgt; set => sgt = value; }
 
         protected List<IdNamePair> magazyny;
         protected List<IdValuePair> _cenniki;
@@ -171,19 +171,19 @@ namespace SOLVONIX
                 {
                     tmpPath = license.TmpPath;
                 }
-                else if (wersjaSubiekta == WersjaSubiekta.Nexo)
+                else if (wersjaSubiekta == WersjaSubiekta.NEXO)
                 {
                     tmpPath = "";
                 }
 
                 try
                 {
-                    if (wersjaSubiekta != WersjaSubiekta.Nexo) //Nie dotyczy wersji Nexo
+                    if (wersjaSubiekta != WersjaSubiekta.NEXO) //Nie dotyczy wersji Nexo
                     {
                         if (Settings.GetBool(Constants.TgWyswietlajKomunikaty) == false)
                         {
                             gt.AutoUstawNiewidoczne();
-                            gt.WyprowadzajKomunikaty.False();
+                            gt.WyprowadzajKomunikaty = false;
                         }
 
                         switch (Settings.GetInt(Constants.TgLogowanieZapisywanieInformacji))
@@ -239,19 +239,19 @@ namespace SOLVONIX
                 {
                     tmpPath = license.TmpPath;
                 }
-                else if (wersjaSubiekta == WersjaSubiekta.Nexo)
+                else if (wersjaSubiekta == WersjaSubiekta.NEXO)
                 {
                     tmpPath = "";
                 }
 
                 try
                 {
-                    if (wersjaSubiekta != WersjaSubiekta.Nexo) //Nie dotyczy wersji NEXO_PRO
+                    if (wersjaSubiekta != WersjaSubiekta.NEXO) //Nie dotyczy wersji NEXO_PRO
                     {
                         if (Settings.GetBool(Constants.TgWyswietlajKomunikaty) == false)
                         {
                             subiekt.AutoUstawNiewidoczne();
-                            subiekt.WyprowadzajKomunikaty.False();
+                            subiekt.WyprowadzajKomunikaty = false;
                         }
 
                         switch (Settings.GetInt(Constants.TgLogowanieZapisywanieInformacji))

@@ -1,7 +1,6 @@
 using App.Resources2;
 using Broker;
 using Broker.BrokerTypes;
-using ConfigLoader;
 using InsERT.Moria.API;
 using InsERT.Moria.Asortymenty;
 using InsERT.Moria.Dokumenty.Logistyka;
@@ -14,10 +13,6 @@ using InsERT.Mox.Core;
 using InsERT.Mox.NumeracjaDokumentow;
 using InsERT.Mox.ObiektyBiznesowe;
 using InsERT.Mox.ObiektyBiznesowe.AuditLogowania;
-using Nexo;
-using Nexo.DataProcessing;
-using Nexo.DataProcessing.ConnectionSettings;
-using Nexo.Operations;
 using NexoDllImport;
 using System;
 using System.Collections.Generic;
@@ -68,8 +63,8 @@ namespace SOLVONIX
                 // When A returns true, no VAT rate is set and the line keeps the rate the document
                 // gives it. The country comes from the shipping address, or from the payment
                 // address when there is no shipping address.
-                StawkaVAT stawkaVAT = (A(bb, item2) ? null : PobierzStawkeVat(item2, bb, ba.CustomerShipping?.country_iso_code ?? ba.CustomerPayment.country_iso_code));
-                StawkaVat stawkaVat = (A(bb, item2) ? null : MapToVatRateModel(stawkaVAT));
+                StawkaVAT stawkaVAT = (IsVatRuleApplicable(bb, item2) ? null : PobierzStawkeVat(item2, bb, ba.CustomerShipping?.country_iso_code ?? ba.CustomerPayment.country_iso_code));
+                StawkaVat stawkaVat = (IsVatRuleApplicable(bb, item2) ? null : MapToVatRateModel(stawkaVAT));
                 PozycjaDokumentu pozycjaDokumentu = lazyHandle.Value.PodajObiektTypu<PozycjaDokumentu>();
                 bool flag = Settings.GetBool(StringTable.aeS());
                 // Shipping lines without a symbol always become free-text lines, whatever the
@@ -278,7 +273,7 @@ namespace SOLVONIX
                     val.position = item2;
                     val.data = ba;
                     val.opis = opis;
-                    opis = RtExtensions.InvokeMember<string>(StringTable.BCL(), val, opis);
+                    opis = RtExtensions.Invoke<string>(StringTable.BCL(), val, opis);
                 }
 
                 pozycjaDokumentu.Opis = opis;
@@ -290,7 +285,7 @@ namespace SOLVONIX
                     val2.data = ba;
                     val2.document = item2;
                     val2.position = pozycjaDokumentu;
-                    Dictionary<string, object> dictionary = RtExtensions.InvokeMember<Dictionary<string, object>>(StringTable.BCm(), val2, null);
+                    Dictionary<string, object> dictionary = RtExtensions.Invoke<Dictionary<string, object>>(StringTable.BCm(), val2, null);
                     if (dictionary != null && dictionary.Any())
                     {
                         SetCustomFields(pozycjaDokumentu, dictionary);
@@ -389,8 +384,8 @@ namespace SOLVONIX
             foreach (OrderPosition item3 in enumerable.Where((OrderPosition _) => _.type == OrderPosition.PositionType.RabatLiniowy))
             {
                 item3.quantity = item3.quantity.Normalize();
-                StawkaVAT stawkaVAT2 = (A(bb, item3) ? null : PobierzStawkeVat(item3, bb, ba.CustomerShipping?.country_iso_code ?? ba.CustomerPayment.country_iso_code));
-                StawkaVat stawkaVat2 = (A(bb, item3) ? null : MapToVatRateModel(stawkaVAT2));
+                StawkaVAT stawkaVAT2 = (IsVatRuleApplicable(bb, item3) ? null : PobierzStawkeVat(item3, bb, ba.CustomerShipping?.country_iso_code ?? ba.CustomerPayment.country_iso_code));
+                StawkaVat stawkaVat2 = (IsVatRuleApplicable(bb, item3) ? null : MapToVatRateModel(stawkaVAT2));
                 PozycjaDokumentu pozycjaDokumentu3 = lazyHandle.Value.PodajObiektTypu<PozycjaDokumentu>();
                 bool flag2 = Settings.GetBool(StringTable.aeS());
                 // A discount line without a symbol becomes a one-off service rather than a
@@ -475,7 +470,7 @@ namespace SOLVONIX
                     val3.position = item3;
                     val3.data = ba;
                     val3.opis = opis2;
-                    opis2 = RtExtensions.InvokeMember<string>(StringTable.BCL(), val3, opis2);
+                    opis2 = RtExtensions.Invoke<string>(StringTable.BCL(), val3, opis2);
                 }
 
                 pozycjaDokumentu3.Opis = opis2;

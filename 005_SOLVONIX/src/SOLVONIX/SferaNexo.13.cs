@@ -17,7 +17,7 @@ public partial class SferaNexo : Sfera {
     /// existing row, then inserts a new one. The read must run before the delete, or the saved
     /// flags and previous value would be lost.
     /// </summary>
-    internal override void SaveOrderDetails(long orderId, Broker.BrokerTypes.Order order, RegulaPodatkowa taxRule)
+    internal override void ProcessOrder(long orderId, Broker.BrokerTypes.Order order, RegulaPodatkowa taxRule)
     {
         var savedFlag1 = false;
         var savedFlag2 = false;
@@ -29,7 +29,7 @@ public partial class SferaNexo : Sfera {
         // stored as escaped JSON.
         var taxRuleJson = taxRule != null ? StringTable.TextItem20() + SqlSrv.Escape(JsonConvert.SerializeObject(taxRule)) + StringTable.TextItem20() : StringTable.UH();
 
-        var type = GetTypDokumentuZamowienia(Settings.GetPrefixValueInt( StringTable.Sv()));
+        var type = Sfera.GetValueById(Settings.GetPrefixValueInt( StringTable.Sv()));
         // This setting changes the default only when the document type includes the ZK flag. A
         // saved row still takes precedence over it.
         if( Settings.GetBool( StringTable.adK() ) && type.HasFlag( TypDokumentuZamowienia.ZK ) )

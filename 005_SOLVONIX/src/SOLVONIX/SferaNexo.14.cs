@@ -51,7 +51,7 @@ public partial class SferaNexo : Sfera
                 wartosci[StringTable.DescriptionParameterName()] = OpisMaszynyTMP;
                 // The hook receives the line, the order and the current description, and its
                 // result replaces the description without being truncated to 4000 again.
-                OpisMaszynyTMP = RtExtensions.InvokeMethod<string>(PropertyConstants.OpisPozycjiDoSync, (dynamic)parametry, OpisMaszynyTMP);
+                OpisMaszynyTMP = RtExtensions.Invoke<string>(PropertyConstants.OpisPozycjiDoSync, (dynamic)parametry, OpisMaszynyTMP);
             }
 
             pozycjaBusiness.Dane.Opis = OpisMaszynyTMP;

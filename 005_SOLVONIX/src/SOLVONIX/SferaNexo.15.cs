@@ -322,7 +322,7 @@ namespace SOLVONIX
 					extension.byb = this.lazyHandle;
 					try
 					{
-						RtExtensions.CustomRtExtensions_SetCustomerBeforeSave<IPodmiot>("CustomRtExtensions_SetCustomerBeforeSave", extension, podmiot);
+						RtExtensions.Invoke<IPodmiot>("CustomRtExtensions_SetCustomerBeforeSave", extension, podmiot);
 					}
 					catch (InvalidCastException)
 					{
@@ -331,7 +331,7 @@ namespace SOLVONIX
 				if (podmiot.Zapisz())
 					return podmiot;
 				// A failed save throws with the object's error list appended.
-				throw new Exception("Nie zapisano kontrahenta" + ObjectErrors.Formatuj(podmiot));
+				throw new Exception("Nie zapisano kontrahenta" + ObjectErrors.GetErrors(podmiot));
 			}
 			catch (Exception ex)
 			{

@@ -16,7 +16,6 @@ using Broker.BrokerTypes;
 using InsERT.Moria.Logistyka;
 using InsERT.Moria.PodmiotyGospodarcze;
 using App.Resources2;
-using QuantityMethod = LorbeTor.QuantityMethod;
 
 public partial class SferaNexo : Sfera
 {
@@ -72,7 +71,7 @@ public partial class SferaNexo : Sfera
                     newGroup.Dane.Nazwa = groupName;
                     newGroup.Dane.TypPodmiotu = 0;
                     if (!newGroup.Zapisz())
-                        throw new Exception(StringTable.GroupCreateErrorPrefix() + groupName + StringTable.GroupCreateErrorSeparator() + ObjectErrors.GetErrorText(newGroup));
+                        throw new Exception(StringTable.GroupCreateErrorPrefix() + groupName + StringTable.GroupCreateErrorSeparator() + ObjectErrors.GetErrors(newGroup));
                     group = newGroup.Dane;
                 }
             }

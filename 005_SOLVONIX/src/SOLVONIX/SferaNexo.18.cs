@@ -11,7 +11,6 @@ using System.Text;
 using System.Data.SqlClient;
 using System.Linq.Expressions;
 using NexoDllImport;
-using SOLVONIX.RuntimeProxy;
 using SubSync2.BLL;
 using Exception = System.Exception;
 using w = WpfWrapper.Wrappers.WpfWrapper;

@@ -75,7 +75,7 @@ namespace SOLVONIX
                 long asId = Convert.ToInt64(item[SqlNexoBh.PobierzKolumne.asortymenty_asId]);
                 // The Sfera object is loaded lazily. Only the branches that need it (unit
                 // conversion, images, attachments) pay for the load.
-                Lazy<Asortyment> asortyment = new Lazy<Asortyment>(() => sferaFaServer.TobIObj<Asortyment>(asId));
+                Lazy<Asortyment> asortyment = new Lazy<Asortyment>(() => iAsortymenty.Dane.Pierwszy(a => a.Id == asId));
 
                 // The query can return more than one row per id. Only the first row for each id is
                 // used, and that row is the first in the ORDER BY.
@@ -305,7 +305,7 @@ namespace SOLVONIX
                         foreach (var stockMappingItem in stockMapping.Items)
                         {
                             stan = CalculateAvailableQuantity(asId, stockMappingItem.stocks.Select(x => Convert.ToInt32(x.id)).Distinct().ToArray(), wylaczenieSprawdzaniaUprawnien);
-                            if(trybZaokraglaniaIlosci != ZaokraglanieIlosci.NieWykonuj)
+                            if(trybZaokraglaniaIlosci != TrybZaokraglania.Brak)
                                 stan = Zaokraglij(stan, trybZaokraglaniaIlosci);
 
                             product.ProductStock.Add(new ProductStock()
@@ -321,7 +321,7 @@ namespace SOLVONIX
                     else
                     {
                         stan = CalculateAvailableQuantity(asId, magId, wylaczenieSprawdzaniaUprawnien);
-                        if (trybZaokraglaniaIlosci != ZaokraglanieIlosci.NieWykonuj)
+                        if (trybZaokraglaniaIlosci != TrybZaokraglania.Brak)
                             stan = Zaokraglij(stan, trybZaokraglaniaIlosci);
 
                         product.quantity = stan;
@@ -350,7 +350,7 @@ namespace SOLVONIX
                         foreach (var m in idNamePairs)
                         {
                             stan = CalculateAvailableQuantity(asId, new[] { Convert.ToInt32(m.id) }, wylaczenieSprawdzaniaUprawnien);
-                            if (trybZaokraglaniaIlosci != ZaokraglanieIlosci.NieWykonuj)
+                            if (trybZaokraglaniaIlosci != TrybZaokraglania.Brak)
                                 stan = Zaokraglij(stan, trybZaokraglaniaIlosci);
 
                             product.ProductAviability.Add(new IdNamePair()
@@ -644,7 +644,7 @@ namespace SOLVONIX
                     ex.sqlSrv = sqlSrv;
                     // The extension may return a different product instance, and that returned
                     // instance is the one added.
-                    product = RtExtensions.ExecuteAssemblyMethod<Broker.BrokerTypes.Product>($"{SettingsNames.me.PoPobraniuTowarowLubInne}", ex, product);
+                    product = RtExtensions.Invoke<Broker.BrokerTypes.Product>($"{SettingsNames.me.PoPobraniuTowarowLubInne}", ex, product);
                 }
 
                 products.Add(product);

@@ -8,7 +8,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Xml.Serialization;
 using Broker;
 using Broker.BrokerTypes;
-using ConfigEnums;
+using static SOLVONIX.ConfigEnums;
 using InsERT;
 using InsERT.Moria.Asortymenty;
 using InsERT.Moria.Asortymenty.UI;
@@ -86,7 +86,7 @@ namespace SOLVONIX
                     dynamic configurator = new ExpandoObject();
                     configurator.Konfigurator = product;
                     configurator.Sqlsrv = sqlSrv;
-                    Dictionary<string, string> wartosciUserFields = RtExtensions.InvokeMethod<Dictionary<string, string>>("Konfigurator", configurator, new Dictionary<string, string>());
+                    Dictionary<string, string> wartosciUserFields = RtExtensions.Invoke<Dictionary<string, string>>("Konfigurator", configurator, new Dictionary<string, string>());
                     if (wartosciUserFields?.Any() ?? false)
                     {
                         foreach (var wartUser in wartosciUserFields)
@@ -119,10 +119,10 @@ namespace SOLVONIX
                         // so 100 net with 0 gross sets net only.
                         if (pozycjaCennika.Cennik.Id == Settings.GetPrefixValueInt("CenaKlienta"))
                         {
-                            pozycjaCennika.CenaNetto = product.Price.price_net.Round(2);
+                            pozycjaCennika.CenaNetto = Math.Round(product.Price.price_net, 2);
                             if (product.Price.price_gross >= product.Price.price_net)
                                 pozycjaCennika.CenaBrutto =
-                                    product.Price.price_gross.Round(2);
+                                    Math.Round(product.Price.price_gross, 2);
                         }
                     }
 
@@ -267,7 +267,7 @@ namespace SOLVONIX
                     return asortyment.Dane.Id;
                 }
 
-                throw new Exception(ObjectErrors.GetMessage(asortyment));
+                throw new Exception(ObjectErrors.GetErrors(asortyment));
             }
         }
 
@@ -288,7 +288,7 @@ namespace SOLVONIX
                 }
                 else
                 {
-                    throw new Exception("Nie udało się utworzyć nowego modelu "+nazwa+". Powód: "+ObjectErrors.GetMessage(nowyModel));
+                    throw new Exception("Nie udało się utworzyć nowego modelu "+nazwa+". Powód: "+ObjectErrors.GetErrors(nowyModel));
                 }
             }
 

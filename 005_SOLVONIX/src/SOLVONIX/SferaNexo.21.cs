@@ -8,7 +8,6 @@ using InsERT.Moria.ModelDanych;
 using WpfWrapper;
 using InsERT.Moria.DaneDomyslne;
 using NexoDllImport.Wrappers;
-using SubSync2.BLL.Bll;
 using InsERT.Moria.Klienci;
 using InsERT.Mox.ObiektyBiznesowe;
 using InsERT.Moria.Sprzedaz;

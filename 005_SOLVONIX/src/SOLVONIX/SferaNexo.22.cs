@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Dynamic;
 using System.Linq;
 using Broker.BrokerTypes;
-using SOLVONIX.SubSync2.Tools_BLL;
 
 namespace SOLVONIX
 {
@@ -98,7 +97,7 @@ namespace SOLVONIX
                     }
                     if (zrodloCech == ZrodloCech.ZOpisow)
                     {
-                        var cechy = string.Join(" ", product.attributes.Select(a => a.value));
+                        var cechy = string.Join(" ", product.attributes.Select(a => a.name));
                         product_asortyment.Dane.Opis = cechy;
                     }
                 }

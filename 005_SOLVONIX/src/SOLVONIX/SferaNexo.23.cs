@@ -11,15 +11,12 @@ using InsERT.Moria.ModelOrganizacyjny;
 using InsERT.Moria.SPR;
 using InsERT.Moria.Sfera;
 using InsERT.Mox.ObiektyBiznesowe;
-using ServiceAndSferaReferenceHelpers;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Diagnostics;
 using System.Linq;
 using System.Linq.Expressions;
-using System.Transfer.Dodatkowe;
-using System.Transfer.Dodatkowe.Diagnostic;
 using System.Windows.Forms;
 using static IdNamePairMapping;
 
@@ -102,7 +99,7 @@ namespace SOLVONIX
                     {
                         // One shop category may map to several local features, and all of them are
                         // added.
-                        IEnumerable<long> localIds = mapowanieKategorii.Where((LocalRemoteIdPair b) => b.RemoteId == categoryId).Select((LocalRemoteIdPair b) => b.LocalId);
+                        IEnumerable<long> localIds = mapowanieKategorii.Where((LocalRemoteIdPair b) => b.remote_id == categoryId).Select((LocalRemoteIdPair b) => b.local_id);
                         // Categories with no mapping are ignored; a product with no mapped
                         // categories therefore ends up with no features.
                         if (!localIds.Any())
@@ -127,7 +124,7 @@ namespace SOLVONIX
                 {
                     // A product holds only one group, so all its mapped categories are gathered
                     // here and a single one is chosen below.
-                    IEnumerable<long> localIds = mapowanieKategorii.Where((LocalRemoteIdPair b) => product.categories.Any(categoryId => categoryId == b.RemoteId)).Select((LocalRemoteIdPair b) => b.LocalId);
+                    IEnumerable<long> localIds = mapowanieKategorii.Where((LocalRemoteIdPair b) => product.categories.Any(categoryId => categoryId == b.remote_id)).Select((LocalRemoteIdPair b) => b.local_id);
                     if (localIds.Any())
                     {
                         try
@@ -172,7 +169,7 @@ namespace SOLVONIX
             {
                 rows = sqlSrv.Query("SELECT CSCE_CSC_Id AS id, CSCE_Wartosc AS name FROM CDN.CechySZablonCechy");
             }
-            result = rows.Select((OrderedDictionary b) => new IdValuePair(b)).ToList();
+            result = rows.Select(SferaMapper.MapOrderedDictionaryToIdValuePair).ToList();
             return result;
         }
 
@@ -197,9 +194,9 @@ namespace SOLVONIX
 
         /// <summary>
         /// Builds and saves an assembly order for quantity units of the kit, taking components from
-        /// and receiving the kit into the same warehouse, all on one date.
+        /// and receiving the kit into the same warehouse, all on one date; returns that quantity.
         /// </summary>
-        private void CreateAssemblyOrder(long productId, decimal quantity, int warehouseId, DateTime date)
+        private decimal CreateAssemblyOrder(long productId, decimal quantity, int warehouseId, DateTime date)
         {
             IMagazyny iMagazyny = lazyHandle.Value.PodajObiektTypu<IMagazyny>();
             // First throws when the warehouse id does not exist; a missing product instead gives
@@ -230,6 +227,7 @@ namespace SOLVONIX
                     throw new Exception("Nie udało się zapisać złecenia produkcji montowania\n" + ((IObiektBiznesowy)assemblyOrder).A());
                 }
             }
+            return quantity;
         }
     }
 }

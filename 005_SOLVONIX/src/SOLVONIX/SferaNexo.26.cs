@@ -1,8 +1,6 @@
 using Broker.BrokerTypes;
-using e_sqldll;
 using SubSync2;
 using SubSync2.BLL.Model.OrderReturn;
-using SubSync2.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Dynamic;

@@ -7,7 +7,6 @@ using InsERT.Moria.KodyKreskowe;
 using InsERT.Moria.ModelDanych;
 using InsERT.Moria.Sfera;
 using InsERT.Mox.ObiektyBiznesowe;
-using SubSync2.Database;
 using SubSync2.Types.Returns;
 using Broker.BrokerTypes;
 using App.Erp.Sync;
@@ -31,7 +30,7 @@ namespace SOLVONIX
             {
                 // Positions are matched by LP. A skipped line whose LP is not on the original
                 // document is ignored.
-                var sameOriginalPosition = orginalDocument.Pozycje.FirstOrDefault(pd => pd.LP == skipedCorrectionPosition.Lp);
+                var sameOriginalPosition = orginalDocument.Pozycje.FirstOrDefault(pd => pd.LP == skipedCorrectionPosition.ErpLp);
 
                 if(sameOriginalPosition is null)
                 {
@@ -47,17 +46,17 @@ namespace SOLVONIX
 
             if(setDelivery)
             {
-                // Shop positions of type "5" are matched to original lines by name. Each match is
+                // Shop shipping positions are matched to original lines by name. Each match is
                 // added with quantity 0, which keeps the line on the correction without changing
                 // its amount.
                 var deliveryPositions = retunOrderDto
-                .Where(pd => pd.Type == "5")
+                .Where(pd => pd.type == OrderPosition.PositionType.Shipping)
                 ;
 
                 // Matching uses the selected assortment's name, so several lines with the same
                 // name are all added.
                 var returnPositions = orginalDocument.Pozycje
-                    .Where(op => deliveryPositions.Any(dp => dp.Name == op.AsortymentWybrany.Nazwa))
+                    .Where(op => deliveryPositions.Any(dp => dp.name == op.AsortymentWybrany.Nazwa))
                     .ToArray();
 
                 if(returnPositions.Any())
@@ -216,7 +215,7 @@ namespace SOLVONIX
             DokumentKDS[] retrievedReturnedDocuments)
         {
             // zawiera informacje aka. ile pozycji dokumentu przypada do pozycji jednego paragonu na pozycji pod indeksem klucza
-            CountPositionsForProducts(GetPositionTuples(orginalDocument), retunOrderDto, out Dictionary<int, int> countOrPositions);
+            ComputeErpLpMap(GetPositionTuples(orginalDocument), retunOrderDto, out Dictionary<int, int> countOrPositions);
 
             // One SalePosition is made per original line, in document order, with earlier returns
             // already taken off.
@@ -224,7 +223,7 @@ namespace SOLVONIX
 
             // Logging is handed over as a callback, so PreparePositions decides when the return
             // details are written.
-            var preparedPositions = PreparePositions(retunOrderDto, countOrPositions, correctionStats,
+            var preparedPositions = BuildReturnLines(retunOrderDto, countOrPositions, correctionStats,
                 () => LogReturn(retunOrderDto, orginalDocument, retrievedReturnedDocuments));
 
             return preparedPositions;
@@ -262,7 +261,7 @@ namespace SOLVONIX
             }
 
             returnedPositions = string.Join(Environment.NewLine, retunOrderDto.ReturnedPositions
-                .Select(p => $"{p.Sku}: {p.Amount}"));
+                .Select(p => $"{p.Symbol}: {p.Quantity}"));
             EventLog.Write(StringTable.ResourceString6257() + returnedPositions, EventLog.EventType.Information);
         }
 
@@ -418,7 +417,7 @@ namespace SOLVONIX
             };
         }
 
-        internal override Dictionary<string, ProductUnit[]> LoadComponentsBySymbol(string documentCode)
+        internal override Dictionary<string, ProductUnit[]> LoadReturnCorrections(string documentCode)
         {
             var noneProducedCompletion = new Dictionary<string, ProductUnit[]>();
             // Ids are parsed, and anything not positive is dropped. Duplicates are removed so that
@@ -443,7 +442,7 @@ namespace SOLVONIX
                     {
                         var items = completationDto.SkladnikiKompletu.Select(sk => new ProductUnit
                         {
-                            Quantity = sk.Ilosc,
+                            QuantityMultiplier = sk.Ilosc,
                             Symbol = sk.Asortyment.Symbol
                         }).ToArray();
 

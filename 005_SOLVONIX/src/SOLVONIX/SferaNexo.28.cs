@@ -146,7 +146,7 @@ namespace SOLVONIX
                     results.TryAdd(returnId, filePath);
                 }
             }
-            return results.ToDictionary();
+            return results.ToDictionary(kv => kv.Key, kv => kv.Value);
         }
 
         private string RenderCorrectionPdf(RemoteOrSubId returnId, IKorektyDokumentowSprzedazy corrections, IWydruki printouts, string exportDirectory)

@@ -13,7 +13,7 @@ using InsERT.Moria.Sfera;
 using InsERT.Moria.Wydruki;
 using InsERT.Moria.Wydruki.Enums;
 using InsERT.Mox.ObiektyBiznesowe;
-using License;
+using static SOLVONIX.License;
 
 namespace SOLVONIX
 {
@@ -72,7 +72,6 @@ namespace SOLVONIX
             ((DokumentHandlowy) doc.Dane).IdentyfikatorKontrahenta = id_number.Trim();
         }
 
-        private static bool initialized = false;
         private static readonly StaThreadRunner staRunner = new StaThreadRunner();
         /// <summary>
         /// Built once on first use; any failure yields an empty list so callers never see the
@@ -303,7 +302,7 @@ namespace SOLVONIX
 
         private RemoteOrSubId ReadSubId(OrderedDictionary row) => new RemoteOrSubId(Convert.ToString(row[(object) this.settingKeyOne]));
 
-        private class CustomFieldDefinition
+        private partial class CustomFieldDefinition
         {
             public int Id { get; set; }
 

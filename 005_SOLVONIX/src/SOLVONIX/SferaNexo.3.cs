@@ -46,7 +46,7 @@ namespace SOLVONIX
             
             EventLog.Write("SferaNexo.DodajZamowienie: Zamówienie " + order.GetFormattedNumber(), EventLog.EventType.Information);
 
-            var typDokumentu = TypDokumentuZamowieniaZTrybu(trybDok);
+            var typDokumentu = GetValueById(trybDok);
             var mozliwaRezerwacja = typDokumentu.HasFlag(TypDokumentuZamowienia.z_rezerwacjami);
 
             int idDokumenty = 0;
@@ -277,7 +277,7 @@ namespace SOLVONIX
                 }
                 #endregion
 
-                ((Sfera)this).SaveOrderDetails(idDokumenty, order, regulaPodatkowa);
+                ((Sfera)this).ProcessOrder(idDokumenty, order, regulaPodatkowa);
 
                 try
                 {
@@ -373,7 +373,7 @@ namespace SOLVONIX
                                 PrintDocument(ds.Dane);
                             }
                         }
-                        ((Sfera)this).SaveOrderDetails(idFaktury, order, regulaPodatkowa);
+                        ((Sfera)this).ProcessOrder(idFaktury, order, regulaPodatkowa);
                     }
                     catch (Exception ex)
                     {

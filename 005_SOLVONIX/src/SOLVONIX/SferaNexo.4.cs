@@ -11,7 +11,6 @@ using InsERT.Moria.ModelDanych;
 using InsERT.Moria.Numeracja;
 using InsERT.Moria.PolaWlasne2;
 using InsERT.Moria.Sfera;
-using PEX;
 using TypKonfiguracjiPlatnosci = InsERT.Moria.ModelDanych.TypKonfiguracjiPlatnosci;
 
 namespace SOLVONIX

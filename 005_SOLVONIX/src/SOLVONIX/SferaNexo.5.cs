@@ -8,8 +8,6 @@ using InsERT.Moria.Rozszerzanie;
 using InsERT.Moria.Sfera;
 using InsERT.Mox.BusinessObjects;
 using InsERT.Mox.ObiektyBiznesowe;
-using SOLVONIX.Common;
-using SubSync2.BLL.Custom;
 using SubSync2.BLL.Helpers;
 
 namespace SOLVONIX

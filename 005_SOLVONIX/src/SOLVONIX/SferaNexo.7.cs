@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Broker.BrokerTypes;
 using SOLVONIX;
-using SOLVONIX.Model;
 using App.Resources2;
 
 #region Nexo

@@ -22,7 +22,6 @@ using InsERT.Moria.Waluty;
 using LorbeTor;
 using InsERT.Moria.Asortymenty;
 using SubSync2;
-using BLL;
 using SubSync2.BLL;
 using System.Runtime;
 using NexoDllImport;

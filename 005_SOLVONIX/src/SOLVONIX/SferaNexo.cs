@@ -227,7 +227,7 @@ namespace SOLVONIX
                                 // dropped, so a missing column value makes that entry fall back to
                                 // its default.
                                 enumerable = from t in enumerable2.Concat(enumerable)
-                                             where t.fieldId != null && t.nameValue != null
+                                             where t.Name != null && t.Index != null
                                              select t;
                             }
                         }
@@ -266,7 +266,7 @@ namespace SOLVONIX
                                     new CustomFieldDefinition(findAssortmentIdQuery, (string)dane.NowyOpisZPrefiksem)
                                 };
                                 enumerable = from t in enumerable2.Concat(enumerable)
-                                             where t.fieldId != null && t.nameValue != null
+                                             where t.Name != null && t.Index != null
                                              select t;
                             }
                         }

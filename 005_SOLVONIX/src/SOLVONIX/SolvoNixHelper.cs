@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Xml.Serialization;
 using System.Data.SqlClient;
-using SMSApi.Services.Models;
 using System.Threading.Tasks;
 using System.Data;
 using System.Threading;

@@ -101,8 +101,8 @@ public class SqlSrvAsync:IDisposable{
       row=new OrderedDictionary();
      }
     }
-    await command.DisposeAsync();
-    await reader.CloseAsync();
+    command.Dispose();
+    reader.Close();
    }
   }catch(Exception ex){
    // The message includes the failing query text to help with diagnosis.

@@ -9,7 +9,7 @@ namespace SferaBridge {
 /// Credentials for the ERP role must be supplied through SetCredentials before Init, or Init throws
 /// unless server and database are both null and they are read from settings.
 /// </summary>
-internal class SferaConnection:SferaGT{
+internal partial class SferaConnection:SferaGT{
  private bool roleWindowsAuth;
  private string roleName;
  private string rolePassword;

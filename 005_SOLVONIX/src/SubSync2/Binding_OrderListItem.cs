@@ -4,7 +4,7 @@ using SOLVONIX.Helpers;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
-using static SubSync2.Bindings;
+using SubSync2.Bindings;
 
 namespace SubSync2
 {

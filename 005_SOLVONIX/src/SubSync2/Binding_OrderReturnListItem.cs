@@ -4,7 +4,6 @@ using System.ComponentModel;
 using App.Erp.Sync;
 using Broker.BrokerTypes;
 using SubSync2.BLL.Model.OrderReturn;
-using SubSync2.BLL.Model.SubMenu;
 using SubSync2.Bindings;
 
 namespace SubSync2;

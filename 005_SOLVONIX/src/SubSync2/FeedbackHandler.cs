@@ -53,7 +53,7 @@ namespace SubSync2
         {
             // Subiekt GT and Navireo share one data path, and every other version uses the nexo
             // path.
-            if (Sfera.CurrentVersion == WersjaSubiekta.SubiektGT || Sfera.CurrentVersion == WersjaSubiekta.NAVIREO)
+            if (Sfera.CurrentVersion == WersjaSubiekta.GT || Sfera.CurrentVersion == WersjaSubiekta.NAVIREO)
             {
                 return SferaGT.GetSmsSentRelations().Count();
             }
@@ -62,7 +62,7 @@ namespace SubSync2
 
         public static IEnumerable<SOLVONIX.OrderRelation> GetStatusUpdatesOrderIds()
         {
-            if (Sfera.CurrentVersion == WersjaSubiekta.SubiektGT || Sfera.CurrentVersion == WersjaSubiekta.NAVIREO)
+            if (Sfera.CurrentVersion == WersjaSubiekta.GT || Sfera.CurrentVersion == WersjaSubiekta.NAVIREO)
             {
                 return SferaGT.GetStatusUploadedRelations();
             }
@@ -81,7 +81,7 @@ namespace SubSync2
 
             if (trybPrzesylaniaPDF.HasFlag(TrybPrzesylaniaPDF.Sklep) || trybPrzesylaniaPDF.HasFlag(TrybPrzesylaniaPDF.Email))
             {
-                if (Sfera.CurrentVersion == WersjaSubiekta.SubiektGT || Sfera.CurrentVersion == WersjaSubiekta.NAVIREO)
+                if (Sfera.CurrentVersion == WersjaSubiekta.GT || Sfera.CurrentVersion == WersjaSubiekta.NAVIREO)
                 {
                     orderRs = SferaGT.GetOrderRelations(orders);
                 }
@@ -118,7 +118,7 @@ namespace SubSync2
 
         public static IEnumerable<OrderRelation> GetOrderSmsIds()
         {
-            if (Sfera.CurrentVersion == WersjaSubiekta.SubiektGT || Sfera.CurrentVersion == WersjaSubiekta.NAVIREO)
+            if (Sfera.CurrentVersion == WersjaSubiekta.GT || Sfera.CurrentVersion == WersjaSubiekta.NAVIREO)
             {
                 return SferaGT.GetSmsSentRelations();
             }

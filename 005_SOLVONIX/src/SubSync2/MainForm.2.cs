@@ -1,14 +1,9 @@
 using Broker;
 using Broker.BrokerTypes;
-using ConfigLoader;
-using HtmlEditor;
 using NexoDllImport;
 using Newtonsoft.Json;
-using RemoteAssistance;
 using SOLVONIX;
 using LorbeTor;
-using SolvonixUpdaterLib;
-using SMSApi;
 using SubSync2.BLL;
 using System;
 using System.Collections.Concurrent;
@@ -33,9 +28,9 @@ namespace SubSync2
     {
         private CommandResults SendInvoices(List<FeedbackHandler.OrderInvoice> orderInvoices, FeedbackHandler.TrybPrzesylaniaPDF TrybPrzesylaniaPDF, Binding_Activity activity = null)
         {
-            // Returns null rather than an empty CommandResults when the mode is Brak or there are
+            // Returns null rather than an empty CommandResults when the mode is Żaden or there are
             // no invoices, so callers must handle a null result.
-            if (TrybPrzesylaniaPDF == FeedbackHandler.TrybPrzesylaniaPDF.Brak || !orderInvoices.Any()) { return null; }
+            if (TrybPrzesylaniaPDF == FeedbackHandler.TrybPrzesylaniaPDF.Żaden || !orderInvoices.Any()) { return null; }
             var result = new CommandResults();
             List<Tuple<OrderRelation, OrderInvoice>> UploadedOrders = new List<Tuple<OrderRelation, OrderInvoice>>();
             if (activity == null)
@@ -69,7 +64,7 @@ namespace SubSync2
                                 OrderInvoice uploadedOrder = null;
                                 if (WindowsFileHelpers.CreatePdfWithMacroFromSzablonWydruku(item, ref uploadedOrder))
                                 {
-                                    UploadedOrders.Add(new Tuple<OrderRelation, OrderInvoice>(item, uploadedOrder));
+                                    UploadedOrders.Add(new Tuple<OrderRelation, OrderInvoice>(item.relation, uploadedOrder));
                                 }
                             };
                             try
@@ -125,9 +120,9 @@ namespace SubSync2
                     // re-evaluated every time Count, Skip or foreach runs. Orders with status
                     // UPLOAD go to the shop, and orders with UPLOAD_AND_DELETE_AFTER_DAYS go by
                     // e-mail.
-                    var localOrderFileCodes = orderInvoices.Where(x => x.status.Equals(OrderStatus.UPLOAD.ToCodeString())).Select(x => x.ds_id).Distinct();
+                    var localOrderFileCodes = orderInvoices.Where(x => x.relation.status.Equals(OrderStatus.UPLOAD.ToCodeString())).Select(x => x.ds_id).Distinct();
                     var uploadedOrders = UploadedOrders.Where(x => x.Item1.status.Equals(OrderStatus.UPLOAD.ToCodeString()));
-                    var remoteOrderFileCodes = orderInvoices.Where(x => x.status.Equals(OrderStatus.UPLOAD_AND_DELETE_AFTER_DAYS.ToCodeString())).Select(x => x.remote_id).Distinct();
+                    var remoteOrderFileCodes = orderInvoices.Where(x => x.relation.status.Equals(OrderStatus.UPLOAD_AND_DELETE_AFTER_DAYS.ToCodeString())).Select(x => x.remote_id).Distinct();
                     var remoteUploadedOrders = UploadedOrders.Where(x => x.Item1.status.Equals(OrderStatus.UPLOAD_AND_DELETE_AFTER_DAYS.ToCodeString()));
 
                     if (UploadedOrders.Count > 0)
@@ -165,7 +160,7 @@ namespace SubSync2
                                             dynamic a = new System.Dynamic.ExpandoObject();
                                             a.broker = broker;
                                             a.orders = documentsToUpload;
-                                            uploadInvoicesResult = RtExtensions.InvokeMethod<CommandResults>("UploadInvoicesSingleFileCommand", a, null);
+                                            uploadInvoicesResult = RtExtensions.Invoke<CommandResults>("UploadInvoicesSingleFileCommand", a, null);
                                         }
                                         else
                                         {
@@ -293,7 +288,7 @@ namespace SubSync2
                                     string email = order.CustomerPayment.email;
                                     if (string.IsNullOrWhiteSpace(email))
                                     {
-                                        throw new Exception($"Brak adresu e-mail w zamówieniu " + item.Item2.GetOrderId() + ", lokalnie w mgOrders nr: " + item.Item2.local_id);
+                                        throw new Exception($"Brak adresu e-mail w zamówieniu " + item.Item2.GetOrderId() + ", lokalnie w mgOrders nr: " + item.Item1.local_id);
                                     }
 
                                     string sendToWCConfirm = Settings.GetString("SendToWCConfirm");
@@ -305,13 +300,13 @@ namespace SubSync2
                                     if (RtExtensions.MethodExists("ReloadEmailSettings"))
                                     {
                                         dynamic a = new System.Dynamic.ExpandoObject();
-                                        a.ds_id = item.Item2.local_id;
+                                        a.ds_id = item.Item1.local_id;
                                         a.order = order;
                                         a.SendToWCConfirm = sendToWCConfirm;
                                         a.SendToWCDecline = sendToWCDecline;
 
                                         string[] result0 = new string[] { sendToWCConfirm, sendToWCDecline };
-                                        result0 = RtExtensions.InvokeMethod<string[]>("ReloadEmailSettings", a, result0);
+                                        result0 = RtExtensions.Invoke<string[]>("ReloadEmailSettings", a, result0);
                                         if (result0 != null && result0.Count() == 2)
                                         {
                                             if (!string.IsNullOrWhiteSpace(result0[0]) && !string.IsNullOrWhiteSpace(result0[1]))

@@ -103,7 +103,7 @@ namespace SubSync2 {
             foreach (OrderImportFlag flaga in flagi) {
                 // First() throws if a flag has no matching order. This sits outside the try, so
                 // one unmatched flag aborts the whole SMS loop.
-                Broker.BrokerTypes.Order zamowienie = wynikZamowien.Orders.Where(o => o.id == flaga.id && o.sub_id == flaga.sub_id).First();
+                Broker.BrokerTypes.Order zamowienie = wynikZamowien.Orders.Where(o => o.id == flaga.order_id && o.sub_id == flaga.sub_id).First();
                 try {
                     // The sent flag is set only after SendMessage succeeds, so a failed send is
                     // retried on the next import and a successful one is never repeated.

@@ -139,7 +139,7 @@ namespace SubSync2
 
             Bitmap bo = Resources.IconProcessing;
 
-            Binding_Activity ay = AddActivity(bo, $"Wysyłam {documents.Count()} dokument(ów) sprzedaży w formacie PDF na adres {tryb.GetDescription()}.", false, null);
+            Binding_Activity ay = AddActivity(bo, $"Wysyłam {documents.Count()} dokument(ów) sprzedaży w formacie PDF na adres {LorbeTor.EnumExtensions.GetEnumValueAsText(tryb, typeof(FeedbackHandler.TrybPrzesylaniaPDF))}.", false, null);
             SOLVONIX.EventLog.Write(ay.Text, SOLVONIX.EventLog.EventType.Information);
             try
             {
@@ -152,7 +152,7 @@ namespace SubSync2
                     string bf = bc.ToString(true) + ": ";
                     try
                     {
-                        var lol = orderInvoices.FirstOrDefault(x => x.OrderId == bc.id);
+                        var lol = orderInvoices.FirstOrDefault(x => x.remote_id == bc.id);
                         // A document with no resolved invoice ids is reported as a failure, even
                         // though the send call already ran.
                         if (lol == null)
@@ -312,7 +312,7 @@ namespace SubSync2
             at._errorBoxHandler += new EventHandler<Exception>(this.OnErrorBox);
             ((IDocumentListControl)at).AddOpenDocumentHandler(new EventHandler(OnOpenDocumentRequested));
             this.returnsTabPage.Controls.Add(at);
-            if (Program.StorePlatform == TypPlatformy.strada)
+            if (Program.StorePlatform == StorePlatform.Shop)
             {
                 at.ShowDocumentColumn();
             }
@@ -431,10 +431,10 @@ namespace SubSync2
             }
             OrderReturnsForm av = GetReturnsControl();
             OrderReturnListItemVm[] aw = av.GetReturnItems();
-            RemoteOrSubId[] ax = aw.Select(m => m.Item).ToArray();
+            RemoteOrSubId[] ax = aw.Select(m => m.return_id).ToArray();
             // Only the numeric part of each id goes into the lock set, so two items sharing an id
             // number take a single lock.
-            HashSet<long> ay = new HashSet<long>(ax.Select(m => m.id));
+            HashSet<long> ay = new HashSet<long>(ax.Select(m => m.remote_id));
             string az = String.Format("Wybrano {0} pozycji do importu", ax.Length);
             SOLVONIX.EventLog.Write(az, SOLVONIX.EventLog.EventType.Information);
             Binding_Activity ba = AddActivity(Resources.IconProcessing, az, false, null);
@@ -536,7 +536,7 @@ namespace SubSync2
             // First throws if the id is not in the cache, so the cache must still hold the list
             // the selection was made from. An id that is absent here is caught per item and
             // skipped as a warning.
-            OrderReturnListItemVm av = _orderReturnListItemsCache.First(m => m.Item == at);
+            OrderReturnListItemVm av = _orderReturnListItemsCache.First(m => m.return_id == at);
             if (av.imported)
             {
                 // A duplicate is thrown as DuplicateImportException so that LogReturnWarning
@@ -645,7 +645,7 @@ namespace SubSync2
 
         private void FetchOrderReturnPages(IEnumerable<IdNamePair> at, OrderReturnsForm au)
         {
-            List<string> av = at.Select(m => m.Name).ToList();
+            List<string> av = at.Select(m => m.name).ToList();
             SOLVONIX.Sfera aw = GetSfera();
             int ax = LimitListyZamowien;
             bool ay = true;
@@ -688,7 +688,7 @@ namespace SubSync2
                 // The next page starts after the highest id seen so far, taken over the cache
                 // together with the page just returned. This relies on RemoteOrSubId being
                 // comparable for Max.
-                au = _orderReturnListItemsCache.Select(m => m.Item).Union(aw).Max();
+                au = _orderReturnListItemsCache.Select(m => m.return_id).Union(aw).Max();
                 // Max over reference elements can yield null; if it does, there is no cursor to
                 // continue from and paging ends instead of repeating the same request.
                 if (au is null)

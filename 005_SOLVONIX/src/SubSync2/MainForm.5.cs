@@ -2,7 +2,7 @@ using App.Resources2;
 using Broker.BrokerTypes;
 using OrderReturns;
 using SOLVONIX;
-using SOLVONIX.License;
+using static SOLVONIX.License;
 using SubSync2.BLL.Model.OrderReturn;
 using SubSync2.Forms;
 using SubSync2.Types.OneClick;

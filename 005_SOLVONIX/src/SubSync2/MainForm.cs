@@ -235,7 +235,7 @@ namespace SubSync2
                         extensionArgs.Broker = broker;
                         extensionArgs.CommandResults = setImportedResult;
                         extensionArgs.OrderImportFlags = ordersToApproveNoLocalRelation;
-                        RtExtensions.CallMethod<CommandResults>("SetOrdersInfoNum1", extensionArgs, setImportedResult);
+                        RtExtensions.Invoke<CommandResults>("SetOrdersInfoNum1", extensionArgs, setImportedResult);
                     }
 
                     localOrdersResult = setImportedResult.Results.Where(x => x.Ok == false).ToArray();

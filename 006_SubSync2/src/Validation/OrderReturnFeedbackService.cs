@@ -4,6 +4,11 @@ using SubSync2.BLL.Interfaces;
 using SubSync2.BLL.Model.Command;
 using SubSync2.BLL.Model.OrderReturn;
 using RemoteOrSubId = Broker.BrokerTypes.RemoteOrSubId;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
 
 namespace Validation;
 
@@ -34,12 +39,9 @@ internal class OrderReturnFeedbackService(
         // The projection is lazy, so a null DocumentId throws only when the array is built inside
         // the try below. It then comes back as a single failed result rather than escaping the
         // method.
-        var dtos = items.Select(x => new SendOrderRetrunPdfToStoreDto
+        var dtos = items.Select(x => new SendOrderRetrunPdfToStoreDto(new(x.return_id, null), new(x.DocumentId!.Value, x.document))
         {
-            OrderReturnId = x.return_id,
-            DocumentName = x.document,
-            OrderId = x.order_id,
-            DocumentId = x.DocumentId!.Value
+            OrderId = x.order_id
         });
 
         return SendOrderReturnPdfToShopInternal(dtos, sfera);
@@ -104,7 +106,7 @@ internal class OrderReturnFeedbackService(
         serviceCommand.ServiceUtilityResults.Add(new()
         {
             message = StringTable.GetString8() +
-                      string.Join(StringTable.GetString9(), orderReturnIds)
+                      string.Join<RemoteOrSubId>(StringTable.GetString9(), orderReturnIds)
         });
 
         try
@@ -126,7 +128,7 @@ internal class OrderReturnFeedbackService(
                     // A blank path still sends the upload, with an empty byte array.
                     if (!string.IsNullOrWhiteSpace(item.PdfPath))
                     {
-                        pdfContent = await File.ReadAllBytesAsync(item.PdfPath);
+                        pdfContent = File.ReadAllBytes(item.PdfPath);
                     }
 
                     var result = brokerProxy.AddErpOrderReturnPdfToShopCommand(

@@ -288,7 +288,7 @@ namespace Temu.Client
 
             var price = new PricePayload
             {
-                basePrice = new Baseprice
+                basePrice = new Temu.Model.Product.Request.Baseprice
                 {
                     amount = erpProduct.Price.price_gross.ToString("F2"), // only 2 digits allowed !!!
                     currency = erpProduct.Price.currency,
@@ -1178,7 +1178,7 @@ namespace Temu.Client
                     {
                         name = "Dostawa",
                         quantity = 1,
-                        type = OrderPosition.PositionType.ItemShipping, 
+                        type = OrderPosition.PositionType.Shipping, 
                         Price = new Price
                         { 
                             currency = orderPrice.shipAmountTotalTaxIncl.currency,

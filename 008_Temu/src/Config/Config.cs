@@ -1,5 +1,7 @@
+using Broker.BrokerTypes;
 using System;
 using System.IO;
+using SOLVONIX_Broker = SOLVONIX;
 
 namespace Temu.Config
 {

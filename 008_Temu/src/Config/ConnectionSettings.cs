@@ -70,9 +70,9 @@ namespace Temu.Config
         {
             // This builds a fresh context from the current field values on every call. The token
             // text boxes are not copied into it.
-            Context context = new Context(StorePlatform.TEMU, false)
+            Context context = new Context(StorePlatform.Temu, false)
             {
-                storePlatform = StorePlatform.TEMU,
+                storePlatform = StorePlatform.Temu,
                 shop_url = textBoxTemuApiBaseEndpoint.Text,
                 app_key = textBoxTemuAppKey.Text,
                 app_secret = textBoxTemuAppSecret.Text,

@@ -141,6 +141,16 @@ namespace InsERT
             }
         }
 
+        /// <summary>Removes the saved contractor; false when it was never saved.</summary>
+        public bool Usun()
+        {
+            BazaDanych b = sesja.Otwarta();
+            lock (b.Blokada)
+            {
+                return id.HasValue && b.Kontrahenci.Remove(id.Value);
+            }
+        }
+
         /// <summary>Shows the contractor's window. Without a display the window is accepted as it is, so an unsaved contractor is saved.</summary>
         public void Wyswietl(bool modalnie = true)
         {

@@ -134,7 +134,7 @@ namespace InsERT
         public string WalutaSymbol { get; set; } = "PLN";
 
         /// <summary>DBNull when the document has no contractor.</summary>
-        public dynamic KontrahentId { get; private set; } = DBNull.Value;
+        public dynamic KontrahentId { get; set; } = DBNull.Value;
 
         /// <summary>The document this one was made from by NaPodstawie; DBNull when none.</summary>
         public dynamic DoDokumentuId { get; private set; } = DBNull.Value;

@@ -72,6 +72,8 @@ namespace InsERT.Moria.Asortymenty
     public class RodzajeAsortymentuDaneDomyslne
     {
         public RodzajAsortymentu Towar { get; internal set; }
+
+        public RodzajAsortymentu Komplet { get; internal set; }
     }
 
     public interface IJednostkiMiar

@@ -257,6 +257,9 @@ namespace InsERT.Moria.Wydruki.Enums
 
 namespace InsERT.Moria.Urzadzenia
 {
+    using System;
+    using InsERT.Moria.ModelDanych;
+
     public interface IDrukarka
     {
         string Nazwa { get; }
@@ -265,5 +268,17 @@ namespace InsERT.Moria.Urzadzenia
     /// <summary>Fiscalises documents on a fiscal printer.</summary>
     public interface IFiskalizacjaDokumentu
     {
+        void Fiskalizuj(DokumentDS dokument);
+    }
+
+    /// <summary>There is no fiscal printer here: a saved document is recorded as fiscalised.</summary>
+    internal sealed class FiskalizacjaDokumentu : IFiskalizacjaDokumentu
+    {
+        public void Fiskalizuj(DokumentDS dokument)
+        {
+            if (dokument.Id == 0)
+                throw new InvalidOperationException("Dokument nie został zapisany.");
+            dokument.Zafiskalizowany = true;
+        }
     }
 }

@@ -12,7 +12,7 @@ namespace SOLVONIX.Helpers
         /// </summary>
         public CrashReport(Exception e)
         {
-            excDescription = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fffffff") + ": " + ExceptionHelpers.GetExceptionDetails(e, showStackTrace: true) + "\n\n";
+            excDescription = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fffffff") + ": " + ExceptionHelpers.GetExceptionDetails(e, fullStack: true) + "\n\n";
             File.AppendAllText(AppDomain.CurrentDomain.BaseDirectory + "log\\CrashReport.log", excDescription);
         }
     }

@@ -128,9 +128,9 @@ namespace SOLVONIX.Helpers
                                 c.Enabled = true;
                                 if (c is ToolStrip && c.Visible)
                                 {
-                                    // Calls the non-public ToolStrip.SetFocus through reflection.
+                                    // Calls the non-public ToolStrip.SetFocus through reflection (Mono's ToolStrip has none).
                                     MethodInfo mi = typeof(ToolStrip).GetMethod("SetFocus", BindingFlags.Instance | BindingFlags.NonPublic);
-                                    mi.Invoke(c, null);
+                                    mi?.Invoke(c, null);
                                 }
 
                                 if(c is DataGridView)

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using App.Resources2;
 using ConfigLoader;
+using SolvonixUpdaterLib;
 using SOLVONIX;
 
 namespace SubSync2.Forms;
@@ -87,7 +88,7 @@ public class AdditionalLocationsForm : Form
                 // Takes the folder of the selected file by dropping the last path segment. Empty
                 // segments are removed, so a leading double backslash would be lost from a UNC
                 // path.
-                string directory = string.Join(StringTable.GetString2777(), openFileDialog.FileName.Split('\\', StringSplitOptions.RemoveEmptyEntries).Reverse().Skip(1).Reverse());
+                string directory = string.Join(StringTable.GetString2777(), openFileDialog.FileName.Split(new[] { '\\' }, StringSplitOptions.RemoveEmptyEntries).AsEnumerable().Reverse().Skip(1).Reverse());
                 string executablePath = Path.Combine(directory, product.executable_name);
                 // A folder is accepted only when it holds the product executable. Duplicates and
                 // this program's own folder are rejected.

@@ -208,7 +208,7 @@ namespace SubSync2.Forms
                     // sequence. For example, arrays of 2 and 3 items give 5 items. The sequence is
                     // lazy and is only run by AddRange below, so errors raised while it runs are
                     // caught here too.
-                    var items = StockPriceListReport.AdvancedConfigItemsFactoryMethodName.InvokeMany<ConfigItem[]>().SelectMany(it => it);
+                    var items = RtExtensions.InvokeMany(StockPriceListReport.AdvancedConfigItemsFactoryMethodName, new ConfigItem[0][]).SelectMany(it => it);
                     configItems.AddRange(items);
                 }
                 catch (Exception e)

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using SOLVONIX;
-using SOLVONIX.ConfigEnums;
+using static SOLVONIX.ConfigEnums;
+using static SOLVONIX.Sfera;
 using LorbeTor;
 using Broker;
 
@@ -38,8 +39,8 @@ namespace SubSync2.Forms
                 // payment-date options are removed from every combo.
                 if (!scope.HasFlag(Scope.Nexo | Scope.Raporty)) // Only nexo reports support payment date as configurable source data
                 {
-                    configControl.Items.Remove(typeof(DataDokumentu).GetEnumValueAsIdNamePair(DataDokumentu.DataPlatnosci));
-                    configControl.Items.Remove(typeof(DataDokumentu).GetEnumValueAsIdNamePair(DataDokumentu.DataPlatnosciLubDzisiejsza));   
+                    configControl.Items.Remove(EnumExtensions.GetEnumValueAsIdNamePair(typeof(DataDokumentu), DataDokumentu.DataPlatnosci));
+                    configControl.Items.Remove(EnumExtensions.GetEnumValueAsIdNamePair(typeof(DataDokumentu), DataDokumentu.DataPlatnosciLubDzisiejsza));   
                 }
 
                 // An unset setting leaves SelectedIndex at -1, so Text stays empty and SaveChanges

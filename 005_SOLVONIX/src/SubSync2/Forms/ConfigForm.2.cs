@@ -11,9 +11,10 @@ using System.Windows.Forms;
 using InsERT.Moria.ModelDanych;
 using SOLVONIX;
 using SOLVONIX.Helpers;
-using SOLVONIX.License;
+using static SOLVONIX.License;
 using LorbeTor;
 using LorbeTor.Controls;
+using TextBox = System.Windows.Forms.TextBox;
 using LorbeTor.Forms;
 using Broker;
 using Broker.BrokerTypes;
@@ -444,17 +445,17 @@ namespace SubSync2.Forms
         // This runs on the worker thread. Any control access goes through InvokeEx.
         using (SqlSrv sqlSrv = this.OpenConnection(false))
         {
-          IList<DatabaseInfo> bazy = Sfera.PobierzBazyDanych(sqlSrv, !ReadFlagOnUiThread());
+          IList<DatabaseEntry> bazy = Sfera.PobierzBazyDanych(sqlSrv, !ReadFlagOnUiThread()).ToList();
           this.InvokeEx(delegate
           {
             this.cbDatabase.DataSource = bazy;
 
-            DatabaseInfo savedBaza = Settings.GetObject<DatabaseInfo>("SubSyncSelectedSferaDatabase");
+            DatabaseEntry savedBaza = Settings.GetObject<DatabaseEntry>("SubSyncSelectedSferaDatabase");
             if (savedBaza != null)
             {
               // FindString returns -1 when the saved name is not listed, which leaves no database
               // selected.
-              this.cbDatabase.SelectedIndex = this.cbDatabase.FindString(savedBaza.Nazwa);
+              this.cbDatabase.SelectedIndex = this.cbDatabase.FindString(savedBaza.db_name);
             }
           });
         }

@@ -116,7 +116,7 @@ namespace SubSync2.Forms
                     
                     if (common.Any())
                     {
-                        empty_fields.Add("Sprzeczny wybór w czarnej i białej liście kanałów sprzedaży. Kanały " + StringExtensions.UIFriendlyJoin(common.Select(c => $"'{c.name}'")));
+                        empty_fields.Add("Sprzeczny wybór w czarnej i białej liście kanałów sprzedaży. Kanały " + StringExtension.UIFriendlyJoin(common.Select(c => $"'{c.name}'")));
                     }
                 }
 
@@ -619,6 +619,7 @@ namespace SubSync2.Forms
             {
                 sql = new SqlSrv(Settings.ParsePrefixValue(ComboBox79.Text),
                                  ComboBox327.Text,
+                                 true,
                                  ComboBox166.Text,
                                  ComboBox162.Text);
                 if (showErrors && !sql.CheckSql(out var exception))

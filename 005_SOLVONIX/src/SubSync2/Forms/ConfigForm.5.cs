@@ -16,7 +16,6 @@ using LorbeTor.Forms;
 using LorbeTor.Helpers;
 using SOLVONIX;
 using LorbeTor.Helpers.TextSanitize.Model;
-using LorbeTor.Helpers.EncodingFallback.Model;
 using svcCtrl = System.ServiceProcess.ServiceController;
 using static SOLVONIX.ConfigEnums;
 using App.Resources2;
@@ -106,7 +105,7 @@ namespace SubSync2.Forms
                 // Both lists are loaded before the dialog opens, and the mapping is read and
                 // written under the same "mapowanieOmijanieGT" key.
                 IEnumerable<IdNamePair> ignore = LoadStockList(true);
-                using (BrokerProxy client = GetBankClient())
+                using (BrokerProxy client = GetBroker())
                     okay = client.GetPriceGroups().Stores;
                 IdNamePairMapping map = SOLVONIX.Settings.GetObject<IdNamePairMapping>("mapowanieOmijanieGT");
                 IdNamePairMappingForm form2 = new IdNamePairMappingForm(okay, ignore, map, StringTable.TytulOMIJANIEGT(), StringTable.PustaListaXBrakPolaczenia(), StringTable.PrawaLewa());
@@ -128,7 +127,7 @@ namespace SubSync2.Forms
         {
             try
             {
-                using (BrokerProxy client = GetBankClient())
+                using (BrokerProxy client = GetBroker())
                 {
                     Broker.Scope scope = client.GetScope();
                     // Panel281 is shown only when the scope includes WarehouseDocuments.
@@ -188,12 +187,12 @@ namespace SubSync2.Forms
             {
                 ComboBox target = (ComboBox)sender;
                 target.Items.Clear();
-                using (BrokerProxy client = GetBankClient())
+                using (BrokerProxy client = GetBroker())
                 {
                     Broker.BrokerTypes.GetOrderStatusesCommandResult result = client.GetOrderStatusesCommand();
-                    if (Program.StorePlatform == Enums.StorePlatform.subiektGT)
+                    if (Sfera.ParsujWersje(ComboBox220.Text) == WersjaSubiekta.GT)
                     {
-                        // On the GT platform each status id is parsed as an int and read as
+                        // With Subiekt GT each status id is parsed as an int and read as
                         // SubiektOrderStatus flags, and only statuses carrying Niezrealizowane are
                         // kept. A non-numeric id makes int.Parse throw, and the combo stays empty.
                         result.Statuses = new List<IdNamePair>(result.Statuses.Where(sub => ((SubiektOrderStatus)int.Parse(sub.id)).HasFlag(SubiektOrderStatus.Niezrealizowane)));
@@ -225,7 +224,7 @@ namespace SubSync2.Forms
             ComboBox311.Items.Clear();
             try
             {
-                using (BrokerProxy client = GetBankClient())
+                using (BrokerProxy client = GetBroker())
                 {
                     Broker.BrokerTypes.GetOrderStatusesCommandResult result = client.GetOrderStatusesCommand();
                     ComboBox311.Items.AddRange(result.Statuses.ToArray());
@@ -350,7 +349,7 @@ namespace SubSync2.Forms
             try
             {
                 IEnumerable<IdNamePair> wybrany = GetTaggedStatuses(target);
-                using (BrokerProxy client = GetBankClient())
+                using (BrokerProxy client = GetBroker())
                 {
                     SelectOrderStatusForm ufrom = new SelectOrderStatusForm(client: client, current_statuses: wybrany, allow_underlining: false, ship_filter: false);
                     DialogResult res = ufrom.ShowDialog(this);
@@ -521,7 +520,7 @@ namespace SubSync2.Forms
             try
             {
                 IEnumerable<IdNamePair> wybrany = GetTaggedStatuses(target);
-                using (BrokerProxy client = GetBankClient())
+                using (BrokerProxy client = GetBroker())
                 {
                     SelectOrderStatusForm ufrom = new SelectOrderStatusForm(client: client, current_statuses: wybrany, allow_underlining: false, ship_filter: true);
                     DialogResult res = ufrom.ShowDialog(this);
@@ -792,7 +791,7 @@ namespace SubSync2.Forms
             try
             {
                 IEnumerable<IdNamePair> wybrany = GetTaggedStatuses(target);
-                using (BrokerProxy client = GetBankClient())
+                using (BrokerProxy client = GetBroker())
                 {
                     SelectOrderStatusForm ufrom = new SelectOrderStatusForm(client: client, current_statuses: wybrany, allow_underlining: true, ship_filter: true);
                     DialogResult res = ufrom.ShowDialog(this);
@@ -826,7 +825,7 @@ namespace SubSync2.Forms
             try
             {
                 IEnumerable<IdNamePair> wybrany = GetTaggedStatuses(target);
-                using (BrokerProxy client = GetBankClient())
+                using (BrokerProxy client = GetBroker())
                 {
                     SelectOrderStatusForm ufrom = new SelectOrderStatusForm(client: client, current_statuses: wybrany, allow_underlining: true, ship_filter: true);
                     DialogResult res = ufrom.ShowDialog(this);

@@ -21,7 +21,7 @@ namespace SubSync2.Forms
 		/// <summary>
 		/// Metoda tworzy nowy obiekt serwera aplikacji (Broker).
 		/// </summary>
-		private BrokerProxy CreateBrokerProxy()
+		private BrokerProxy GetBroker()
 		{
 			// The proxy's setup comes only from configPage.
 			return BrokerProxy.BrokerProxyFactory(configPage);

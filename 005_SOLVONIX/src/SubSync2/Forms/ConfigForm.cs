@@ -2,17 +2,17 @@ using Broker;
 using Broker.BrokerTypes;
 using Microsoft.Win32;
 using SOLVONIX;
-using SOLVONIX.ConfigEnums;
+using static SOLVONIX.ConfigEnums;
 using SOLVONIX.Helpers;
-using SOLVONIX.License;
-using SOLVONIX.Sfera;
-using SOLVONIX.Sfera.Wrappers;
+using static SOLVONIX.License;
+using static SOLVONIX.Sfera;
+using DataZakonczeniaDostawy = SOLVONIX.ConfigEnums.DataZakonczeniaDostawy;
 using LorbeTor;
 using LorbeTor.Controls;
+using TextBox = System.Windows.Forms.TextBox;
 using LorbeTor.EmailClient;
 using LorbeTor.Forms;
 using LorbeTor.Forms.Extensions;
-using SubSync2.Enums;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -37,7 +37,6 @@ namespace SubSync2.Forms
         private SOLVONIX.StockMapping StockMap;
         private bool FlagEmk = false;
         private Broker.BrokerTypes.ConfigPage configPage;
-        private SmsApiSendForm SmsSendForm;
         private IdNamePairMapping PrimaryMapping;
         private IdNamePairMapping SecondaryMapping;
         private ProductFilter ProductFilterValue;
@@ -635,7 +634,7 @@ namespace SubSync2.Forms
             this.InvokeEx(() =>
             {
                 using var broker = BrokerProxy.BrokerProxyFactory(Program.StorePlatform);
-                using var sfera = new Sfera(Settings.SferaLogin, Settings.SferaPassword);
+                using var sfera = Sfera.SuFactory(Program.Licensing);
                 // The objects are disposed in reverse order: the connection, then the Sfera
                 // session, then the broker. The connection is built from sfera.ServerName, so it
                 // must not outlive the session.

@@ -40,7 +40,7 @@ namespace SubSync2.Forms
 				list.Add(new ExportModeItem(TrybEksportuKontrahentow.ExportDiscount, StringTable.ModeExportDiscountText()));
 			}
 			checkedListBoxModes.Items.AddRange(list.ToArray());
-			TrybEksportuKontrahentow trybEksportuKontrahentow = SOLVONIX.Settings.GetEnum<TrybEksportuKontrahentow>(StringTable.ExportModeSettingKey());
+			TrybEksportuKontrahentow trybEksportuKontrahentow = SOLVONIX.Settings.GetEnum<TrybEksportuKontrahentow>(StringTable.ExportModeSettingKey(), default(TrybEksportuKontrahentow));
 			for (int i = 0; i < checkedListBoxModes.Items.Count; i++)
 			{
 				ExportModeItem item = (ExportModeItem)checkedListBoxModes.Items[i];

@@ -399,9 +399,9 @@ namespace SubSync2.Forms
       // always starts from the full list. The filtered list replaces the binding list, so the
       // summary, the menu actions and the bulk action then see only the visible rows.
       var datasource = _dataSource.Where(p =>
-        (p.Symbol_Shop?.Contains(filterString, StringComparison.OrdinalIgnoreCase) == true) ||
-        (p.Name_ERP?.Contains(filterString, StringComparison.OrdinalIgnoreCase) == true) ||
-        (p.Name_Shop?.Contains(filterString, StringComparison.OrdinalIgnoreCase) == true)).ToList();
+        (p.Symbol_Shop?.IndexOf(filterString, StringComparison.OrdinalIgnoreCase) >= 0) ||
+        (p.Name_ERP?.IndexOf(filterString, StringComparison.OrdinalIgnoreCase) >= 0) ||
+        (p.Name_Shop?.IndexOf(filterString, StringComparison.OrdinalIgnoreCase) >= 0)).ToList();
       _sortableBindingList = new SortableBindingList<ProductRow>(datasource);
       dgvCateg.DataSource = _sortableBindingList;
     }

@@ -372,7 +372,7 @@ namespace SubSync2.Forms
             cb_percentage_zero_vat.Items.Add("");
             try
             {
-                var taxesMarkers = is_nexo ? SferaNexo.PobierzStawkiVat(sql: sql, take_0_01: true) : SferaGT.PobierzStawkiVat(sql: sql, take_0_01: true);
+                var taxesMarkers = is_nexo ? SferaNexo.PobierzStawkiVat(sql, true) : SferaGT.PobierzStawkiVat(sql, true);
                 cb_percentage_zero_vat.Items.AddRange(taxesMarkers.ToArray());
             }
             catch (Exception ex)

@@ -370,6 +370,719 @@ namespace SubSync2.Properties {
                 object obj = ResourceManager.GetObject("variant_new", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
+        }        
+        /// <summary>
+        ///   Looks up a localized string similar to BackupAndReinstall.
+        /// </summary>
+        public static string BackupAndReinstall {
+            get {
+                return ResourceManager.GetString("BackupAndReinstall", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to ChangeDirectoryOfProgram.
+        /// </summary>
+        public static string ChangeDirectoryOfProgram {
+            get {
+                return ResourceManager.GetString("ChangeDirectoryOfProgram", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to .
+        /// </summary>
+        public static string CheckForUpdatesHelper_Offline {
+            get {
+                return ResourceManager.GetString("CheckForUpdatesHelper_Offline", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to CurrentDirectory.
+        /// </summary>
+        public static string CurrentDirectory {
+            get {
+                return ResourceManager.GetString("CurrentDirectory", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Export kontrahenta do Comarch ERP XL.
+        /// </summary>
+        public static string CustomerExportForm_ExportCustomersWorkerDoWork_Export_kontrahenta_do_Comarch_ERP_XL {
+            get {
+                return ResourceManager.GetString("CustomerExportForm_ExportCustomersWorkerDoWork_Export_kontrahenta_do_Comarch_ERP_XL", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Oczekiwanie na export.
+        /// </summary>
+        public static string CustomersExportForm_ImportCustomersWorkerDoWork_Oczekiwanie_na_export {
+            get {
+                return ResourceManager.GetString("CustomersExportForm_ImportCustomersWorkerDoWork_Oczekiwanie_na_export", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Wczytano {0} kontrahentów.
+        /// </summary>
+        public static string CustomersExportForm_ImportCustomersWorkerDoWork_Wczytano__0__kontrahentów {
+            get {
+                return ResourceManager.GetString("CustomersExportForm_ImportCustomersWorkerDoWork_Wczytano__0__kontrahentów", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to CellEndEdit Zaznaczonych.
+        /// </summary>
+        public static string CustomersExportForm_inportowaneKontrahenciTabela_CellEndEdit_Zaznaczonych__ {
+            get {
+                return ResourceManager.GetString("CustomersExportForm_inportowaneKontrahenciTabela_CellEndEdit_Zaznaczonych__", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to FullClean.
+        /// </summary>
+        public static string FullClean {
+            get {
+                return ResourceManager.GetString("FullClean", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to OK.
+        /// </summary>
+        public static string ModelParameters_InitializeComponent_OK {
+            get {
+                return ResourceManager.GetString("ModelParameters_InitializeComponent_OK", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to .
+        /// </summary>
+        public static string NexoProcessName {
+            get {
+                return ResourceManager.GetString("NexoProcessName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to 0 UAC backup.
+        /// </summary>
+        public static string NexoTools_BackupReinstallProgram__0__UAC_backup {
+            get {
+                return ResourceManager.GetString("NexoTools_BackupReinstallProgram__0__UAC_backup", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to 0 viewer backup.
+        /// </summary>
+        public static string NexoTools_BackupReinstallProgram__0__viewer_backup {
+            get {
+                return ResourceManager.GetString("NexoTools_BackupReinstallProgram__0__viewer_backup", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Click Wybrany katalog znajduje się w katalogu folderów serwisowych wybierz katalog w którym chcesz przechowywać pliki aplikacji.
+        /// </summary>
+        public static string NexoTools_btnKatalogBinariow_Click_Wybrany_katalog_znajduje_się_w_katalogu_folderów_serwisowych__wybierz_katalog_w_którym_chcesz_przechowywać_pliki_aplikacji {
+            get {
+                return ResourceManager.GetString("NexoTools_btnKatalogBinariow_Click_Wybrany_katalog_znajduje_się_w_katalogu_folderów_serwisowych__wybierz_katalog_w_którym_chcesz_przechowywać_pliki_aplikacji", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Element.
+        /// </summary>
+        public static string ProductFilterForm_AddHistoryEntry_Element {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_AddHistoryEntry_Element", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bez ograniczeń.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_Bez_ograniczeń {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_Bez_ograniczeń", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Cehcy towarów.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_Cehcy_towarów {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_Cehcy_towarów", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Dodatkowe.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_Dodatkowe {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_Dodatkowe", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Dostępny na stanie.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_Dostępny_na_stanie {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_Dostępny_na_stanie", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Grupy towarów.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_Grupy_towarów {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_Grupy_towarów", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Historia ustawień.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_Historia_ustawień {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_Historia_ustawień", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Nowy.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_Nowy {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_Nowy", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Obojętne.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_Obojętne {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_Obojętne", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Odznacz wszystkie.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_Odznacz_wszystkie {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_Odznacz_wszystkie", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to ProductFilterForm.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_ProductFilterForm {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_ProductFilterForm", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sprzedaż.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_Sprzedaż {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_Sprzedaż", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sprzedaż w aplikacji.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_Sprzedaż_w_aplikacji {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_Sprzedaż_w_aplikacji", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sprzedaż w aukcjach.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_Sprzedaż_w_aukcjach {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_Sprzedaż_w_aukcjach", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sprzedaż w sklepie.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_Sprzedaż_w_sklepie {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_Sprzedaż_w_sklepie", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Zapamiętaj ustawienia.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_Zapamiętaj_ustawienia {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_Zapamiętaj_ustawienia", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Zaznacz wszystkie.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_Zaznacz_wszystkie {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_Zaznacz_wszystkie", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to contextM odznacz wszystkie Name.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent__contextM_odznacz_wszystkie_Name {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent__contextM_odznacz_wszystkie_Name", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to buttonAccept.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_buttonAccept {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_buttonAccept", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to buttonReset.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_buttonReset {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_buttonReset", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to checkRemember.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_checkRemember {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_checkRemember", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to checkedFeatures.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_checkedFeatures {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_checkedFeatures", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to checkedGroups.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_checkedGroups {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_checkedGroups", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to chkAuction.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_chkAuction {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_chkAuction", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to chkInStock.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_chkInStock {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_chkInStock", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to chkInternetShop.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_chkInternetShop {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_chkInternetShop", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to chkIsNew.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_chkIsNew {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_chkIsNew", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to chkMobile.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_chkMobile {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_chkMobile", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to features.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_features {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_features", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to groups.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_groups {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_groups", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to grpAdditional.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_grpAdditional {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_grpAdditional", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to grpAdditional2.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_grpAdditional2 {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_grpAdditional2", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to histrory.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_histrory {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_histrory", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to lblAuction.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_lblAuction {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_lblAuction", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to lblInStock.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_lblInStock {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_lblInStock", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to lblInternetShop.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_lblInternetShop {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_lblInternetShop", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to lblIsNew.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_lblIsNew {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_lblIsNew", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to lblMobile.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_lblMobile {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_lblMobile", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to lstHistory.
+        /// </summary>
+        public static string ProductFilterForm_InitializeComponent_lstHistory {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_InitializeComponent_lstHistory", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to ExMsg.
+        /// </summary>
+        public static string ProductFilterForm_Load_ExMsg {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_Load_ExMsg", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Load Nie.
+        /// </summary>
+        public static string ProductFilterForm_ProductFilterForm_Load_Nie {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_ProductFilterForm_Load_Nie", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Load Tak.
+        /// </summary>
+        public static string ProductFilterForm_ProductFilterForm_Load_Tak {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_ProductFilterForm_Load_Tak", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Click ExMsg.
+        /// </summary>
+        public static string ProductFilterForm_buttonAccept_Click_ExMsg {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_buttonAccept_Click_ExMsg", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Click ProductFiterSession.
+        /// </summary>
+        public static string ProductFilterForm_buttonAccept_Click_ProductFiterSession {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_buttonAccept_Click_ProductFiterSession", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Click KeySubName.
+        /// </summary>
+        public static string ProductFilterForm_buttonReset_Click_KeySubName {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_buttonReset_Click_KeySubName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to CheckStateChanged Nie.
+        /// </summary>
+        public static string ProductFilterForm_checkBox_CheckStateChanged_Nie {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_checkBox_CheckStateChanged_Nie", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to CheckStateChanged Tak.
+        /// </summary>
+        public static string ProductFilterForm_checkBox_CheckStateChanged_Tak {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_checkBox_CheckStateChanged_Tak", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to CheckedChanged Msg.
+        /// </summary>
+        public static string ProductFilterForm_checkRemember_CheckedChanged_Msg {
+            get {
+                return ResourceManager.GetString("ProductFilterForm_checkRemember_CheckedChanged_Msg", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to contextM m Zaznacz wszystkie Name.
+        /// </summary>
+        public static string ProductFilter_InitializeComponent__contextM_m_Zaznacz_wszystkie_Name {
+            get {
+                return ResourceManager.GetString("ProductFilter_InitializeComponent__contextM_m_Zaznacz_wszystkie_Name", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to contextMenuStrip1 Name.
+        /// </summary>
+        public static string ProductFilter_InitializeComponent__contextMenuStrip1_Name {
+            get {
+                return ResourceManager.GetString("ProductFilter_InitializeComponent__contextMenuStrip1_Name", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to .
+        /// </summary>
+        public static string R_R_R_R {
+            get {
+                return ResourceManager.GetString("R_R_R_R", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to SelectCatalogProgram.
+        /// </summary>
+        public static string SelectCatalogProgram {
+            get {
+                return ResourceManager.GetString("SelectCatalogProgram", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to , .
+        /// </summary>
+        public static string Separator_SINumber {
+            get {
+                return ResourceManager.GetString("Separator_SINumber", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to TakeOptionToMakePropperBackupReinstallProgram.
+        /// </summary>
+        public static string TakeOptionToMakePropperBackupReinstallProgram {
+            get {
+                return ResourceManager.GetString("TakeOptionToMakePropperBackupReinstallProgram", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        public static System.Drawing.Bitmap cart_ok {
+            get {
+                object obj = ResourceManager.GetObject("cart_ok", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        public static System.Drawing.Bitmap clear_blank {
+            get {
+                object obj = ResourceManager.GetObject("clear_blank", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Status.
+        /// </summary>
+        public static string customers_Columns_Status {
+            get {
+                return ResourceManager.GetString("customers_Columns_Status", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        public static byte[] defaultScheduledTasks {
+            get {
+                object obj = ResourceManager.GetObject("defaultScheduledTasks", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to .
+        /// </summary>
+        public static string e {
+            get {
+                return ResourceManager.GetString("e", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Błąd: {0}.
+        /// </summary>
+        public static string messageBox_BladMsg {
+            get {
+                return ResourceManager.GetString("messageBox_BladMsg", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Nie zaznaczono żadnych pozycji..
+        /// </summary>
+        public static string messageBox_NoneCheckedItemsMsg {
+            get {
+                return ResourceManager.GetString("messageBox_NoneCheckedItemsMsg", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Import WielkoscStrony.
+        /// </summary>
+        public static string settings_Import_WielkoscStrony {
+            get {
+                return ResourceManager.GetString("settings_Import_WielkoscStrony", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to settings KontrEmailSubject.
+        /// </summary>
+        public static string settings_KontrEmailSubject {
+            get {
+                return ResourceManager.GetString("settings_KontrEmailSubject", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to .
+        /// </summary>
+        public static string sss {
+            get {
+                return ResourceManager.GetString("sss", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to .
+        /// </summary>
+        public static string v {
+            get {
+                return ResourceManager.GetString("v", resourceCulture);
+            }
         }
     }
 }

@@ -8,6 +8,12 @@ namespace SubSync2.Scheduler
 {
 	public class ScheduledTask
 	{
+		/// <summary>
+		/// Names of the scheduler grid's columns: the task's description and the task itself.
+		/// </summary>
+		public const string GRID_COLUMN_DESCRIPTION = "description";
+		public const string GRID_COLUMN_TASK = "task";
+
 		#region Mode
 		public enum ScheduleType
 		{

@@ -1,4 +1,3 @@
-using Nexon.Service;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -51,6 +51,9 @@ namespace InsERT.Moria.ModelDanych
 
         public ICollection<PozycjaCennika> PozycjeCennika { get; } = new List<PozycjaCennika>();
 
+        /// <summary>The quantity available in each warehouse; documents here do not move it.</summary>
+        public IDictionary<Magazyn, decimal> StanyMagazynowe { get; } = new Dictionary<Magazyn, decimal>();
+
         public ICollection<MediaDokumentElement_Asortyment> MediaDokumenty { get; } = new List<MediaDokumentElement_Asortyment>();
 
         public ICollection<AtrybutPorownywarekInternetowych> AtrybutyPorownywarekInternetowych { get; } = new List<AtrybutPorownywarekInternetowych>();
@@ -153,7 +156,7 @@ namespace InsERT.Moria.ModelDanych
 
         public PoziomCen PoziomCen { get; set; }
 
-        internal string Nazwa { get; set; }
+        public string Nazwa { get; set; }
     }
 
     public class PoziomCen : EntityDataObjectBase
@@ -214,7 +217,7 @@ namespace InsERT.Moria.ModelDanych
     {
         public DokumentZawartosc DokumentZawartosc { get; set; }
 
-        internal string Nazwa { get; set; }
+        public string Nazwa { get; set; }
     }
 
     public class DokumentZawartosc

@@ -158,6 +158,8 @@ namespace InsERT.Moria.ModelDanych
     {
         public DateTime? DataMagazynowa { get; set; }
 
+        internal bool Zafiskalizowany { get; set; }
+
         /// <summary>A saved invoice is sent to the national e-invoice system.</summary>
         public bool CzyDokumentDoWyslaniaDoKSeF() => Id != 0 && Typ == TypDokumentu.FZ;
 

@@ -9,6 +9,8 @@ namespace InsERT.Moria.ModelDanych
         public int Id { get; internal set; }
 
         public string Symbol { get; set; }
+
+        public string Nazwa { get; set; }
     }
 
     /// <summary>A unit of the company: its head office or a branch.</summary>
@@ -36,6 +38,8 @@ namespace InsERT.Moria.ModelDanych
     /// <summary>An operator of the program.</summary>
     public class Uzytkownik : EntityDataObjectBase
     {
+        public int Id { get; internal set; }
+
         public string Login { get; set; }
 
         public Oddzial DomyslnyOddzial { get; set; }

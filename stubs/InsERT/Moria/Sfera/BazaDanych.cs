@@ -21,7 +21,7 @@ namespace InsERT.Moria.Sfera
         internal BazaDanych(string login, string haslo)
         {
             Dodaj(new Uzytkownik { Login = login, Haslo = haslo });
-            Magazyn = Dodaj(new Magazyn { Symbol = "MAG" });
+            Magazyn = Dodaj(new Magazyn { Symbol = "MAG", Nazwa = "Magazyn" });
             Dodaj(new Centrala()).MiejscaSprzedazy.Add(new MiejsceSprzedazy { Nazwa = "Sprzedaż" });
 
             Konfiguracje = new KonfiguracjeDaneDomyslne
@@ -65,7 +65,7 @@ namespace InsERT.Moria.Sfera
                 Towar = Dodaj(new RodzajAsortymentu { Typ = RodzajAsortymentu.TypTowar, Nazwa = "Towar" })
             };
             Dodaj(new RodzajAsortymentu { Typ = RodzajAsortymentu.TypUsluga, Nazwa = "Usługa" });
-            Dodaj(new RodzajAsortymentu { Typ = RodzajAsortymentu.TypKomplet, Nazwa = "Komplet" });
+            RodzajeAsortymentu.Komplet = Dodaj(new RodzajAsortymentu { Typ = RodzajAsortymentu.TypKomplet, Nazwa = "Komplet" });
             foreach (var stawka in new[] { 23m, 8m, 5m, 0m })
                 Dodaj(new StawkaVat { Symbol = stawka.ToString(), Wartosc = stawka / 100m });
             SzablonyAsortymentu = new SzablonyAsortymentuDaneDomyslne

@@ -21,6 +21,7 @@ namespace InsERT.Moria.Sfera
     using InsERT.Moria.PolaWlasne2;
     using InsERT.Moria.Rozszerzanie;
     using InsERT.Moria.Slowniki;
+    using InsERT.Moria.Urzadzenia;
     using InsERT.Moria.Uzytkownicy;
     using InsERT.Moria.Waluty;
     using InsERT.Moria.Wydruki;
@@ -136,6 +137,7 @@ namespace InsERT.Moria.Sfera
             [typeof(IFabrykaFunkcjiRozdzielajacychRabatNaPozycje)] = b => new FabrykaFunkcjiRozdzielajacychRabatNaPozycje(),
             [typeof(IBibliotekaZalacznikow)] = b => new BibliotekaZalacznikowWBazie(b),
             [typeof(IWydruki)] = b => new WydrukiWBazie(),
+            [typeof(IFiskalizacjaDokumentu)] = b => new FiskalizacjaDokumentu(),
             [typeof(IDokumenty)] = b => new DokumentyWBazie(b),
             [typeof(IZamowieniaOdKlientow)] = b => new ZamowieniaOdKlientowWBazie(b),
             [typeof(IDokumentySprzedazy)] = b => new DokumentySprzedazyWBazie(b),

@@ -4,8 +4,6 @@ using SOLVONIX;
 using SOLVONIX.Bindings;
 using SubSync2;
 using SubSync2.Bindings;
-using SubSync2.BLL.TrackingStateMachine;
-using SubSync2.BLL.TrackingStateMachine.ExternalRequests;
 using SubSync2.Forms;
 using System;
 using System.Collections.Generic;

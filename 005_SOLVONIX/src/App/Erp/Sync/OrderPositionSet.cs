@@ -41,5 +41,15 @@ namespace App.Erp.Sync
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private ProductUnit[] setParts;
+
+        /// <summary>
+        /// The line number of the ERP line the set was split from.
+        /// </summary>
+        internal int OrderPositionBeforeSplitLp { get; set; }
+
+        /// <summary>
+        /// The symbol of that ERP line.
+        /// </summary>
+        internal string erpId { get; set; }
     }
 }

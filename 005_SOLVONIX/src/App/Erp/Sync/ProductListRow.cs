@@ -9,13 +9,15 @@ namespace App.Erp.Sync;
 /// <summary>
 /// Grid row for one product. The Index, type flags and variant ids are hidden from the grid.
 /// </summary>
-internal class ProductListRow
+internal class ProductRow
 {
-    [Browsable(false)]
-    public ProductListItem? Source;
+    public enum Statuses { None, OK, Warning, Error }
 
-    public bool Check { get; set; }
-    public long Id { get; set; }
+    [Browsable(false)]
+    public ProductListItem? item;
+
+    public bool IsChecked { get; set; }
+    public long ID { get; set; }
     public string Symbol { get; set; }
     public string Name { get; set; }
     public string Status { get; set; }
@@ -48,9 +50,49 @@ internal class ProductListRow
         }
     }
 
-    public ProductListRow()
+    [Browsable(false)]
+    public Statuses CurrentStatus { get; set; }
+
+    /// <summary>
+    /// The change tracker marks a product added since the last run with the Nowe_produkty bit.
+    /// </summary>
+    [Browsable(false)]
+    public bool IsNewProduct => ((item?.changes_mask ?? 0) & (long)SOLVONIX.ZakresSynchronizacji.Nowe_produkty) != 0;
+
+    /// <summary>
+    /// The icon of the row's last result.
+    /// </summary>
+    public Image StatusIcon
+    {
+        get
+        {
+            switch (CurrentStatus)
+            {
+                case Statuses.OK: return Resources.IconOk;
+                case Statuses.Warning: return Resources.IconWarn;
+                case Statuses.Error: return Resources.IconError;
+                default: return null;
+            }
+        }
+    }
+
+    public ProductRow()
     {
         variant_ids = new();
+    }
+
+    internal void SetStatusText(string text)
+    {
+        Status = text ?? string.Empty;
+    }
+
+    /// <summary>
+    /// The shop's message for the row's command; an empty message keeps the text there is.
+    /// </summary>
+    internal void SetCommandMessage(string message)
+    {
+        if (!string.IsNullOrEmpty(message))
+            Status = message;
     }
 
     /// <summary>
@@ -59,12 +101,12 @@ internal class ProductListRow
     /// </summary>
     internal void Apply(ProductListItem product)
     {
-        Check = product.is_checked;
-        Id = product.id;
+        IsChecked = product.is_checked;
+        ID = product.id;
         Symbol = product.symbol;
         Name = product.name;
         Status = string.Empty;
-        Source = product;
+        item = product;
         is_variant = product.is_variant;
         variant_ids = product.variant_ids;
         // The fields are joined with NUL and then turned into spaces. For example, id 12, symbol
@@ -72,15 +114,15 @@ internal class ProductListRow
         Index = $"{product.id}{'\0'}{product.symbol}{'\0'}{product.name}".Replace('\0', ' ').ToLower();
     }
 
-    internal static List<ProductListRow> FromList(List<ProductListItem> products)
+    internal static List<ProductRow> FromListItems(IEnumerable<ProductListItem> products)
     {
-        var ret = new List<ProductListRow>();
+        var ret = new List<ProductRow>();
 
         foreach (var product in products)
         {
-            var item = new ProductListRow();
-            item.Apply(product);
-            ret.Add(item);
+            var row = new ProductRow();
+            row.Apply(product);
+            ret.Add(row);
         }
 
         return ret;

@@ -22,7 +22,7 @@ internal class VariantProductRow
     /// Blank parts are dropped, so a row without an ID yields no leading space. The rest are
     /// lower-cased and trimmed for filtering.
     /// </summary>
-    public string Index => string.Join(' ', new[] { ID.ToString(), Model, Nazwa, Symbol, Atrybuty }
+    public string Index => string.Join(" ", new[] { ID.ToString(), Model, Nazwa, Symbol, Atrybuty }
         .Where(s => !string.IsNullOrWhiteSpace(s))
         .Select(s => s.ToLower().Trim()));
 

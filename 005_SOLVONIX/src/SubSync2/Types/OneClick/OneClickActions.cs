@@ -22,13 +22,13 @@ namespace SubSync2.Types.OneClick
 		{
 			var file_path = get_file_path();
 			var xml = File.ReadAllText(file_path);
-			return SolvonixSerializerExtensions.Deserialize<OneClickActions>(xml);
+			return SOLVONIX.XmlHelper.Deserialize<OneClickActions>(xml);
 		}
 
 		public void Save()
 		{
 			var file_path = get_file_path();
-			var xml = this.Serialize();
+			var xml = SOLVONIX.XmlHelper.Serialize(this);
 			// Overwrites the file in place, so a failed write can leave it truncated.
 			File.WriteAllText(file_path, xml);
 		}

@@ -1,4 +1,5 @@
 using Broker.BrokerTypes;
+using System.Collections.Generic;
 
 namespace SubSync2.BLL.Model.OrderReturn
 {
@@ -8,6 +9,18 @@ namespace SubSync2.BLL.Model.OrderReturn
     /// </summary>
     public class SendOrderRetrunPdfToStoreDto
     {
+        /// <summary>
+        /// The return and its imported document; a correction document's header, when given, names
+        /// the document instead.
+        /// </summary>
+        public SendOrderRetrunPdfToStoreDto(KeyValuePair<RemoteOrSubId, DocumentHeaderDto> orderReturnDocument, DocumentHeaderDto orderReturnCorrectionDocumentHeaderDto)
+        {
+            var document = orderReturnCorrectionDocumentHeaderDto ?? orderReturnDocument.Value;
+            OrderReturnId = orderReturnDocument.Key;
+            DocumentId = document.Id;
+            DocumentName = document.Name;
+        }
+
         public RemoteOrSubId OrderReturnId { get; set; }
         public RemoteOrSubId OrderId { get; set; }
         public string DocumentName { get; set; }

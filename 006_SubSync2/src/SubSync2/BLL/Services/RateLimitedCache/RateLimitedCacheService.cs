@@ -1,4 +1,8 @@
+using System;
 using System.Collections.Concurrent;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace SubSync2.BLL.Services.RateLimitedCache;
 

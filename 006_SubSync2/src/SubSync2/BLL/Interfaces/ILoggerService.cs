@@ -1,0 +1,9 @@
+using System;
+
+namespace SubSync2.BLL.Interfaces
+{
+    public interface ILoggerService
+    {
+        void Error(Exception exception);
+    }
+}

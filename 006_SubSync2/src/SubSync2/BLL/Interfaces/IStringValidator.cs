@@ -1,0 +1,7 @@
+namespace SubSync2.BLL.Interfaces
+{
+    public interface IStringValidator
+    {
+        bool IsValid(string value);
+    }
+}

@@ -1,0 +1,165 @@
+using App.Resources2;
+using Broker;
+using Broker.BrokerTypes;
+using ShopBroker;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using Xunit;
+
+namespace SubSync2.Tests
+{
+    /// <summary>
+    /// The shop platforms' BrokerProxy, made by BrokerProxyFactory as the program makes it, against
+    /// the shop-side broker stand-in (stubs/ShopBroker) on 127.0.0.1, whose address and key come
+    /// from the BrokerUrl and BrokerToken settings. Each test gets a fresh shop from sample-broker-shop.json.
+    /// </summary>
+    [Collection("Settings")]
+    public sealed class BrokerProxyTests : IDisposable
+    {
+        private const string Token = "test-broker-token";
+        private readonly ShopBrokerServer server;
+        private readonly string config = Path.Combine(Path.GetTempPath(), "broker-" + Guid.NewGuid().ToString("N") + ".config");
+
+        public BrokerProxyTests()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+
+            var data = Path.Combine(Path.GetDirectoryName(typeof(Shop).Assembly.Location), "sample-broker-shop.json");
+            server = new ShopBrokerServer(Shop.Load(data), Token);
+            server.Start(port);
+            UseSettings(server.BaseUrl + "connector.php", Token);
+        }
+
+        public void Dispose()
+        {
+            server.Dispose();
+            AppDomain.CurrentDomain.SetData(StringTable.StringAt1984(), null);
+            SOLVONIX.Settings.ClearCache();
+            File.Delete(config);
+        }
+
+        private void UseSettings(string url, string token)
+        {
+            File.WriteAllText(config, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<configuration><appSettings>" +
+                $"<add key=\"BrokerUrl\" value=\"{url}\"/><add key=\"BrokerToken\" value=\"{token}\"/></appSettings></configuration>");
+            // the program's own way to point Settings at another config file
+            AppDomain.CurrentDomain.SetData(StringTable.StringAt1984(), config);
+            SOLVONIX.Settings.ClearCache();
+        }
+
+        [Fact]
+        public void Orders_ListGetMarkImportedAndSetStatus()
+        {
+            using (var broker = BrokerProxy.BrokerProxyFactory(StorePlatform.Shop))
+            {
+                var list = broker.GetOrderListCommand(null, new List<string> { "Nowe", "2" }, 10).Orders;
+                Assert.Equal(new long[] { 1002, 1001 }, list.Select(o => o.id));
+                Assert.Equal("Anna Nowak", list[1].customer_name);
+                Assert.Single(broker.GetOrderListCommand(null, null, 1).Orders);
+
+                var order = broker.GetOrdersCommand(new List<long> { 1001 }, null).Orders.Single();
+                Assert.Equal("KUBEK-BIALY", order.Positions[0].symbol);
+                Assert.Equal(30.00m, order.Positions[0].Price.price_gross);
+                Assert.Equal("Warszawa", order.CustomerShipping.city);
+                Assert.Equal(1003, broker.GetOrdersBySubIdsCommand(new List<string> { "SHOP-7F3A" }, null).Orders.Single().id);
+
+                Assert.Equal(OrderMarkerStorage.Order, broker.GetOrderMarkerStorage());
+                var imported = broker.SetOrdersAsImportedCommand(new List<OrderImportFlag> { new OrderImportFlag { order_id = 1001 }, new OrderImportFlag { order_id = 9999 } });
+                Assert.Equal(new[] { true, false }, imported.Results.Select(r => r.success));
+                Assert.True(broker.GetOrderListCommand(null, null, 0).Orders.Single(o => o.id == 1001).imported);
+
+                var statuses = broker.GetOrderStatusesCommand().Statuses;
+                var set = broker.SetOrderStatusCommand(new List<OrderStatusFlag>
+                {
+                    new OrderStatusFlag { order_id = 1001, status = statuses.Single(s => s.name == "Wysłane").id },
+                    new OrderStatusFlag { order_id = 1002, status = "77" },
+                });
+                Assert.Equal(new[] { true, false }, set.Results.Select(r => r.success));
+                Assert.Equal("Wysłane", broker.GetOrdersCommand(new List<long> { 1001 }, null).Orders.Single().Status.name);
+            }
+        }
+
+        [Fact]
+        public void Products_CreateListAndUpdateStock()
+        {
+            using (var broker = BrokerProxy.BrokerProxyFactory(StorePlatform.WooCommerce))
+            {
+                var created = broker.CreateProductsCommand(new List<Product>
+                {
+                    new Product { local_id = 11, symbol = "DZBANEK", name = "Dzbanek 1 l", quantity = 5, enabled = true, Price = new Price { price_net = 40m, price_gross = 49.20m, vat_rate = 23m, currency = "PLN" } },
+                    new Product { local_id = 12, symbol = "KUBEK-BIALY", name = "Kubek drugi raz" },
+                }, null, null, null);
+                Assert.Equal(new long[] { 11, 12 }, created.Results.Select(r => r.id));
+                Assert.Equal(new[] { true, false }, created.Results.Select(r => r.success));
+
+                var list = broker.GetProductsListCommand(0, false).ProductListItem.ToList();
+                var newId = list.Single(p => p.symbol == "DZBANEK").id;
+                Assert.Equal(created.Results[0].message, newId.ToString());
+                Assert.Equal(new long[] { 505, 506 }, list.Single(p => p.symbol == "KOSZULKA").variant_ids);
+                Assert.DoesNotContain(list, p => p.is_variant);
+                Assert.Contains(broker.GetProductsListCommand(0, true).ProductListItem, p => p.symbol == "KOSZULKA-M" && p.is_variant);
+
+                var stock = broker.UpdateProductsCommand(new List<Product>
+                {
+                    new Product { id = newId, local_id = 11, quantity = 17, name = "Nie ta nazwa" },
+                    new Product { id = 9999, local_id = 13, quantity = 1 },
+                }, null, null, false, false, false, true, false, false, false, false, false, false, false, false, false, null);
+                Assert.Equal(new[] { true, false }, stock.Results.Select(r => r.success));
+
+                var read = broker.GetProductsCommand(new List<long> { newId, 8888 }, new List<long>(), false, false, 0);
+                Assert.Equal(17m, read.Products.Single().quantity);
+                Assert.Equal("Dzbanek 1 l", read.Products.Single().name);
+                Assert.Equal(49.20m, read.Products.Single().Price.price_gross);
+                Assert.Equal(8888, read.Errors.Single().id);
+            }
+        }
+
+        [Fact]
+        public void Returns_ListPagesAndSetStatus()
+        {
+            using (var broker = BrokerProxy.BrokerProxyFactory(StorePlatform.Shop))
+            {
+                var first = broker.GetOrderReturnListCommand(null, new List<string> { "Zgłoszony", "Przyjęty" }, 2, null, null);
+                Assert.Equal(new RemoteOrSubId[] { 7001, 7002 }, first.OrderReturns.Select(r => r.return_id));
+                Assert.True(first.BrokerHasMoreOrderReturnsElementsThanLimit);
+                var next = broker.GetOrderReturnListCommand(null, new List<string> { "Zgłoszony", "Przyjęty" }, 2, first.OrderReturns.Max(r => r.return_id), first.LastItemOffset);
+                Assert.Equal(new RemoteOrSubId[] { 7003 }, next.OrderReturns.Select(r => r.return_id));
+                Assert.False(next.BrokerHasMoreOrderReturnsElementsThanLimit);
+
+                var details = broker.GetOrderReturnPositionDetailsCommand(7001);
+                Assert.Equal("KUBEK-BIALY", details.OrderReturnPositions.Single().Symbol);
+                Assert.Equal(2, details.OrderPositonData.Length);
+
+                var set = broker.SetOrderReturnStatusCommand(new RemoteOrSubId[] { 7001, 7999 }, 11);
+                Assert.Equal(new[] { true, false }, set.Results.Select(r => r.success));
+                Assert.Equal(7001, set.Results[0].id);
+                var accepted = broker.GetOrderReturnListCommand(null, new List<string> { "11" }, 10, null, null).OrderReturns;
+                Assert.Equal(new RemoteOrSubId[] { 7001, 7003 }, accepted.Select(r => r.return_id));
+            }
+        }
+
+        [Fact]
+        public void WrongToken_FailsWithBrokersMessage_AndMissingCommandIsNotImplemented()
+        {
+            using (var broker = BrokerProxy.BrokerProxyFactory(StorePlatform.Shop))
+            {
+                Assert.Throws<NotImplementedException>(() => broker.GetAvailableTags());
+            }
+
+            UseSettings(server.BaseUrl + "connector.php", "wrong-token");
+            using (var broker = BrokerProxy.BrokerProxyFactory(StorePlatform.Shop))
+            {
+                var error = Assert.Throws<Exception>(() => broker.GetOrderStatusesCommand());
+                Assert.Contains("Nieprawidłowy klucz brokera", error.Message);
+                Assert.Equal(HttpStatusCode.Unauthorized, ((HttpWebResponse)((WebException)error.InnerException).Response).StatusCode);
+            }
+        }
+    }
+}

@@ -1,0 +1,130 @@
+using System;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using SOLVONIX;
+using Xunit;
+
+namespace SubSync2.Tests
+{
+    /// <summary>
+    /// Runs the SQL Server stand-in (stubs/SqlServer) on a free loopback port.
+    /// </summary>
+    public sealed class SqlServerStandIn : IDisposable
+    {
+        public readonly string Address;
+        private readonly Process process;
+
+        public SqlServerStandIn()
+        {
+            int port = FreePort();
+            process = Process.Start(new ProcessStartInfo("mono", $"\"{typeof(SqlServer.Program).Assembly.Location}\" {port}")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+            });
+            // The stand-in prints one line once it listens.
+            process.StandardOutput.ReadLine();
+            Address = "127.0.0.1," + port;
+        }
+
+        public static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            process.Kill();
+            process.Dispose();
+        }
+    }
+
+    public class SqlSrvTests : IClassFixture<SqlServerStandIn>
+    {
+        private readonly SqlServerStandIn server;
+
+        public SqlSrvTests(SqlServerStandIn server)
+        {
+            this.server = server;
+        }
+
+        // new SqlSrv() reads these five values from Settings under hidden keys and hands them to
+        // this constructor; Settings and StringTable are not in the build yet.
+        private SqlSrv Connect()
+        {
+            return new SqlSrv(false, "subsync", "secret", server.Address, "ERP");
+        }
+
+        [Fact]
+        public void ConnectsWithSqlLoginAndQueriesComeBackWithNoRows()
+        {
+            using (SqlSrv sqlSrv = Connect())
+            {
+                Assert.True(sqlSrv.CheckSql(out Exception exception), exception?.Message);
+                Assert.Empty(sqlSrv.Query("SELECT dok_Id, dok_NrPelny FROM dok__Dokument"));
+                Assert.Null(sqlSrv.GetRow("SELECT dok_Id FROM dok__Dokument WHERE dok_Id = 1"));
+                // No row gives the default the callers test for: 0, or null for text.
+                Assert.Equal(0, sqlSrv.GetValue<int>("SELECT dok_id FROM dok__Dokument WHERE dok_Nrpelny = 'FS 1/2024'"));
+                Assert.Null(sqlSrv.GetValue("SELECT kod FROM tw__Towar"));
+                Assert.False(sqlSrv.ObjectExists("dbo.BRK_TB_OrderRelation", SqlSrv.DbObjectType.U));
+                Assert.Null(sqlSrv.ExecTableRow(null, "Konfiguracja", new[] { "A", "B" }).ProsekcjaPelnaSygnatura);
+            }
+        }
+
+        [Fact]
+        public void QueriesRunInTheOpenTransactionUntilItEnds()
+        {
+            using (SqlSrv sqlSrv = Connect())
+            {
+                sqlSrv.BeginTransaction();
+                sqlSrv.Execute("UPDATE sfr_relations SET changed = 0 WHERE sfr_remote_id IN (1)");
+                sqlSrv.Commit();
+
+                SqlTransaction transaction = sqlSrv.BeginTransaction();
+                sqlSrv.Execute("INSERT INTO tw_Grupa (grt_Kod,grt_Nazwa) SELECT 'a' AS grt_Kod, 'a' AS grt_Nazwa");
+                transaction.Rollback();
+                sqlSrv.Execute("DELETE FROM rtm_orders WHERE 1 = 0");
+            }
+        }
+
+        [Fact]
+        public void EscapeDoublesQuotesForTextPutBetweenQuotes()
+        {
+            Assert.Equal("O''Brien", SqlSrv.Escape("O'Brien"));
+            Assert.Equal("''", $"'{SqlSrv.Escape(null)}'");
+        }
+
+        [Fact]
+        public void CoalesceGivesTheDefaultForNullDbNullAndTheEmptyTextQueryGivesForNull()
+        {
+            Assert.Equal("PLN", SqlSrv.Coalesce<string>(null, "PLN"));
+            Assert.Equal(-1, SqlSrv.Coalesce<int>(DBNull.Value, -1));
+            Assert.Null(SqlSrv.Coalesce<string>("", null));
+            Assert.Null(SqlSrv.Coalesce(DBNull.Value, null));
+
+            // Other values come back as T: Query's text in the current culture, or any value as text.
+            Assert.Equal(12.5m, SqlSrv.Coalesce<decimal>(12.5m.ToString(), decimal.Zero));
+            Guid guid = Guid.NewGuid();
+            Assert.Equal(guid.ToString(), SqlSrv.Coalesce<string>(guid, null));
+        }
+    }
+
+    /// <summary>
+    /// Apart from the stand-in's tests: the client retries until the 60 s connect timeout.
+    /// </summary>
+    public class SqlSrvWrongAddressTests
+    {
+        [Fact]
+        public void WrongServerAddressThrowsFromTheConstructor()
+        {
+            string address = "127.0.0.1," + SqlServerStandIn.FreePort();
+            Assert.Throws<SqlException>(() => new SqlSrv(false, "subsync", "secret", address, "ERP"));
+        }
+    }
+}
