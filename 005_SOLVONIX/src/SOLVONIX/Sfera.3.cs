@@ -124,14 +124,13 @@ namespace SOLVONIX
 
                     if (all_zm)
                     {
-                        // ZM ids are text, so each one is quoted and any single quote is doubled
-                        // before it goes into the SQL literal.
+                        // ZM ids are compared as text, so each one is quoted in the SQL literal;
+                        // the ids are numbers, so no quote can come from them.
                         sql += StringTable.CachedString2255() + string.Join(StringTable.StringAt1837(), checkable_ids.Select(o => o.id.ToString())) + StringTable.CachedString2256();
                     }
                     else
                     {
-                        // long.Parse ensures only numeric values reach the SQL text. An id outside
-                        // the long range throws OverflowException.
+                        // The ids are numbers, so only numeric values reach the SQL text.
                         sql += StringTable.CachedString2257() + string.Join(StringTable.StringAt1852(), checkable_ids.Select(o => o.id)) + StringTable.CachedString2202();
                     }
 
