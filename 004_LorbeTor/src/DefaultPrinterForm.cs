@@ -44,18 +44,7 @@ namespace LorbeTor
             comboBoxDefaultPrinter.Text = "";
             comboBoxDefaultSystemPrinter.Text = "";
 
-            List<PrinterInfo> printers = new List<PrinterInfo>();
-            using (LocalPrintServer localPrintServer = new LocalPrintServer())
-            {
-               using (PrintQueueCollection printQueueCollection = localPrintServer.GetPrintQueues())
-               {
-                  foreach (PrintQueue printer in printQueueCollection)
-                  {
-                     var info = new PrinterInfo(printer.Name, printer.QueueDriver?.Name, printer.QueuePort?.Name);
-                     printers.Add(info);
-                  }
-               }
-            }
+            List<PrinterInfo> printers = GetPrinters();
 
             // An empty first item means "no choice". Apply skips any list left on it.
             comboBoxDefaultPrinter.Items.Add("");
@@ -96,6 +85,27 @@ namespace LorbeTor
          {
             MsgBox.Show(this, e.Message, "Błąd pobierania listy drukarek", MessageBoxIcon.Error);
          }
+      }
+
+      /// <summary>
+      /// The installed print queues. A method of its own, so that where System.Printing cannot be
+      /// loaded the failure lands in RefreshAll's catch.
+      /// </summary>
+      private static List<PrinterInfo> GetPrinters()
+      {
+         List<PrinterInfo> printers = new List<PrinterInfo>();
+         using (LocalPrintServer localPrintServer = new LocalPrintServer())
+         {
+            using (PrintQueueCollection printQueueCollection = localPrintServer.GetPrintQueues())
+            {
+               foreach (PrintQueue printer in printQueueCollection)
+               {
+                  var info = new PrinterInfo(printer.Name, printer.QueueDriver?.Name, printer.QueuePort?.Name);
+                  printers.Add(info);
+               }
+            }
+         }
+         return printers;
       }
 
       /// <summary>

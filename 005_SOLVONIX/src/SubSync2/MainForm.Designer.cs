@@ -90,6 +90,7 @@ namespace SubSync2
             this.returnsTabPage = new System.Windows.Forms.TabPage();
             this.orderDetailsControl = new LorbeTor.OrderInformationsControl();
             this.activityGrid = new System.Windows.Forms.DataGridView();
+            this.activityIconColumn = new System.Windows.Forms.DataGridViewImageColumn();
             this.statusStrip = new System.Windows.Forms.StatusStrip();
             this.statusLabel = new System.Windows.Forms.ToolStripStatusLabel();
             this.connectionStatusLabel = new System.Windows.Forms.ToolStripStatusLabel();
@@ -502,6 +503,8 @@ namespace SubSync2
             this.activityGrid.AllowUserToAddRows = false;
             this.activityGrid.AllowUserToDeleteRows = false;
             this.activityGrid.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
+            this.activityGrid.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.activityIconColumn});
             this.activityGrid.Dock = System.Windows.Forms.DockStyle.Fill;
             this.activityGrid.Location = new System.Drawing.Point(0, 0);
             this.activityGrid.Name = "activityGrid";
@@ -511,6 +514,13 @@ namespace SubSync2
             this.activityGrid.Size = new System.Drawing.Size(1184, 156);
             this.activityGrid.TabIndex = 0;
             this.activityGrid.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.activityGrid_CellDoubleClick);
+            // 
+            // activityIconColumn
+            // 
+            // Declared here because Mono generates an Image property (Binding_Activity.Icon) as a text column.
+            this.activityIconColumn.DataPropertyName = "Icon";
+            this.activityIconColumn.FillWeight = 5F;
+            this.activityIconColumn.Name = "Icon";
             // 
             // statusStrip
             // 
@@ -634,6 +644,7 @@ namespace SubSync2
         private System.Windows.Forms.TabPage returnsTabPage;
         private LorbeTor.OrderInformationsControl orderDetailsControl;
         private System.Windows.Forms.DataGridView activityGrid;
+        private System.Windows.Forms.DataGridViewImageColumn activityIconColumn;
         private System.Windows.Forms.StatusStrip statusStrip;
         private System.Windows.Forms.ToolStripStatusLabel statusLabel;
         private System.Windows.Forms.ToolStripStatusLabel connectionStatusLabel;

@@ -4272,16 +4272,17 @@ namespace SubSync2.Forms
             // 
             // TableLayoutPanel398
             // 
-            this.TableLayoutPanel398.ColumnCount = 1;
+            this.TableLayoutPanel398.ColumnCount = 2;
+            this.TableLayoutPanel398.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 220F));
             this.TableLayoutPanel398.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.TableLayoutPanel398.Controls.Add(this.Panel399, 0, 0);
-            this.TableLayoutPanel398.Controls.Add(this.TablessControl397, 0, 1);
-            this.TableLayoutPanel398.Controls.Add(this.Panel400, 0, 2);
+            this.TableLayoutPanel398.SetRowSpan(this.Panel399, 2);
+            this.TableLayoutPanel398.Controls.Add(this.TablessControl397, 1, 0);
+            this.TableLayoutPanel398.Controls.Add(this.Panel400, 1, 1);
             this.TableLayoutPanel398.Dock = System.Windows.Forms.DockStyle.Fill;
             this.TableLayoutPanel398.Location = new System.Drawing.Point(0, 0);
             this.TableLayoutPanel398.Name = "TableLayoutPanel398";
-            this.TableLayoutPanel398.RowCount = 3;
-            this.TableLayoutPanel398.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 36F));
+            this.TableLayoutPanel398.RowCount = 2;
             this.TableLayoutPanel398.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.TableLayoutPanel398.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
             this.TableLayoutPanel398.Size = new System.Drawing.Size(624, 681);

@@ -322,8 +322,9 @@ namespace SubSync2.Scheduler
 
     void updateHourLink()
     {
-      // With no task or no hours, an empty array is formatted.
-      linkLabel1.Text = ScheduledTask.TimeSpansAsString(task?.GetHours() ?? new TimeSpan[] { });
+      // With no task or no hours the link shows the same "not chosen" text as the task list;
+      // an empty text would leave a link of no size that the user can't click.
+      linkLabel1.Text = ScheduledTask.TimeSpansAsString(task?.GetHours() ?? new TimeSpan[] { }, "-- nie wybrano --");
     }
     private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
     {
