@@ -56,7 +56,7 @@ namespace FTPClient.FTP
                 {
                     data.Add(new OrderListItem()
                     {
-                        id = f.GetHashCode(),
+                        id = f.GetHashCode().ToString(),
                         customer_name = f,
                         date = DateTime.Now,
                         imported = false,

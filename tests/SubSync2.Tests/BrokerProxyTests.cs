@@ -60,7 +60,7 @@ namespace SubSync2.Tests
             using (var broker = BrokerProxy.BrokerProxyFactory(StorePlatform.Shop))
             {
                 var list = broker.GetOrderListCommand(null, new List<string> { "Nowe", "2" }, 10).Orders;
-                Assert.Equal(new long[] { 1002, 1001 }, list.Select(o => o.id));
+                Assert.Equal(new[] { "1002", "1001" }, list.Select(o => o.id));
                 Assert.Equal("Anna Nowak", list[1].customer_name);
                 Assert.Single(broker.GetOrderListCommand(null, null, 1).Orders);
 
@@ -73,7 +73,7 @@ namespace SubSync2.Tests
                 Assert.Equal(OrderMarkerStorage.Order, broker.GetOrderMarkerStorage());
                 var imported = broker.SetOrdersAsImportedCommand(new List<OrderImportFlag> { new OrderImportFlag { order_id = 1001 }, new OrderImportFlag { order_id = 9999 } });
                 Assert.Equal(new[] { true, false }, imported.Results.Select(r => r.success));
-                Assert.True(broker.GetOrderListCommand(null, null, 0).Orders.Single(o => o.id == 1001).imported);
+                Assert.True(broker.GetOrderListCommand(null, null, 0).Orders.Single(o => o.id == "1001").imported);
 
                 var statuses = broker.GetOrderStatusesCommand().Statuses;
                 var set = broker.SetOrderStatusCommand(new List<OrderStatusFlag>

@@ -108,7 +108,7 @@ namespace SubSync2.Tests
 
                 var list = client.GetOrderList(0);
                 Assert.Equal(new[] { "ZAM_1.xml", "ZAM_2.XML" }, list.Select(o => o.customer_name).OrderBy(n => n));
-                Assert.All(list, o => Assert.Equal(o.customer_name.GetHashCode(), (int)o.id));
+                Assert.All(list, o => Assert.Equal(o.customer_name.GetHashCode().ToString(), o.id));
                 Assert.Single(client.GetOrderList(1));
 
                 var id = "ZAM_1.xml".GetHashCode();

@@ -88,11 +88,11 @@ namespace SubSync2.Tests
                 Call(form, "LadujListeZamowien");
 
                 var rows = OrdersGrid(form).Rows.Cast<DataGridViewRow>().Select(r => (Binding_OrderListItem)r.DataBoundItem).ToList();
-                Assert.Equal(new long[] { 1001, 1002, 1003 }, rows.Select(r => r.Order.id).OrderBy(id => id));
-                var imported = rows.Single(r => r.Order.id == 1001);
+                Assert.Equal(new[] { "1001", "1002", "1003" }, rows.Select(r => r.Order.id).OrderBy(id => id));
+                var imported = rows.Single(r => r.Order.id == "1001");
                 Assert.Equal("IMPORT", imported.Exported);
                 Assert.False(imported.Check);
-                Assert.All(rows.Where(r => r.Order.id != 1001), r => Assert.True(r.Check && (string)r.Exported == ""));
+                Assert.All(rows.Where(r => r.Order.id != "1001"), r => Assert.True(r.Check && (string)r.Exported == ""));
                 Assert.Contains(rows, r => r.Customer == "Anna Nowak");
             }
         }

@@ -100,7 +100,7 @@ namespace SOLVONIX
 
         public static IEnumerable<OrderRelation> GetByOrderListItems(SqlSrv sqlSrv, IEnumerable<OrderListItem> orders)
         {
-            var ids = orders?.Select(o => o.id).Distinct().ToList() ?? new List<long>();
+            var ids = orders?.Select(o => long.Parse(o.id)).Distinct().ToList() ?? new List<long>();
             if (!ids.Any())
                 return new List<OrderRelation>();
             var relations = new List<OrderRelation>();
@@ -111,7 +111,7 @@ namespace SOLVONIX
                 relations.AddRange(sqlSrv.Query($"SELECT * FROM ({RelationsQuery}) r WHERE [{nameof(remote_id)}] IN ({list})", false, pageIds.Select((id, i) => new SqlParameter("@id" + i, id)).ToArray()).Select(r => new OrderRelation(r)));
             }
             // An order split into sub-orders keeps its relations apart by sub_id.
-            return relations.Where(r => orders.Any(o => o.id == r.remote_id && (string.IsNullOrEmpty(o.sub_id) || string.IsNullOrEmpty(r.sub_id) || o.sub_id == r.sub_id))).ToList();
+            return relations.Where(r => orders.Any(o => long.Parse(o.id) == r.remote_id && (string.IsNullOrEmpty(o.sub_id) || string.IsNullOrEmpty(r.sub_id) || o.sub_id == r.sub_id))).ToList();
         }
 
         public static OrderRelation GetByOrderListItem(SqlSrv sqlSrv, OrderListItem order)

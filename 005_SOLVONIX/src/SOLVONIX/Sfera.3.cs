@@ -124,14 +124,15 @@ namespace SOLVONIX
 
                     if (all_zm)
                     {
-                        // ZM ids are compared as text, so each one is quoted in the SQL literal;
-                        // the ids are numbers, so no quote can come from them.
-                        sql += StringTable.CachedString2255() + string.Join(StringTable.StringAt1837(), checkable_ids.Select(o => o.id.ToString())) + StringTable.CachedString2256();
+                        // ZM ids are text, so each one is quoted and any single quote is doubled
+                        // before it goes into the SQL literal.
+                        sql += StringTable.CachedString2255() + string.Join(StringTable.StringAt1837(), checkable_ids.Select(o => o.id?.Replace("'", "''"))) + StringTable.CachedString2256();
                     }
                     else
                     {
-                        // The ids are numbers, so only numeric values reach the SQL text.
-                        sql += StringTable.CachedString2257() + string.Join(StringTable.StringAt1852(), checkable_ids.Select(o => o.id)) + StringTable.CachedString2202();
+                        // long.Parse ensures only numeric values reach the SQL text. An id outside
+                        // the long range throws OverflowException.
+                        sql += StringTable.CachedString2257() + string.Join(StringTable.StringAt1852(), checkable_ids.Select(o => long.Parse(o.id))) + StringTable.CachedString2202();
                     }
 
                     List<OrderedDictionary> orderRelations = sqlSrv.Query(sql);
@@ -144,7 +145,7 @@ namespace SOLVONIX
 
                     if (all_zm)
                     {
-                        List<string> checkable_ids_list = checkable_ids.Select(o => o.id.ToString()).ToList();
+                        List<string> checkable_ids_list = checkable_ids.Select(o => o.id).ToList();
                         // Missing ids are taken against everything in result so far, which
                         // includes earlier pages. Except also drops duplicate ids, and for ZM the
                         // match ignores case.
@@ -163,7 +164,7 @@ namespace SOLVONIX
                     }
                     else
                     {
-                        List<long> checkable_ids_list = checkable_ids.Select(o => o.id).ToList();
+                        List<long> checkable_ids_list = checkable_ids.Select(o => long.Parse(o.id)).ToList();
                         // Every RemoteId already in result must parse as a long here, including
                         // flags added by earlier pages.
                         List<long> missing_ids = checkable_ids_list
@@ -247,13 +248,13 @@ namespace SOLVONIX
                     if (all_zm)
                     {
                         var sql = StringTable.CachedString2193() + Sfera.GetDbSchema() + StringTable.CachedString2262() +
-                                    string.Join(StringTable.StringAt1837(), checkable_ids.Select(o => o.id.ToString())) +
+                                    string.Join(StringTable.StringAt1837(), checkable_ids.Select(o => o.id?.Replace("'", "''"))) +
                                     StringTable.CachedString2086() + StringTable.CachedString2170() +
                                     (Sfera.wyroznikMapowaniaKategorii == null ? StringTable.CachedString2093() : StringTable.CachedString2092() + Sfera.wyroznikMapowaniaKategorii.ToString());
                         sqlSrv.Execute(sql);
 
                         sql = StringTable.CachedString2193() + Sfera.GetDbSchema() + StringTable.CachedString2194() +
-                                string.Join(StringTable.StringAt1837(), checkable_ids.Select(o => o.id.ToString())) +
+                                string.Join(StringTable.StringAt1837(), checkable_ids.Select(o => o.id?.Replace("'", "''"))) +
                                 StringTable.CachedString2086() + StringTable.CachedString2263() +
                                 (Sfera.wyroznikMapowaniaKategorii.HasValue ? $"{StringTable.CachedString2196()}{Sfera.wyroznikMapowaniaKategorii}{StringTable.TextItem20()}" : StringTable.CachedString2093()) +
                                 StringTable.CachedString2179();
@@ -262,13 +263,13 @@ namespace SOLVONIX
                     else
                     {
                         var sql = StringTable.CachedString2193() + Sfera.GetDbSchema() + StringTable.CachedString2264() +
-                                string.Join(StringTable.StringAt1837(), checkable_ids.Select(o => o.id)) +
+                                string.Join(StringTable.StringAt1837(), checkable_ids.Select(o => long.Parse(o.id))) +
                                 StringTable.CachedString2086() + StringTable.CachedString2170() +
                                 (Sfera.wyroznikMapowaniaKategorii == null ? StringTable.CachedString2093() : StringTable.CachedString2092() + Sfera.wyroznikMapowaniaKategorii.ToString());
                         sqlSrv.Execute(sql);
 
                         sql = StringTable.CachedString2193() + Sfera.GetDbSchema() + StringTable.CachedString2265() +
-                                string.Join(StringTable.StringAt1837(), checkable_ids.Select(o => o.id)) +
+                                string.Join(StringTable.StringAt1837(), checkable_ids.Select(o => long.Parse(o.id))) +
                                 StringTable.CachedString2086() + StringTable.CachedString2263() +
                                 (Sfera.wyroznikMapowaniaKategorii.HasValue ? $"{StringTable.CachedString2196()}{Sfera.wyroznikMapowaniaKategorii}{StringTable.TextItem20()}" : StringTable.CachedString2093()) +
                                 StringTable.CachedString2179();

@@ -21,7 +21,7 @@ namespace SOLVONIX
         /// What the ERP holds about an order: its documents and the feedback flags of its relation.
         /// An order with no relation gives empty details.
         /// </summary>
-        public static Task<OrderInformationsControl.OrderDetails> GetOrderDetailsAsync(Sfera sfera, long id, string sub_id, CancellationToken cancellationToken)
+        public static Task<OrderInformationsControl.OrderDetails> GetOrderDetailsAsync(Sfera sfera, string id, string sub_id, CancellationToken cancellationToken)
         {
             return Task.Run(() =>
             {

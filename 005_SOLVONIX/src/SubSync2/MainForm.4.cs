@@ -152,7 +152,7 @@ namespace SubSync2
                     string bf = bc.ToString(true) + ": ";
                     try
                     {
-                        var lol = orderInvoices.FirstOrDefault(x => x.remote_id == bc.id);
+                        var lol = orderInvoices.FirstOrDefault(x => x.remote_id == long.Parse(bc.id));
                         // A document with no resolved invoice ids is reported as a failure, even
                         // though the send call already ran.
                         if (lol == null)
@@ -161,7 +161,7 @@ namespace SubSync2
                         }
                         // Results whose OtherData parses to this order's id are treated as errors
                         // for that order. Orders with no such results get no detail line.
-                        var asd = bb.Results.Where(x => QueryHelper.ToInt64(x.OtherData) == bc.id);
+                        var asd = bb.Results.Where(x => QueryHelper.ToInt64(x.OtherData) == long.Parse(bc.id));
                         if (asd.Any())
                         {
                             throw new Exception("Wystąpił błąd: " + string.Join(", ", asd.Select(m => m.LogFormat())));

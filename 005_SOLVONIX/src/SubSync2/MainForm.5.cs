@@ -79,7 +79,7 @@ public partial class MainForm : Form
         internal bool IsMissingId(OrderListItem item)
         {
             // This returns true when the id is not in hiddenOrders, so the item is kept visible.
-            return !OwnerForm.hiddenOrders.HasId(item.id);
+            return !OwnerForm.hiddenOrders.HasId(long.Parse(item.id));
         }
 
         internal void RefreshOrderGrid()
@@ -111,7 +111,7 @@ public partial class MainForm : Form
             // case, so "AB1" matches "ab1" and the order id is not checked.
             if (string.IsNullOrEmpty(flag.sub_id))
             {
-                return flag.order_id == TargetItem.id;
+                return flag.order_id == long.Parse(TargetItem.id);
             }
 
             return string.Compare(flag.sub_id, TargetItem.sub_id, ignoreCase: true) == 0;
@@ -404,7 +404,7 @@ public partial class MainForm : Form
             // gets the status chosen in the dialog.
             return new OrderStatusFlag
             {
-                order_id = item.id,
+                order_id = long.Parse(item.id),
                 sub_id = item.sub_id,
                 send_email = true,
                 status = StatusDialog.selectedStatus.id

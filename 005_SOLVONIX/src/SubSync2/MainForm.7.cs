@@ -123,7 +123,7 @@ namespace SubSync2
         {
             public MainForm OwnerForm;
 
-            internal void RejestrujWKSeF(string xl_id, string type, long id)
+            internal void RejestrujWKSeF(string xl_id, string type, string id)
             {
                 string wynik = OwnerForm.GetSfera().ZarejestrujWKSeF(new OrderListItem { xl_id = xl_id, type = type, id = id });
                 SOLVONIX.EventLog.Write($"Zarejestrowano w KSeF dokument zamówienia {id}: {wynik}", SOLVONIX.EventLog.EventType.Information);
@@ -279,13 +279,13 @@ namespace SubSync2
         /// <summary>
         /// The whole order from the shop, by its sub id when it has one.
         /// </summary>
-        private Order FetchOrder(long id, string sub_id)
+        private Order FetchOrder(string id, string sub_id)
         {
             using (BrokerProxy broker = BrokerProxy.BrokerProxyFactory(Program.StorePlatform))
             {
                 GetOrdersCommandResult result = !string.IsNullOrEmpty(sub_id)
                     ? broker.GetOrdersBySubIdsCommand(new List<string> { sub_id }, null)
-                    : broker.GetOrdersCommand(new List<long> { id }, null);
+                    : broker.GetOrdersCommand(new List<long> { long.Parse(id) }, null);
                 Order order = result?.Orders?.FirstOrDefault();
                 if (order == null)
                 {
@@ -318,7 +318,7 @@ namespace SubSync2
                     GetOrdersCommandResult ordersResult;
                     using (BrokerProxy broker = BrokerProxy.BrokerProxyFactory(Program.StorePlatform))
                     {
-                        ordersResult = broker.GetOrdersCommand(selected.Select(m => m.id).ToList(), null);
+                        ordersResult = broker.GetOrdersCommand(selected.Select(m => long.Parse(m.id)).ToList(), null);
                     }
 
                     Sfera sfera = GetSferaConnection();
@@ -393,7 +393,7 @@ namespace SubSync2
         private void PrintOuts(CommandResult[] imported)
         {
             HashSet<long> ids = new HashSet<long>(imported.Select(m => m.id));
-            foreach (Binding_OrderListItem row in GetOrdersControl().GetRows().Where(m => ids.Contains(m.Order.id)))
+            foreach (Binding_OrderListItem row in GetOrdersControl().GetRows().Where(m => ids.Contains(long.Parse(m.Order.id))))
             {
                 row.Order.imported = true;
                 row.FillFromOrder();
@@ -430,7 +430,7 @@ namespace SubSync2
                     List<Order> fullOrders;
                     using (BrokerProxy broker = BrokerProxy.BrokerProxyFactory(Program.StorePlatform))
                     {
-                        fullOrders = broker.GetOrdersCommand(orders.Select(m => m.id).ToList(), null).Orders;
+                        fullOrders = broker.GetOrdersCommand(orders.Select(m => long.Parse(m.id)).ToList(), null).Orders;
                     }
                     File.WriteAllText(dialog.FileName, JsonConvert.SerializeObject(fullOrders, Formatting.Indented));
                     AddActivity(Resources.IconOk, $"Zapisano {fullOrders.Count} zamówień do pliku {dialog.FileName}.").IsDone = true;
@@ -505,7 +505,7 @@ namespace SubSync2
             using (BrokerProxy broker = BrokerProxy.BrokerProxyFactory(Program.StorePlatform))
             {
                 return broker.GetOrderListCommand(null, selectedTransportersIds.Select(x => x.name).ToList(), LimitAnulowaniaZamowien).Orders
-                    .Select(m => new Helpers.SubboxHelper.LoadFlags { order_id = m.id, sub_id = m.sub_id, status = m.Status?.id })
+                    .Select(m => new Helpers.SubboxHelper.LoadFlags { order_id = long.Parse(m.id), sub_id = m.sub_id, status = m.Status?.id })
                     .ToList();
             }
         }
@@ -820,7 +820,7 @@ namespace SubSync2
                 {
                     if (!sfera.PobierzStatusWiadomosciSMS(SmsMessageTemplate.PoRealizacji, relation.remote_id, relation.sub_id))
                     {
-                        Order order = FetchOrder(relation.remote_id, relation.sub_id);
+                        Order order = FetchOrder(relation.remote_id.ToString(), relation.sub_id);
                         SmsApiHelper.SendMessage(order.CustomerPayment.phone, LorbeTor.StringExtensions.PodstawWartosciPola(template, order, false));
                         sfera.UstawStatusWiadomosciSMS(SmsMessageTemplate.PoRealizacji, relation.remote_id, relation.sub_id);
                     }

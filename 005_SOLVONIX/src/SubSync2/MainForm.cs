@@ -194,7 +194,7 @@ namespace SubSync2
             List<OrderImportFlag> localOrdersToApprove = new List<OrderImportFlag>();
             foreach (var order in orders)
             {
-                localOrdersToApprove.Add(new OrderImportFlag { order_id = order.id, sub_id = order.sub_id });
+                localOrdersToApprove.Add(new OrderImportFlag { order_id = long.Parse(order.id), sub_id = order.sub_id });
             }
 
             // The counter is local, so the total built up by ImportOrderBatch is not used after

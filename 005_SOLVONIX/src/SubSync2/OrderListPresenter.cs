@@ -110,7 +110,7 @@ namespace SubSync2
         {
             foreach (OrderListItem order in GetSelectedOrders())
             {
-                hiddenOrders.Add(order.id);
+                hiddenOrders.Add(long.Parse(order.id));
                 _bindingList.Remove(_bindingList.First(m => m.Order == order));
             }
             hiddenOrders.Save();

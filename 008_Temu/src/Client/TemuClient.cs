@@ -1057,7 +1057,7 @@ namespace Temu.Client
 
                         var orderListItem = new OrderListItem
                         {
-                            id = Order.ComputeSubIdHashCode(sub_id),
+                            id = Order.ComputeSubIdHashCode(sub_id).ToString(),
                             sub_id = sub_id,
                             date = DateTimeOffset.FromUnixTimeSeconds( order.parentOrderMap.parentOrderTime ).Date,
                             currency = "PLN",

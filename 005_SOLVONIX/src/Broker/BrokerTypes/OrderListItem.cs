@@ -9,7 +9,7 @@ namespace Broker.BrokerTypes
     /// </summary>
     public class OrderListItem
     {
-        public long id { get; set; }
+        public string id { get; set; }
         public string sub_id { get; set; }
         public string orderNumberFormatted { get; set; }
         public string type { get; set; }
