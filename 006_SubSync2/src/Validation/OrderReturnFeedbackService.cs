@@ -39,9 +39,12 @@ internal class OrderReturnFeedbackService(
         // The projection is lazy, so a null DocumentId throws only when the array is built inside
         // the try below. It then comes back as a single failed result rather than escaping the
         // method.
-        var dtos = items.Select(x => new SendOrderRetrunPdfToStoreDto(new(x.return_id, null), new(x.DocumentId!.Value, x.document))
+        var dtos = items.Select(x => new SendOrderRetrunPdfToStoreDto
         {
-            OrderId = x.order_id
+            OrderReturnId = x.return_id,
+            DocumentName = x.document,
+            OrderId = x.order_id,
+            DocumentId = x.DocumentId!.Value
         });
 
         return SendOrderReturnPdfToShopInternal(dtos, sfera);

@@ -9,6 +9,10 @@ namespace SubSync2.BLL.Model.OrderReturn
     /// </summary>
     public class SendOrderRetrunPdfToStoreDto
     {
+        public SendOrderRetrunPdfToStoreDto()
+        {
+        }
+
         /// <summary>
         /// The return and its imported document; a correction document's header, when given, names
         /// the document instead.
