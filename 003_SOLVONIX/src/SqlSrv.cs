@@ -217,11 +217,11 @@ namespace SOLVONIX
         }
 
         /// <summary>
-        /// Reads the first row of the table; where, when given, is the text of a WHERE condition.
+        /// Reads the first row of the table.
         /// </summary>
-        public DaneOWierszuTabeli ExecTableRow(string where, string table, string[] columns)
+        public DaneOWierszuTabeli ExecTableRow(string table, string[] columns)
         {
-            OrderedDictionary row = GetRow("SELECT TOP 1 " + string.Join(", ", columns) + " FROM " + table + (where == null ? "" : " WHERE " + where), false);
+            OrderedDictionary row = GetRow("SELECT TOP 1 " + string.Join(", ", columns) + " FROM " + table, false);
             object[] values = new object[4];
             for (int i = 0; row != null && i < columns.Length && i < values.Length; i++)
             {

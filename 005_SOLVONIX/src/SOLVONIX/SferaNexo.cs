@@ -207,7 +207,7 @@ namespace SOLVONIX
                                 // If the column is missing, this catch leaves the struct at its
                                 // default. ProsekcjaPelnaSygnatura is then null, and only the
                                 // built-in defaults are returned.
-                                dane = sqlSrv.ExecTableRow(null, StringTable.Bal(), new string[1] { StringTable.AA() });
+                                dane = sqlSrv.ExecTableRow(StringTable.Bal(), new string[1] { StringTable.AA() });
                             }
                             catch (SqlException ex3) when (SqlSrv.IsExceptionColumnNotFound(ex3))
                             {
@@ -250,7 +250,7 @@ namespace SOLVONIX
                             SqlSrv.DaneOWierszuTabeli dane = default(SqlSrv.DaneOWierszuTabeli);
                             try
                             {
-                                dane = sqlSrv.ExecTableRow(null, StringTable.Bal(), new string[4] { StringTable.Nw(), StringTable.CiG(), StringTable.AA(), StringTable.AB() });
+                                dane = sqlSrv.ExecTableRow(StringTable.Bal(), new string[4] { StringTable.Nw(), StringTable.CiG(), StringTable.AA(), StringTable.AB() });
                             }
                             catch (SqlException ex4) when (SqlSrv.IsExceptionColumnNotFound(ex4))
                             {
