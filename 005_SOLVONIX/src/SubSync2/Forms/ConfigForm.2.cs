@@ -379,7 +379,7 @@ namespace SubSync2.Forms
         }
       }
 
-      RegulaPodatkowa[] value3 = Settings.GetObject<RegulaPodatkowa[]>("SfSettingVatRegulationCodeMapping");
+      RegulaPodatkowa[] value3 = Settings.GetObject<RegulaPodatkowa[]>("Reguly_Podatkowe");
       if (value3 != null && value3.Any())
       {
         ListBox317.Items.AddRange(value3);

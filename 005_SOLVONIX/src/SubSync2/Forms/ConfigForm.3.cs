@@ -430,7 +430,7 @@ namespace SubSync2.Forms
                 settings["price_group_mapping"] = pgs;
             }
 
-            settings["terms_documents"] = ListBox317.Items.Cast<RegulaPodatkowa>();
+            settings["Reguly_Podatkowe"] = ListBox317.Items.Cast<RegulaPodatkowa>();
 
             // The date settings are written only if the lazy form was ever opened. Otherwise these
             // keys are not touched in this save.
