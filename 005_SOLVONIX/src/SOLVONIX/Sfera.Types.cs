@@ -13,7 +13,7 @@ namespace SOLVONIX
         /// <summary>
         /// RegulaPodatkowa compares the numeric value with the VIES answer: 1 valid, 2 not valid.
         /// </summary>
-        public enum StatusVIES { NieSprawdzaj = 0, Aktywny = 1 }
+        public enum StatusVIES { NieSprawdzaj = 0, Aktywny = 1, Nieaktywny = 2 }
 
         public enum ZrodloCech { ZNazw, ZOpisow, ZUwag, ZWartosci, ZPolWlasnych, ZRozszerzonychPolWlasnych, ZWlasciwosciModelu, ZWlasciwosciTowaru, ZComarchXL }
 
