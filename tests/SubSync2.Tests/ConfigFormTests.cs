@@ -1,6 +1,8 @@
 using App.Resources2;
 using Broker.BrokerTypes;
+using LorbeTor;
 using ShopBroker;
+using SOLVONIX;
 using SubSync2.Forms;
 using System;
 using System.Collections.Generic;
@@ -101,6 +103,51 @@ namespace SubSync2.Tests
             SOLVONIX.Settings.ClearCache();
             Assert.Equal(server.BaseUrl + "other.php", SOLVONIX.Settings.GetString("BrokerUrl"));
             Assert.Equal("wartość z okna", SOLVONIX.Settings.GetString("TextBox30"));
+        }
+
+        [Fact]
+        public void TaxRulesSavedInTheWindow_AreLoadedBackAndPickedForAnOrderByItsViesAnswer()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            string address = GeneralSettings.Default.ViesAddress;
+            using (var vies = new Vies.ViesServer(port, new[] { "DE123456789" }))
+            using (AnswerMessageBoxes(DialogResult.Yes))
+            {
+                GeneralSettings.Default["ViesAddress"] = vies.BaseAddress;
+                try
+                {
+                    using (var form = new ConfigForm())
+                    {
+                        form.Show();
+                        Application.DoEvents();
+                        var rules = Field<ListBox>(form, "ListBox317");
+                        rules.Items.Add(new RegulaPodatkowa { KrajPlatnika = new[] { "DE" }, RodzajNabywcy = Sfera.TypKontrahenta.Firma, StatusVies = Sfera.StatusVIES.Aktywny, RodzajTransakcjiVat = "WDT" });
+                        rules.Items.Add(new RegulaPodatkowa { KrajPlatnika = new[] { "DE" }, RodzajNabywcy = Sfera.TypKontrahenta.Firma, StatusVies = Sfera.StatusVIES.Nieaktywny, RodzajTransakcjiVat = "krajowa" });
+                        typeof(ConfigForm).GetMethod("OnSaveClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+                    }
+
+                    SOLVONIX.Settings.ClearCache();
+                    using (var form = new ConfigForm())
+                    {
+                        form.Show();
+                        Application.DoEvents();
+                        Assert.Equal(new[] { "WDT", "krajowa" }, Field<ListBox>(form, "ListBox317").Items.Cast<RegulaPodatkowa>().Select(r => r.RodzajTransakcjiVat));
+                    }
+
+                    // A German company: the number VIES knows gets the first rule, an unknown one the
+                    // rule for a company not active in VIES.
+                    Order Order(string vatId) => new Order { CustomerPayment = new Customer { country_iso_code = "DE", vat_id = vatId }, CustomerShipping = new Customer() };
+                    Assert.Equal("WDT", RegulaPodatkowa.ZastosujDoZamowienia(Order("123456789")).RodzajTransakcjiVat);
+                    Assert.Equal("krajowa", RegulaPodatkowa.ZastosujDoZamowienia(Order("987654321")).RodzajTransakcjiVat);
+                }
+                finally
+                {
+                    GeneralSettings.Default["ViesAddress"] = address;
+                }
+            }
         }
 
         [Fact]
