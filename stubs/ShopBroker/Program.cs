@@ -8,6 +8,7 @@ namespace ShopBroker
     public static class Program
     {
         // ShopBroker.exe --port 8086 --data sample-broker-shop.json [--token T]
+        // The files of a broker upgrade go to "installed-broker" beside the program.
         public static int Main(string[] args)
         {
             int port = 8086;
@@ -25,7 +26,9 @@ namespace ShopBroker
                 }
             }
 
-            using (var server = new ShopBrokerServer(Shop.Load(data), token))
+            var shop = Shop.Load(data);
+            shop.BrokerFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "installed-broker");
+            using (var server = new ShopBrokerServer(shop, token))
             {
                 server.Start(port);
                 Console.WriteLine("Shop broker stand-in listening on " + server.BaseUrl + " (Ctrl+C to stop)");

@@ -36,6 +36,11 @@ namespace ShopBroker
 
         public string BaseUrl { get; set; }
 
+        /// <summary>
+        /// Where the files UpgradeBroker receives are written; null keeps them in memory only.
+        /// </summary>
+        public string BrokerFolder { get; set; }
+
         public static Shop Load(string path) => new Shop(JObject.Parse(File.ReadAllText(path)));
 
         private Shop(JObject data)
@@ -83,6 +88,16 @@ namespace ShopBroker
                 ["AddErpOrderReturnPdfToShop"] = p => Results(new JArray(p), doc => Return(doc["return_id"]), (doc, ret) =>
                     ret["pdf_document"] = new JObject { ["name"] = doc["document_name"], ["size"] = Convert.FromBase64String(doc.Value<string>("pdf") ?? "").Length }, doc => doc["return_id"]),
                 ["GetReturnOrderUrl"] = p => BaseUrl + "returns/" + Key(p["return_id"]),
+                ["GetAvailableTags"] = p => List("tags"),
+                ["GetAdvancedConfigItems"] = p => List("advanced_config_items"),
+                ["GetPricesBindings"] = p => new JObject { ["TemporaryMapping"] = _data["temporary_price_mapping"] },
+                ["GetMassProducts"] = GetMassProducts,
+                ["PrepareAvailablePricesWhenSomethingMissingInSfera"] = PrepareAvailablePrices,
+                ["CreateCustomers"] = CreateCustomers,
+                ["AssignProductSymbol"] = AssignProductSymbol,
+                ["CreateVariableProducts"] = CreateVariableProducts,
+                ["UpdateFinalVariantData"] = UpdateFinalVariantData,
+                ["UpgradeBroker"] = UpgradeBroker,
             };
         }
 
@@ -237,28 +252,202 @@ namespace ShopBroker
             return new JObject { ["Products"] = products, ["Errors"] = errors };
         }
 
-        private JToken CreateProducts(JObject p)
+        private JToken CreateProducts(JObject p) => new JObject { ["Results"] = new JArray((p["products"] ?? new JArray()).Select(product => CreateProduct((JObject)product))) };
+
+        /// <summary>
+        /// Adds the product under a new id (a variant of parentId when one is given); the result
+        /// is keyed by its local_id, a refusal's message says why.
+        /// </summary>
+        private JObject CreateProduct(JObject product, JToken parentId = null, string refusal = null)
+        {
+            string symbol = product.Value<string>("symbol");
+            var result = new JObject { ["id"] = product["local_id"], ["success"] = false };
+            if (refusal != null)
+                result["message"] = refusal;
+            else if (string.IsNullOrWhiteSpace(symbol))
+                result["message"] = "Produkt bez symbolu";
+            else if (Products.Any(x => x.Value<string>("symbol") == symbol))
+                result["message"] = "Produkt o symbolu " + symbol + " już istnieje";
+            else
+            {
+                var created = (JObject)product.DeepClone();
+                created.Remove("variants");
+                created["id"] = Products.Select(x => x.Value<long>("id")).DefaultIfEmpty(0).Max() + 1;
+                if (parentId != null)
+                {
+                    created["is_variant"] = true;
+                    created["parent_id"] = (long)parentId;
+                }
+                List("products").Add(created);
+                result["success"] = true;
+                result["message"] = created.Value<string>("id");
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Each variable product becomes a parent with its variants under it; one result per
+        /// variant, as the variants are what the program sent from the ERP.
+        /// </summary>
+        private JToken CreateVariableProducts(JObject p)
         {
             var results = new JArray();
             foreach (JObject product in p["products"] ?? new JArray())
             {
-                string symbol = product.Value<string>("symbol");
-                var result = new JObject { ["id"] = product["local_id"], ["success"] = false };
+                var variants = (product["variants"] as JArray ?? new JArray()).OfType<JObject>().ToList();
+                var parent = variants.Any() ? CreateProduct(product) : null;
+                string refusal = parent == null ? "Produkt " + product.Value<string>("symbol") + " bez wariantów" : parent.Value<bool>("success") ? null : parent.Value<string>("message");
+                foreach (var variant in variants)
+                    results.Add(CreateProduct(variant, refusal == null ? parent["message"] : null, refusal));
+            }
+            return new JObject { ["Results"] = results };
+        }
+
+        /// <summary>
+        /// The parents' data that follows from their variants: stock is their sum, the parent is
+        /// enabled when a variant is, and its price is the lowest gross one.
+        /// </summary>
+        private JToken UpdateFinalVariantData(JObject p)
+        {
+            var results = new JArray();
+            foreach (var parent in Products.Where(x => Products.Any(v => v.Value<long?>("parent_id") == x.Value<long>("id"))).ToList())
+            {
+                var variants = Products.Where(v => v.Value<long?>("parent_id") == parent.Value<long>("id")).ToList();
+                parent["quantity"] = variants.Sum(v => v.Value<decimal?>("quantity") ?? 0);
+                parent["enabled"] = variants.Any(v => v.Value<bool?>("enabled") ?? false);
+                var price = variants.Where(v => v["Price"]?.Type == JTokenType.Object).OrderBy(v => v["Price"].Value<decimal>("price_gross")).FirstOrDefault()?["Price"];
+                if (price != null)
+                    parent["Price"] = price.DeepClone();
+                results.Add(new JObject { ["id"] = parent["id"], ["success"] = true, ["message"] = "Warianty: " + variants.Count + ", stan " + parent["quantity"] });
+            }
+            return new JObject { ["Results"] = results };
+        }
+
+        /// <summary>
+        /// Gives each product its symbol, and the order lines of that product that had none; the
+        /// result is keyed by the order line (PositionID), a success's message is the symbol.
+        /// </summary>
+        private JToken AssignProductSymbol(JObject p)
+        {
+            var results = new JArray();
+            foreach (var assignment in p["assignments"] ?? new JArray())
+            {
+                long productId = assignment.Value<long>("ProductID");
+                string symbol = assignment.Value<string>("Symbol");
+                var product = Products.FirstOrDefault(x => x.Value<long>("id") == productId);
+                var other = Products.FirstOrDefault(x => x != product && x.Value<string>("symbol") == symbol);
+                var result = new JObject { ["id"] = assignment["PositionID"], ["success"] = false };
                 if (string.IsNullOrWhiteSpace(symbol))
-                    result["message"] = "Produkt bez symbolu";
-                else if (Products.Any(x => x.Value<string>("symbol") == symbol))
-                    result["message"] = "Produkt o symbolu " + symbol + " już istnieje";
+                    result["message"] = "Brak symbolu dla produktu " + productId;
+                else if (product == null)
+                    result["message"] = "Nie znaleziono produktu " + productId;
+                else if (other != null)
+                    result["message"] = "Symbol " + symbol + " ma już produkt " + other["id"];
                 else
                 {
-                    var created = (JObject)product.DeepClone();
-                    created["id"] = Products.Select(x => x.Value<long>("id")).DefaultIfEmpty(0).Max() + 1;
-                    List("products").Add(created);
+                    product["symbol"] = symbol;
+                    foreach (var position in List("orders").SelectMany(o => Array((JObject)o, "Positions")).Where(l => l.Value<long?>("remote_id") == productId && string.IsNullOrWhiteSpace(l.Value<string>("symbol"))))
+                        position["symbol"] = symbol;
+                    result["success"] = true;
+                    result["message"] = symbol;
+                }
+                results.Add(result);
+            }
+            return new JObject { ["Results"] = results };
+        }
+
+        /// <summary>
+        /// Stores the customers under the shop's own ids, one result per customer keyed by the
+        /// ERP id; a customer is told apart by e-mail, and one already there is replaced only with
+        /// overwrite. With send_emails the stored customer notes the subject of its e-mail.
+        /// </summary>
+        private JToken CreateCustomers(JObject p)
+        {
+            var results = new JArray();
+            foreach (JObject customer in p["customers"] ?? new JArray())
+            {
+                string email = customer.Value<string>("email");
+                var stored = List("customers").OfType<JObject>().FirstOrDefault(c => string.Equals(c.Value<string>("email"), email, StringComparison.OrdinalIgnoreCase));
+                var result = new JObject { ["id"] = customer["id"], ["success"] = false };
+                if (string.IsNullOrWhiteSpace(email))
+                    result["message"] = "Kontrahent bez adresu e-mail";
+                else if (stored != null && !p.Value<bool>("overwrite"))
+                    result["message"] = "Kontrahent " + email + " już istnieje";
+                else
+                {
+                    var created = (JObject)customer.DeepClone();
+                    created["id"] = stored?["id"] ?? List("customers").Select(c => c.Value<long>("id")).DefaultIfEmpty(0).Max() + 1;
+                    created["erp_id"] = customer["id"];
+                    if (p.Value<bool>("send_emails"))
+                        created["email_subject"] = p["email_subject"];
+                    if (stored != null)
+                        stored.Replace(created);
+                    else
+                        List("customers").Add(created);
                     result["success"] = true;
                     result["message"] = created.Value<string>("id");
                 }
                 results.Add(result);
             }
             return new JObject { ["Results"] = results };
+        }
+
+        /// <summary>
+        /// Every product with its shop price levels (keys of PriceMapping) that no ERP price level
+        /// is bound to (price_bindings), each as Slownik: the level's id and name.
+        /// </summary>
+        private JToken GetMassProducts(JObject p)
+        {
+            var bound = Strings(new JArray(List("price_bindings").Select(b => b["PriceInStore"])));
+            return new JArray(Products.Select(x => new JObject
+            {
+                ["PricesLackingInSfera"] = new JArray(List("price_groups").Where(g => (x["PriceMapping"] as JObject)?[g.Value<string>("id")] != null && !bound.Contains(g.Value<string>("name")))
+                    .Select(g => new JObject { ["Slownik"] = new JObject { ["Key"] = g["id"], ["Value"] = g["name"] } })),
+            }));
+        }
+
+        /// <summary>
+        /// Binds the ERP price levels to the shop's levels of the same name (price_bindings), and
+        /// answers the missing levels that still have no ERP level bound.
+        /// </summary>
+        private JToken PrepareAvailablePrices(JObject p)
+        {
+            if (p["price_levels"]?.Type != JTokenType.Array)
+                throw new Exception("Brak poziomów cen");
+            var bindings = new JArray(p["price_levels"].Where(l => List("price_groups").Any(g => g.Value<string>("name") == l.Value<string>("PriceInStore"))));
+            _data["price_bindings"] = bindings;
+            return new JArray(Strings(p["prices_missing_in_sfera"]).Where(name => !bindings.Any(b => b.Value<string>("PriceInStore") == name)));
+        }
+
+        /// <summary>
+        /// Keeps the files of a new broker version (broker_files: path and size; written under
+        /// BrokerFolder when one is set) and prints each. A path must stay inside the broker.
+        /// </summary>
+        private JToken UpgradeBroker(JObject p)
+        {
+            var files = (p["files"] as JArray)?.ToList();
+            if (files == null || !files.Any())
+                throw new Exception("Brak plików brokera");
+            var bad = files.FirstOrDefault(f => string.IsNullOrWhiteSpace(f.Value<string>("path")) || Path.IsPathRooted(f.Value<string>("path")) || f.Value<string>("path").Split('/', '\\').Contains(".."));
+            if (bad != null)
+                throw new Exception("Nieprawidłowa ścieżka pliku brokera: " + bad["path"]);
+            foreach (var file in files)
+            {
+                string path = file.Value<string>("path");
+                byte[] data = Convert.FromBase64String(file.Value<string>("data") ?? "");
+                if (BrokerFolder != null)
+                {
+                    string target = Path.Combine(BrokerFolder, path);
+                    Directory.CreateDirectory(Path.GetDirectoryName(target));
+                    File.WriteAllBytes(target, data);
+                }
+                var kept = List("broker_files").OfType<JObject>().FirstOrDefault(f => f.Value<string>("path") == path);
+                if (kept == null)
+                    List("broker_files").Add(kept = new JObject { ["path"] = path });
+                kept["size"] = data.Length;
+                Console.WriteLine("UpgradeBroker: " + path + " (" + data.Length + " B)");
+            }
+            return new JObject { ["Results"] = new JArray(files.Select(f => new JObject { ["success"] = true, ["message"] = f["path"] })) };
         }
 
         private JToken UpdateProducts(JObject p)

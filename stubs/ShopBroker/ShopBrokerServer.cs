@@ -1,4 +1,4 @@
-// Stand-in for the shop-side broker's endpoint: HttpListener on 127.0.0.1 taking form POSTs (method, token, parameters), checking the token, then letting Shop answer.
+// Stand-in for the shop-side broker's endpoint: HttpListener on 127.0.0.1 taking form POSTs (method, token, parameters), checking the token, then letting Shop answer; and for the site the broker's versions are downloaded from: GET /broker-versions/... serves the files of the broker-versions folder beside it.
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -50,6 +50,22 @@ namespace ShopBroker
 
         private void Answer(HttpListenerContext context)
         {
+            if (context.Request.HttpMethod == "GET")
+            {
+                string root = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "broker-versions") + Path.DirectorySeparatorChar;
+                string path = context.Request.Url.AbsolutePath.StartsWith("/broker-versions/") ? Path.GetFullPath(Path.Combine(root, WebUtility.UrlDecode(context.Request.Url.AbsolutePath.Substring("/broker-versions/".Length)))) : "";
+                if (!path.StartsWith(root) || !File.Exists(path))
+                {
+                    Reply(context, 404, Error("Nie ma pliku " + context.Request.Url.AbsolutePath));
+                    return;
+                }
+                var bytes = File.ReadAllBytes(path);
+                context.Response.ContentType = path.EndsWith(".json") ? "application/json; charset=utf-8" : "application/octet-stream";
+                context.Response.ContentLength64 = bytes.Length;
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                context.Response.Close();
+                return;
+            }
             if (context.Request.HttpMethod != "POST")
             {
                 Reply(context, 405, Error("POST only"));
