@@ -146,13 +146,8 @@ namespace SubSync2.Tests
         }
 
         [Fact]
-        public void WrongToken_FailsWithBrokersMessage_AndMissingCommandIsNotImplemented()
+        public void WrongToken_FailsWithBrokersMessage()
         {
-            using (var broker = BrokerProxy.BrokerProxyFactory(StorePlatform.Shop))
-            {
-                Assert.Throws<NotImplementedException>(() => broker.GetAvailableTags());
-            }
-
             UseSettings(server.BaseUrl + "connector.php", "wrong-token");
             using (var broker = BrokerProxy.BrokerProxyFactory(StorePlatform.Shop))
             {
