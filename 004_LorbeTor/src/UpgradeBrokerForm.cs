@@ -171,7 +171,7 @@ namespace LorbeTor
                 throw new Exception( "Archiwum brokera nie istnieje: '" + zipFilename + "'" );
             }
 
-            string ucDir = Path.Combine( Environment.GetEnvironmentVariable( "TEMP" ), string.Format( "Integratory-{0}", Guid.NewGuid() ) );
+            string ucDir = Path.Combine( Path.GetTempPath(), string.Format( "Integratory-{0}", Guid.NewGuid() ) );
             if( Directory.Exists( ucDir ) == true )
             {
                 throw new Exception( "Błąd tworzenia nazwy katalogu tymczasowego" );
