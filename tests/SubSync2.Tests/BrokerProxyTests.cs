@@ -146,6 +146,84 @@ namespace SubSync2.Tests
         }
 
         [Fact]
+        public void CustomersExport_StoresByEmail_ResultsKeyedByErpId()
+        {
+            using (var broker = BrokerProxy.BrokerProxyFactory(StorePlatform.Shop))
+            {
+                var page = new List<Customer> { new Customer { id = "17", email = "anna.nowak@example.test" }, new Customer { id = "18", name = "Bez maila" } };
+                var first = broker.CreateCustomersCommand(page, true, "Witamy", false);
+                Assert.Equal(new long[] { 17, 18 }, first.Results.Select(r => r.id));
+                Assert.Equal(new[] { true, false }, first.Results.Select(r => r.success));
+                Assert.False(broker.CreateCustomersCommand(page.Take(1).ToList(), false, null, false).Results.Single().success);
+                Assert.Equal(first.Results[0].message, broker.CreateCustomersCommand(page.Take(1).ToList(), false, null, true).Results.Single().message);
+            }
+        }
+
+        [Fact]
+        public void LearnSymbols_AssignsSymbolToProduct_RefusesTakenSymbol()
+        {
+            using (var broker = BrokerProxy.BrokerProxyFactory(StorePlatform.Shop))
+            {
+                var results = broker.AssignProductSymbolCommand(new List<ProductSymbolAssignment>
+                {
+                    new ProductSymbolAssignment { ProductID = 503, PositionID = 1, Symbol = "PODKLADKA-KORK" },
+                    new ProductSymbolAssignment { ProductID = 502, PositionID = 2, Symbol = "KUBEK-BIALY" },
+                });
+                Assert.Equal(new[] { "1 True PODKLADKA-KORK", "2 False" }, results.Results.Select(r => r.id + " " + r.success + (r.success ? " " + r.message : "")));
+                Assert.Equal("PODKLADKA-KORK", broker.GetProductsCommand(new List<long> { 503 }, new List<long>(), false, false, 0).Products.Single().symbol);
+            }
+        }
+
+        [Fact]
+        public void VariantExport_CreatesParentWithVariants_FinalDataFromVariants()
+        {
+            using (var broker = BrokerProxy.BrokerProxyFactory(StorePlatform.WooCommerce))
+            {
+                var variants = new[] { "S", "M" }.Select((size, i) => new Product
+                {
+                    local_id = 41 + i, symbol = "BLUZA-" + size, name = "Bluza " + size, model = "BLUZA", quantity = 2 + i, enabled = true,
+                    attributes = new List<IdNamePair> { new IdNamePair("rozmiar", size) }, Price = new Price { price_gross = 100m + 10 * i },
+                });
+                var created = broker.CreateVariableProductsCommand(SubSync2.Forms.VariantBuilder.BuildVariableProducts(variants, out var errors, true), null);
+                Assert.Equal(new long[] { 41, 42 }, created.Results.Select(r => r.id));
+                Assert.All(created.Results, r => Assert.True(r.success));
+                Assert.False(broker.CreateVariableProductsCommand(SubSync2.Forms.VariantBuilder.BuildVariableProducts(variants, out errors, true), null).Results.Any(r => r.success));
+
+                broker.UpdateFinalVariantDataCommand();
+                var parent = broker.GetProductsListCommand(0, false).ProductListItem.Single(p => p.symbol == "BLUZA");
+                Assert.Equal(created.Results.Select(r => long.Parse(r.message)), parent.variant_ids);
+                var product = broker.GetProductsCommand(new List<long> { parent.id }, new List<long>(), false, false, 0).Products.Single();
+                Assert.Equal(5m, product.quantity);
+                Assert.Equal(100m, product.Price.price_gross);
+            }
+        }
+
+        [Fact]
+        public void PriceCheck_MassProductsLackUnboundLevel_UntilAnErpLevelIsBound()
+        {
+            using (var broker = BrokerProxy.BrokerProxyFactory(StorePlatform.Shop))
+            {
+                var missing = broker.GetMassProducts().SelectMany(p => p.PricesLackingInSfera).Select(p => p.Slownik.Value).Distinct().ToList();
+                Assert.Equal(new[] { "Hurt" }, missing);
+                Assert.Null(broker.GetPricesBindings().TemporaryMapping);
+                var levels = new List<PriceLevelMapping> { new PriceLevelMapping { PriceInSfera = 1, PriceInStore = "Detal" } };
+                Assert.Equal(new[] { "Hurt" }, broker.PrepareAvailablePricesWhenSomethingMissingInSfera(missing, levels));
+                levels.Add(new PriceLevelMapping { PriceInSfera = 2, PriceInStore = "Hurt" });
+                Assert.Empty(broker.PrepareAvailablePricesWhenSomethingMissingInSfera(missing, levels));
+                Assert.DoesNotContain(broker.GetMassProducts(), p => p.PricesLackingInSfera.Any());
+            }
+        }
+
+        [Fact]
+        public void AdvancedSettings_ListEndsWithTheBrokersItems()
+        {
+            Program.StorePlatform = StorePlatform.Shop;
+            var last = SubSync2.Forms.AdvancedConfigForm.GetConfigItems().Last();
+            Assert.Equal("BrokerOrdersPageSize", last.Name);
+            Assert.Equal(SubSync2.Forms.AdvancedConfigForm.ConfigItem.ValueType.Int, last.Type);
+        }
+
+        [Fact]
         public void WrongToken_FailsWithBrokersMessage()
         {
             UseSettings(server.BaseUrl + "connector.php", "wrong-token");
