@@ -224,7 +224,7 @@ namespace SubSync2.Tests
         }
 
         [Fact]
-        public void WrongToken_FailsWithBrokersMessage()
+        public void WrongToken_FailsWithBrokersMessageButGivesNoScope()
         {
             UseSettings(server.BaseUrl + "connector.php", "wrong-token");
             using (var broker = BrokerProxy.BrokerProxyFactory(StorePlatform.Shop))
@@ -232,6 +232,8 @@ namespace SubSync2.Tests
                 var error = Assert.Throws<Exception>(() => broker.GetOrderStatusesCommand());
                 Assert.Contains("Nieprawidłowy klucz brokera", error.Message);
                 Assert.Equal(HttpStatusCode.Unauthorized, ((HttpWebResponse)((WebException)error.InnerException).Response).StatusCode);
+                // the settings window reads the scope as it opens, so the key can be mended there
+                Assert.Equal((Scope)0, broker.GetScope());
             }
         }
     }

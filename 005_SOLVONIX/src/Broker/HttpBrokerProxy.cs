@@ -40,10 +40,22 @@ namespace Broker
         public override ConfigPage GetConfigPage() => new BrokerConfigPage();
 
         /// <summary>
-        /// Without an address there is no broker to ask yet, so nothing is in scope; the settings
-        /// window reads the scope as it opens, also before the broker is set up.
+        /// Without an address, or with a broker that cannot be reached or refuses the key, nothing
+        /// is in scope (the failure is logged under the proxy's name); the settings window reads
+        /// the scope as it opens, also before the broker is set up or to mend its key.
         /// </summary>
-        public override Scope GetScope() => string.IsNullOrEmpty(url) ? 0 : Call<Scope>("GetScope");
+        public override Scope GetScope()
+        {
+            try
+            {
+                return string.IsNullOrEmpty(url) ? 0 : Call<Scope>("GetScope");
+            }
+            catch (Exception e)
+            {
+                SOLVONIX.EventLog.Write(e, name);
+                return 0;
+            }
+        }
 
         public override TestCommandResult TestCommand() => Call<TestCommandResult>("Test");
 
