@@ -423,6 +423,7 @@ namespace SubSync2
             // 
             this.filterTextBox.Name = "filterTextBox";
             this.filterTextBox.Size = new System.Drawing.Size(200, 25);
+            this.filterTextBox.TextBox.MinimumSize = new System.Drawing.Size(200, 0);
             this.filterTextBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.OnFilterKeyPress);
             // 
             // mainSplitContainer
