@@ -1132,7 +1132,10 @@ namespace SubSync2
 
         private void aktualizacjaBrokeraToolStripMenuItem_Click(object sender, EventArgs e) => ShowToolForm(() => new LorbeTor.UpgradeBrokerForm(Program.StorePlatform));
 
-        private void debugHttpToolStripMenuItem_Click(object sender, EventArgs e) => ShowToolForm(() => new LorbeTor.HttpDebugForm());
+        /// <summary>
+        /// The HTTP viewer stays open beside the main window, so the traffic of its jobs shows up in it.
+        /// </summary>
+        private void debugHttpToolStripMenuItem_Click(object sender, EventArgs e) => new LorbeTor.HttpDebugForm().Show(this);
 
         private void drukarkaToolStripMenuItem_Click(object sender, EventArgs e) => ShowToolForm(() => new LorbeTor.DefaultPrinterForm());
 
