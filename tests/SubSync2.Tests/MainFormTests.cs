@@ -122,6 +122,21 @@ namespace SubSync2.Tests
         }
 
         [Fact]
+        public void ReturnsControl_KeepsPrintAndSendPdfItemsOnItsToolStrip()
+        {
+            // the returns tab's control as MainForm makes it; its holder menu is disposed once its items moved
+            using (var control = new OrderReturns.OrderReturnsForm())
+            {
+                var strip = (ToolStrip)typeof(OrderTableBase).GetField("toolStrip1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(control);
+                foreach (var name in new[] { "печатьToolStripMenuItem", "заказановПоставщикуToolStripMenuItem" })
+                {
+                    var item = (ToolStripItem)typeof(OrderReturns.OrderReturnsForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(control);
+                    Assert.Contains(item, strip.Items.Cast<ToolStripItem>());
+                }
+            }
+        }
+
+        [Fact]
         public void DocumentType_FollowsVatIdForeignRetailAndAmountRules()
         {
             UseSettings(new Dictionary<string, string>

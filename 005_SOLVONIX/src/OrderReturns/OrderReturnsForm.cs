@@ -60,9 +60,10 @@ namespace OrderReturns
             // The context menu is only a holder built in InitializeComponent: its items are moved
             // onto toolStrip1 and the empty menu is disposed.
             Controls.Remove(contextMenuStrip1);
-            // Items are copied to an array first because adding them to toolStrip1 removes them
-            // from contextMenuStrip1.Items during the move.
+            // Items are copied to an array and detached from the holder first, so that disposing
+            // it (Mono does not detach them on the move) does not dispose them.
             var itemsToMove = contextMenuStrip1.Items.Cast<ToolStripItem>().ToArray();
+            contextMenuStrip1.Items.Clear();
             toolStrip1.Items.AddRange(itemsToMove);
             contextMenuStrip1.Dispose();
             base._cellEndEdit += OrderReturnTable__cellEndEdit;
