@@ -52,6 +52,9 @@ namespace SubSync2.Tests
             StartupConditionsData now = StartupConditionsData.Parse(new[] { "/StanyMagazynowe", @"C:\SubSync2\a.config" });
             Assert.Equal(Mode.StanyMagazynowe, now.operatingMode);
             Assert.Equal(@"C:\SubSync2\a.config", now.config);
+            // On this system the path begins with "/" as a switch does: an existing file is the config.
+            string existing = typeof(ProgramTests).Assembly.Location;
+            Assert.Equal(existing, StartupConditionsData.Parse(new[] { "/StanyMagazynowe", existing }).config);
 
             // No mode: the window, which may ask the user.
             StartupConditionsData window = StartupConditionsData.Parse(new string[0]);

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.IO;
 
 namespace SubSync2
 {
@@ -57,8 +58,9 @@ namespace SubSync2
 
         /// <summary>
         /// Reads the arguments the service sends (/Mode... /config="path" /AktualizacjaZwrotnaLimit=N)
-        /// and the scheduler's "run now" form (/Mode... "path"). A mode may carry the comma of a
-        /// joined flags value ("/Atrybuty, /Plugin"). An argument that is none of these throws.
+        /// and the scheduler's "run now" form (/Mode... "path"; a path that names an existing file is
+        /// the config even where it begins with "/"). A mode may carry the comma of a joined flags
+        /// value ("/Atrybuty, /Plugin"). An argument that is none of these throws.
         /// </summary>
         public static StartupConditionsData Parse(string[] args)
         {
@@ -70,7 +72,7 @@ namespace SubSync2
                 {
                     continue;
                 }
-                if (arg[0] != '/')
+                if (arg[0] != '/' || File.Exists(arg.Trim('"')))
                 {
                     data.config = arg.Trim('"');
                     continue;
