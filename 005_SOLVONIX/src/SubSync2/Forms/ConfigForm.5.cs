@@ -755,6 +755,22 @@ namespace SubSync2.Forms
             }
         }
 
+        private void OpenAdditionalLocationsClick(object sender, EventArgs e)
+        {
+            try
+            {
+                using (AdditionalLocationsForm form = new AdditionalLocationsForm())
+                {
+                    form.ShowDialog(this);
+                }
+            }
+            catch (Exception err)
+            {
+                SOLVONIX.EventLog.Write(err);
+                Helper.ErrorBox(this, err);
+            }
+        }
+
         private void SyncSanitizeOptionsEnabled(object sender, EventArgs e)
         {
             CheckBox412.Enabled = CheckBox413.Checked;

@@ -60,6 +60,7 @@ namespace SubSync2.Forms
             this.CheckBox58 = new System.Windows.Forms.CheckBox();
             this.TabPage59 = new System.Windows.Forms.TabPage();
             this.Button60 = new System.Windows.Forms.Button();
+            this.additionalLocationsButton = new System.Windows.Forms.Button();
             this.GroupBox61 = new System.Windows.Forms.GroupBox();
             this.Button62 = new System.Windows.Forms.Button();
             this.Button63 = new System.Windows.Forms.Button();
@@ -946,6 +947,7 @@ namespace SubSync2.Forms
             // TabPage59
             // 
             this.TabPage59.Controls.Add(this.Button60);
+            this.TabPage59.Controls.Add(this.additionalLocationsButton);
             this.TabPage59.Controls.Add(this.GroupBox61);
             this.TabPage59.Controls.Add(this.GroupBox359);
             this.TabPage59.AutoScroll = true;
@@ -962,6 +964,15 @@ namespace SubSync2.Forms
             this.Button60.Text = "Button60";
             this.Button60.UseVisualStyleBackColor = true;
             this.Button60.Click += new System.EventHandler(this.OpenSchedulerClick);
+            // 
+            // additionalLocationsButton
+            // 
+            this.additionalLocationsButton.Location = new System.Drawing.Point(172, 6);
+            this.additionalLocationsButton.Name = "additionalLocationsButton";
+            this.additionalLocationsButton.Size = new System.Drawing.Size(160, 25);
+            this.additionalLocationsButton.Text = "Dodatkowe lokalizacje";
+            this.additionalLocationsButton.UseVisualStyleBackColor = true;
+            this.additionalLocationsButton.Click += new System.EventHandler(this.OpenAdditionalLocationsClick);
             // 
             // GroupBox61
             // 

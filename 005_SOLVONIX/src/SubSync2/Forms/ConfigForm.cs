@@ -94,6 +94,7 @@ namespace SubSync2.Forms
         private CheckBox CheckBox58;
         private TabPage TabPage59;
         private Button Button60;
+        private Button additionalLocationsButton;
         private GroupBox GroupBox61;
         private Button Button62;
         private Button Button63;
