@@ -382,6 +382,15 @@ namespace SubSync2
             worker.RunWorkerAsync();
         }
 
+        private void StartProcessOrderList(object sender, EventArgs e)
+        {
+            formLocker.LockForm();
+            BackgroundWorker worker = new BackgroundWorker();
+            worker.DoWork += (s, a) => ProcessOrderList();
+            worker.RunWorkerCompleted += UnlockFormOnCompleted;
+            worker.RunWorkerAsync();
+        }
+
         private void MarkOrdersAsImported(object sender, OrderListItem[] orders)
         {
             ImportOrders(orders);

@@ -55,6 +55,7 @@ namespace SubSync2
             this.zmienStatusToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.pokazDokumentToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.naukaSymboliToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.anulowaneZamowieniaToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.zwrotyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.importujZwrotyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.aktualizacjaZwrotnaToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -163,7 +164,8 @@ namespace SubSync2
             this.importujZamowieniaToolStripMenuItem,
             this.zmienStatusToolStripMenuItem,
             this.pokazDokumentToolStripMenuItem,
-            this.naukaSymboliToolStripMenuItem});
+            this.naukaSymboliToolStripMenuItem,
+            this.anulowaneZamowieniaToolStripMenuItem});
             this.actionMenuItem.Name = "actionMenuItem";
             this.actionMenuItem.Size = new System.Drawing.Size(80, 20);
             this.actionMenuItem.Text = "Zamówienia";
@@ -202,6 +204,13 @@ namespace SubSync2
             this.naukaSymboliToolStripMenuItem.Size = new System.Drawing.Size(260, 22);
             this.naukaSymboliToolStripMenuItem.Text = "Naucz symbole towarów";
             this.naukaSymboliToolStripMenuItem.Click += new System.EventHandler(this.naukaSymboliToolStripMenuItem_Click);
+            // 
+            // anulowaneZamowieniaToolStripMenuItem
+            // 
+            this.anulowaneZamowieniaToolStripMenuItem.Name = "anulowaneZamowieniaToolStripMenuItem";
+            this.anulowaneZamowieniaToolStripMenuItem.Size = new System.Drawing.Size(260, 22);
+            this.anulowaneZamowieniaToolStripMenuItem.Text = "Przetwórz anulowane zamówienia";
+            this.anulowaneZamowieniaToolStripMenuItem.Click += new System.EventHandler(this.StartProcessOrderList);
             // 
             // zwrotyToolStripMenuItem
             // 
@@ -610,6 +619,7 @@ namespace SubSync2
         private System.Windows.Forms.ToolStripMenuItem zmienStatusToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem pokazDokumentToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem naukaSymboliToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem anulowaneZamowieniaToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem zwrotyToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem importujZwrotyToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem aktualizacjaZwrotnaToolStripMenuItem;
