@@ -1137,7 +1137,15 @@ namespace SubSync2
 
         private void narzedziaNexoToolStripMenuItem_Click(object sender, EventArgs e) => ShowToolForm(() => new NexoTools(this));
 
-        private void usunRelacjeToolStripMenuItem_Click(object sender, EventArgs e) => ShowToolForm(() => new LorbeTor.DeleteNonExistingOrderRelationsForm());
+        private void usunRelacjeToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            ShowToolForm(() =>
+            {
+                LorbeTor.DeleteNonExistingOrderRelationsForm form = new LorbeTor.DeleteNonExistingOrderRelationsForm();
+                form.DeleteRelations_Run += (s, checkShopOrders) => Sfera.DeleteNonExistingOrderRelations(Sfera.CurrentVersion == WersjaSubiekta.NEXO);
+                return form;
+            });
+        }
 
         private void aktualizacjaBrokeraToolStripMenuItem_Click(object sender, EventArgs e) => ShowToolForm(() => new LorbeTor.UpgradeBrokerForm(Program.StorePlatform));
 
