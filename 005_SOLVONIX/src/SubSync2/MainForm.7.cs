@@ -329,7 +329,8 @@ namespace SubSync2
                         {
                             order.DocumentType = DetermineDocType(order);
                             RegulaPodatkowa regula = RegulaPodatkowa.ZastosujDoZamowienia(order);
-                            IEnumerable<string> documents = sfera.DodajZamowienie(order, regula, out List<string> warnings);
+                            IEnumerable<string> documents = sfera.DodajZamowienie(order, regula, out List<string> warnings,
+                                Settings.GetPrefixValueInt(Sfera.CurrentVersion == WersjaSubiekta.NEXO ? StringTable.Sv() : StringTable.StringAt1915()));
                             foreach (string warning in warnings ?? new List<string>())
                             {
                                 activity.HasWarning = true;
