@@ -6,8 +6,10 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
+using SOLVONIX;
 using Temu.Client;
 using Temu.Config;
 using Temu.Services;
@@ -18,17 +20,20 @@ namespace SubSync2.Tests
 {
     /// <summary>
     /// TemuClient against the Temu API stand-in (stubs/TemuApi) on 127.0.0.1, reached through the
-    /// TemuApiBaseEndpoint setting. Each test gets a fresh shop from sample-shop.json.
+    /// TemuApiBaseEndpoint setting. Each test gets a fresh shop from sample-shop.json. The main
+    /// window's order import of Temu orders reaches the ERP on the SQL Server stand-in.
     /// </summary>
     [Collection("Settings")]
-    public sealed class TemuClientTests : IDisposable
+    public sealed class TemuClientTests : IClassFixture<SqlServerStandIn>, IDisposable
     {
         private const string AppKey = "test-app-key", AppSecret = "test-app-secret", AccessToken = "test-access-token";
         private readonly TemuApiServer server;
+        private readonly SqlServerStandIn sqlServer;
         private readonly string config = Path.Combine(Path.GetTempPath(), "temu-" + Guid.NewGuid().ToString("N") + ".config");
 
-        public TemuClientTests()
+        public TemuClientTests(SqlServerStandIn sqlServer)
         {
+            this.sqlServer = sqlServer;
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             var port = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -137,6 +142,44 @@ namespace SubSync2.Tests
                 // other delivery channels are billed to the marketplace customer from the settings
                 var other = client.GetOrderBySubId("PO-076-00003").CustomerPayment;
                 Assert.Equal(("Temu klient", "1234567890", "IE"), (other.name, other.vat_id, other.country_iso_code));
+            }
+        }
+
+        [Fact]
+        public void OrderImport_FetchesTheCheckedOrdersBySubIdThenStopsAtTheLicence()
+        {
+            // The ERP (Subiekt GT on the SQL Server stand-in), whose licence check the import reaches.
+            SOLVONIX.Settings.Set(StringTable.StringAt1911(), "GT");
+            SOLVONIX.Settings.Set(StringTable.StringAt1978(), sqlServer.Address);
+            SOLVONIX.Settings.Set(StringTable.StringAt1976(), "ERP");
+            SOLVONIX.Settings.Set("SS.sqldatasource.integratedsecurity", "0");
+            SOLVONIX.Settings.Set("SS.sqldatasource.username", "subsync");
+            SOLVONIX.Settings.SetMasked("SS.sqldatasource.password", "secret");
+            Program.Licensing = new SOLVONIX.License();
+            StorePlatform platform = Program.StorePlatform;
+            Program.StorePlatform = StorePlatform.Temu;
+            try
+            {
+                using (var client = Client())
+                using (var form = new MainForm())
+                {
+                    // The orders as Temu lists them, each known by its sub id, checked on the list.
+                    var listed = client.GetOrderList(new List<string> { "unshipping" }, 0);
+                    ((OrderListPresenter)form.Controls.Find("ZamówieniaControl", true).Single()).SetOrderItems(new SortableBindingList<Binding_OrderListItem>(Binding_OrderListItem.CreateItems(listed)));
+
+                    typeof(MainForm).GetMethod("SyncOrders", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+
+                    // The orders were read from Temu by their sub ids, so the import went on to the
+                    // ERP, whose login stops at the refused licence.
+                    var activities = (System.ComponentModel.BindingList<Binding_Activity>)typeof(MainForm).GetField("activities", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                    var import = activities.Single(a => a.Text.StartsWith("Importuję"));
+                    Assert.True(import.HasError);
+                    Assert.Equal("[System.Exception] - " + StringTable.LookupString5920(), import.Details.Details.Trim());
+                }
+            }
+            finally
+            {
+                Program.StorePlatform = platform;
             }
         }
 

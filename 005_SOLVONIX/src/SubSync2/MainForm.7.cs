@@ -318,7 +318,10 @@ namespace SubSync2
                     GetOrdersCommandResult ordersResult;
                     using (BrokerProxy broker = BrokerProxy.BrokerProxyFactory(Program.StorePlatform))
                     {
-                        ordersResult = broker.GetOrdersCommand(selected.Select(m => long.Parse(m.id)).ToList(), null);
+                        // As FetchOrder: by the sub ids when every order has one (Temu knows no other).
+                        ordersResult = selected.All(m => !string.IsNullOrEmpty(m.sub_id))
+                            ? broker.GetOrdersBySubIdsCommand(selected.Select(m => m.sub_id).ToList(), null)
+                            : broker.GetOrdersCommand(selected.Select(m => long.Parse(m.id)).ToList(), null);
                     }
 
                     Sfera sfera = GetSferaConnection();
@@ -440,7 +443,9 @@ namespace SubSync2
                     List<Order> fullOrders;
                     using (BrokerProxy broker = BrokerProxy.BrokerProxyFactory(Program.StorePlatform))
                     {
-                        fullOrders = broker.GetOrdersCommand(orders.Select(m => long.Parse(m.id)).ToList(), null).Orders;
+                        fullOrders = (orders.All(m => !string.IsNullOrEmpty(m.sub_id))
+                            ? broker.GetOrdersBySubIdsCommand(orders.Select(m => m.sub_id).ToList(), null)
+                            : broker.GetOrdersCommand(orders.Select(m => long.Parse(m.id)).ToList(), null)).Orders;
                     }
                     File.WriteAllText(dialog.FileName, JsonConvert.SerializeObject(fullOrders, Formatting.Indented));
                     AddActivity(Resources.IconOk, $"Zapisano {fullOrders.Count} zamówień do pliku {dialog.FileName}.").IsDone = true;
