@@ -17,8 +17,9 @@ namespace SubSync2.Tests
 {
     /// <summary>
     /// The main window's jobs through its own code: the order list loaded from the shop-broker
-    /// stand-in (stubs/ShopBroker) on 127.0.0.1, the list filter, and the document type an order is
-    /// imported as. Forms need a display: run under xvfb-run.
+    /// stand-in (stubs/ShopBroker) on 127.0.0.1, the list filter, the returns as the broker's scope
+    /// and the returns tab give them, and the document type an order is imported as. Forms need a
+    /// display: run under xvfb-run.
     /// </summary>
     [Collection("Settings")]
     public sealed class MainFormTests : IDisposable
@@ -133,6 +134,18 @@ namespace SubSync2.Tests
                     var item = (ToolStripItem)typeof(OrderReturns.OrderReturnsForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(control);
                     Assert.Contains(item, strip.Items.Cast<ToolStripItem>());
                 }
+            }
+        }
+
+        [Fact]
+        public void WindowlessRun_TakesReturnsFromTheBrokersScope()
+        {
+            using (var form = new MainForm())
+            {
+                // No mode: only what every run without the window does first.
+                form.RunOperatingMode(0);
+
+                Assert.True((bool)typeof(MainForm).GetField("_isOrderReturnsEnabledByBrokerScope", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form));
             }
         }
 

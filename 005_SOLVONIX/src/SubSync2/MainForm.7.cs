@@ -992,6 +992,11 @@ namespace SubSync2
         /// </summary>
         internal void RunOperatingMode(StartupConditionsData.OperatingMode mode)
         {
+            // Returns follow the broker's scope, as MainForm_Load sets them for the window.
+            using (BrokerProxy broker = BrokerProxy.BrokerProxyFactory(Program.StorePlatform))
+            {
+                OnBrokerScopeChanged(broker.GetScope());
+            }
             if (mode.HasFlag(StartupConditionsData.OperatingMode.StanyMagazynowe))
             {
                 RunSync();
