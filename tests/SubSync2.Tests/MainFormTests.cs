@@ -150,6 +150,26 @@ namespace SubSync2.Tests
         }
 
         [Fact]
+        public void ReturnsImport_FindsTheReturnsListAndEnds()
+        {
+            UseSettings(new Dictionary<string, string> { ["ZWROTY_kanaly_sprzedazy"] = "[{&quot;id&quot;:&quot;10&quot;,&quot;name&quot;:&quot;Zgłoszony&quot;}]" });
+            // A platform of the shop broker whose returns list has no document column to show.
+            Program.StorePlatform = StorePlatform.PrestaShop;
+            using (var form = new MainForm())
+            {
+                // As MainForm_Load: the broker's scope has returns, so the returns tab is built.
+                Call(form, "OnBrokerScopeChanged", Scope.OrderReturns);
+                Call(form, "UpdateTabs");
+
+                Call(form, "StartImportOrderReturns", true);
+
+                var activities = (System.ComponentModel.BindingList<Binding_Activity>)typeof(MainForm).GetField("activities", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                Assert.Equal("Wybrano 0 pozycji do importu", activities[0].Text);
+                Assert.True(activities[0].IsDone);
+            }
+        }
+
+        [Fact]
         public void DocumentType_FollowsVatIdForeignRetailAndAmountRules()
         {
             UseSettings(new Dictionary<string, string>

@@ -198,7 +198,7 @@ namespace SubSync2
         {
             // The returns control is looked up only when a second tab page exists; it returns null
             // when the tab is absent.
-            Control? at = this.tabControl.TabPages.Count > 1 ? this.tabControl.TabPages[1].Controls.Find("ZwrotyControl", true).FirstOrDefault() : null;
+            Control? at = this.tabControl.TabPages.Count > 1 ? this.tabControl.TabPages[1].Controls.OfType<OrderReturnsForm>().FirstOrDefault() : null;
             if (at != null)
             {
                 return at as OrderReturnsForm;
