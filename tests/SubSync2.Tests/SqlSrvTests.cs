@@ -55,7 +55,7 @@ namespace SubSync2.Tests
         }
 
         // new SqlSrv() reads these five values from Settings under hidden keys and hands them to
-        // this constructor; Settings and StringTable are not in the build yet.
+        // this constructor.
         private SqlSrv Connect()
         {
             return new SqlSrv(false, "subsync", "secret", server.Address, "ERP");

@@ -261,10 +261,6 @@ namespace SOLVONIX
         }
 
         /// <summary>
-        /// The values are powers of two, so types combine as flags for HasFlag. Zero is undefined;
-        /// with it every HasFlag call would be false and no codes would be produced.
-        /// </summary>
-        /// <summary>
         /// The names of the cancelled-document statuses (hidden like the program's texts).
         /// </summary>
         public static class StatusDocument
@@ -273,6 +269,9 @@ namespace SOLVONIX
             public static string AnulowanyWlasny => App.Resources2.StringTable.Cache[9497] ?? App.Resources2.StringTable.DecodeAndCache(9497, 0, 0);
         }
 
+        /// <summary>
+        /// The values are powers of two, so types combine as flags for HasFlag; None is no type.
+        /// </summary>
         public enum TypyDokumentow
         {
             None = 0,

@@ -221,7 +221,7 @@ namespace SOLVONIX
             // already taken off.
             var correctionStats = BuildPositionResults(orginalDocument, retrievedReturnedDocuments);
 
-            // Logging is handed over as a callback, so PreparePositions decides when the return
+            // Logging is handed over as a callback, so BuildReturnLines decides when the return
             // details are written.
             var preparedPositions = BuildReturnLines(retunOrderDto, countOrPositions, correctionStats,
                 () => LogReturn(retunOrderDto, orginalDocument, retrievedReturnedDocuments));

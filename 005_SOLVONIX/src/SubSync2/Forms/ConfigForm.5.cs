@@ -481,7 +481,7 @@ namespace SubSync2.Forms
             try
             {
                 IEnumerable<IdNamePair> wybrany = GetTaggedStatuses(target);
-                // The client is built for Program.StorePlatform instead of through GetBankClient,
+                // The client is built for Program.StorePlatform instead of through GetBroker,
                 // and underlined statuses are allowed.
                 using (BrokerProxy client = BrokerProxy.BrokerProxyFactory(Program.StorePlatform))
                 {
