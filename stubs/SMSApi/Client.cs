@@ -11,10 +11,9 @@ namespace SMSApi.Api
     {
         /// <summary>
         /// The gateway's base address: the appSettings key "SMSApi.Address" of the program's
-        /// config when set (e.g. http://127.0.0.1:8091/ for the loopback stand-in), else the
-        /// service's own.
+        /// config (e.g. http://127.0.0.1:8091/ for the loopback stand-in); there is no default.
         /// </summary>
-        public static string Address { get; set; } = ConfigurationManager.AppSettings["SMSApi.Address"] ?? "https://api.smsapi.pl/";
+        public static string Address { get; set; } = ConfigurationManager.AppSettings["SMSApi.Address"];
 
         internal string Login { get; }
         internal string PasswordHash { get; private set; }

@@ -12,7 +12,7 @@ namespace SMSApi.Api
     /// <summary>
     /// One message to one or more numbers (comma-separated). Execute posts it as a form to
     /// {Client.Address}sms.do and returns the gateway's answer, one entry per number with the
-    /// points charged; an error answer from the gateway throws.
+    /// points charged; an error answer from the gateway, or no address set, throws.
     /// </summary>
     public class SMSSend
     {
@@ -65,6 +65,11 @@ namespace SMSApi.Api
                 new KeyValuePair<string, string>("format", "json"),
             };
             string form = string.Join("&", fields.Where(f => f.Value != null).Select(f => f.Key + "=" + Uri.EscapeDataString(f.Value)));
+
+            if (string.IsNullOrEmpty(Client.Address))
+            {
+                throw new InvalidOperationException("No SMS gateway address: set the appSetting SMSApi.Address.");
+            }
 
             string answer;
             using (var web = new WebClient())
