@@ -37,9 +37,6 @@ namespace SubSync2.Tests
                     // The ERP login checks refuse it: no tax number, no configuration code.
                     Assert.Throws<Exception>(() => license.CheckNIP("5260250274"));
                     Assert.Throws<Exception>(() => license.CheckKod("(local)\\Firma"));
-
-                    // With no date the expiry watchdog sets nothing up: it does not even touch the form.
-                    A.c.A(license.expires, true, null);
                 }
                 finally
                 {

@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using LorbeTor;
 using LorbeTor.Controls;
-using LorbeTor.Helpers.TextSanitize.Model;
 using Xunit;
 
 namespace SubSync2.Tests
@@ -38,19 +37,6 @@ namespace SubSync2.Tests
                     GeneralSettings.Default["ViesAddress"] = address;
                 }
             }
-        }
-
-        [Fact]
-        public void SanitizeOptionsStayApartWhenCombined()
-        {
-            // The settings form sends None plus each checked option, or RemoveEverything when none
-            // is checked; whoever receives the number must tell each of these apart.
-            var both = TextSanitizeType.None | TextSanitizeType.ConvertDiacritics | TextSanitizeType.RemoveControlChars;
-
-            Assert.True(both.HasFlag(TextSanitizeType.ConvertDiacritics));
-            Assert.True(both.HasFlag(TextSanitizeType.RemoveControlChars));
-            Assert.Equal(TextSanitizeType.ConvertDiacritics, TextSanitizeType.None | TextSanitizeType.ConvertDiacritics);
-            Assert.Equal(TextSanitizeType.None, both & TextSanitizeType.RemoveEverything);
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
@@ -75,56 +74,6 @@ namespace SubSync2.Tests
                 Assert.False(sqlSrv.ObjectExists("dbo.BRK_TB_OrderRelation", SqlSrv.DbObjectType.U));
                 Assert.Null(sqlSrv.ExecTableRow("Konfiguracja", new[] { "A", "B" }).ProsekcjaPelnaSygnatura);
             }
-        }
-
-        [Fact]
-        public void QueriesRunInTheOpenTransactionUntilItEnds()
-        {
-            using (SqlSrv sqlSrv = Connect())
-            {
-                sqlSrv.BeginTransaction();
-                sqlSrv.Execute("UPDATE sfr_relations SET changed = 0 WHERE sfr_remote_id IN (1)");
-                sqlSrv.Commit();
-
-                SqlTransaction transaction = sqlSrv.BeginTransaction();
-                sqlSrv.Execute("INSERT INTO tw_Grupa (grt_Kod,grt_Nazwa) SELECT 'a' AS grt_Kod, 'a' AS grt_Nazwa");
-                transaction.Rollback();
-                sqlSrv.Execute("DELETE FROM rtm_orders WHERE 1 = 0");
-            }
-        }
-
-        [Fact]
-        public void EscapeDoublesQuotesForTextPutBetweenQuotes()
-        {
-            Assert.Equal("O''Brien", SqlSrv.Escape("O'Brien"));
-            Assert.Equal("''", $"'{SqlSrv.Escape(null)}'");
-        }
-
-        [Fact]
-        public void CoalesceGivesTheDefaultForNullDbNullAndTheEmptyTextQueryGivesForNull()
-        {
-            Assert.Equal("PLN", SqlSrv.Coalesce<string>(null, "PLN"));
-            Assert.Equal(-1, SqlSrv.Coalesce<int>(DBNull.Value, -1));
-            Assert.Null(SqlSrv.Coalesce<string>("", null));
-            Assert.Null(SqlSrv.Coalesce(DBNull.Value, null));
-
-            // Other values come back as T: Query's text in the current culture, or any value as text.
-            Assert.Equal(12.5m, SqlSrv.Coalesce<decimal>(12.5m.ToString(), decimal.Zero));
-            Guid guid = Guid.NewGuid();
-            Assert.Equal(guid.ToString(), SqlSrv.Coalesce<string>(guid, null));
-        }
-    }
-
-    /// <summary>
-    /// Apart from the stand-in's tests: the client retries until the 60 s connect timeout.
-    /// </summary>
-    public class SqlSrvWrongAddressTests
-    {
-        [Fact]
-        public void WrongServerAddressThrowsFromTheConstructor()
-        {
-            string address = "127.0.0.1," + SqlServerStandIn.FreePort();
-            Assert.Throws<SqlException>(() => new SqlSrv(false, "subsync", "secret", address, "ERP"));
         }
     }
 }

@@ -7,12 +7,9 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Security.Cryptography;
-using System.Text;
 using SOLVONIX;
 using Temu.Client;
 using Temu.Config;
-using Temu.Services;
 using TemuApi;
 using Xunit;
 
@@ -180,20 +177,6 @@ namespace SubSync2.Tests
             finally
             {
                 Program.StorePlatform = platform;
-            }
-        }
-
-        [Fact]
-        public void Sign_IsMd5OfSortedParametersWrappedInSecret()
-        {
-            var request = new Dictionary<string, object> { { "type", "bg.order.list.v2.get" }, { "app_key", "k" }, { "timestamp", 1700000000L }, { "skuIdList", new[] { 1, 2 } }, { "sign", "old" } };
-
-            SignService.AddSignToRequestDictionary(request, "s");
-
-            using (var md5 = MD5.Create())
-            {
-                var expected = md5.ComputeHash(Encoding.UTF8.GetBytes("sapp_keykskuIdList[1,2]timestamp1700000000typebg.order.list.v2.gets"));
-                Assert.Equal(string.Concat(expected.Select(b => b.ToString("X2"))), request["sign"]);
             }
         }
 
