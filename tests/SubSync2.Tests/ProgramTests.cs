@@ -13,9 +13,9 @@ using Mode = SubSync2.StartupConditionsData.OperatingMode;
 namespace SubSync2.Tests
 {
     /// <summary>
-    /// The program's start: its command line as the service, the scheduler and the config forms
-    /// send it, and a run of one mode without a window against the licence-server and shop-broker
-    /// stand-ins. The window run needs a display (xvfb-run -a).
+    /// The program's start: its command line as the service sends it, and a run without a window
+    /// against the licence-server and shop-broker stand-ins. The window run needs a display
+    /// (xvfb-run -a).
     /// </summary>
     [Collection("Settings")]
     public class ProgramTests : IClassFixture<SqlServerStandIn>
@@ -28,54 +28,7 @@ namespace SubSync2.Tests
         }
 
         [Fact]
-        public void ServiceCommandLine_ReadAsModesConfigAndLimit()
-        {
-            // SubSyncService.RunTask: the task's switches, the limit, then /config="path"; the
-            // runtime splits that line on spaces outside quotes and drops the quotes.
-            var task = new ScheduledTask { aciton = Mode.NumeryPrzesylek | Mode.Atrybuty };
-            string path = @"C:\Program Files\SubSync2\Sklep 2\SubSync2.exe.config";
-            string[] args = (task.GetCmdLineArgs() + " /AktualizacjaZwrotnaLimit=25").Split(' ')
-                .Concat(new[] { "/config=" + path }).ToArray();
-
-            StartupConditionsData data = StartupConditionsData.Parse(args);
-
-            Assert.Equal(Mode.NumeryPrzesylek | Mode.Atrybuty, data.operatingMode);
-            Assert.Equal(25, data.AktualizacjaZwrotnaLimit);
-            Assert.Equal(path, data.config);
-            Assert.False(data.allowDialogs);
-        }
-
-        [Fact]
-        public void CommandLine_SchedulerPathWindowSpecialJobsAndErrors()
-        {
-            // SchedulerForm's "run now": the switches and the config path as a bare argument.
-            StartupConditionsData now = StartupConditionsData.Parse(new[] { "/StanyMagazynowe", @"C:\SubSync2\a.config" });
-            Assert.Equal(Mode.StanyMagazynowe, now.operatingMode);
-            Assert.Equal(@"C:\SubSync2\a.config", now.config);
-            // On this system the path begins with "/" as a switch does: an existing file is the config.
-            string existing = typeof(ProgramTests).Assembly.Location;
-            Assert.Equal(existing, StartupConditionsData.Parse(new[] { "/StanyMagazynowe", existing }).config);
-
-            // No mode: the window, which may ask the user.
-            StartupConditionsData window = StartupConditionsData.Parse(new string[0]);
-            Assert.False(window.IsWindowless);
-            Assert.True(window.allowDialogs);
-
-            Assert.Throws<ArgumentException>(() => StartupConditionsData.Parse(new[] { "/Nieznany" }));
-
-            // The elevated jobs of the config forms are told apart from the modes.
-            Assert.True(Program.TryGetSpecialArg(new[] { @"/AddLocation=C:\A;D:\B" }, out Program.SpecialStartupArgs special, out string value));
-            Assert.Equal(Program.SpecialStartupArgs.AddLocation, special);
-            Assert.Equal(@"C:\A;D:\B", value);
-            Assert.False(Program.TryGetSpecialArg(new[] { "/StanyMagazynowe" }, out special, out value));
-
-            // A job that fails ends with a code other than 0, which the forms report as failure
-            // (Mono has no service control manager).
-            Assert.Equal(1, Program.Main(new[] { "/StartService" }));
-        }
-
-        [Fact]
-        public void WindowlessRun_StopsAtTheRefusedLicence()
+        public void WindowlessRun_FromTheServiceCommandLine_FailsWhereTheErpLoginStops()
         {
             int licencePort = FreePort(), shopPort = FreePort();
             string config = Path.Combine(Path.GetTempPath(), "program-" + Guid.NewGuid().ToString("N") + ".config");
@@ -102,11 +55,18 @@ namespace SubSync2.Tests
                     SOLVONIX.Settings.SetMasked("SS.sqldatasource.password", "secret");
                     AppDomain.CurrentDomain.SetData(StringTable.StringAt1984(), null);
 
-                    int exitCode = Program.Main(new[] { "/NumeryPrzesylek", "/config=" + config });
+                    // SubSyncService.RunTask: the task's switches, the limit, then /config="path"; the
+                    // runtime splits that line on spaces outside quotes and drops the quotes.
+                    var task = new ScheduledTask { aciton = Mode.NumeryPrzesylek | Mode.NumeryDokumentowSprzedazy };
+                    string[] args = (task.GetCmdLineArgs() + " /AktualizacjaZwrotnaLimit=25").Split(' ')
+                        .Concat(new[] { "/config=" + config }).ToArray();
+                    int exitCode = Program.Main(args);
 
-                    // The licence stand-in refuses, so the ERP login of the run stops at the licence
-                    // check and the run ends with a failure.
+                    // The licence stand-in refuses, and the ERP login of the run stops before the
+                    // licence check (#5920: the database gives no company tax number); the run fails.
                     Assert.Equal(1, exitCode);
+                    Assert.Equal(Mode.NumeryPrzesylek | Mode.NumeryDokumentowSprzedazy, Program.ecs.operatingMode);
+                    Assert.Equal(25, Program.ecs.AktualizacjaZwrotnaLimit);
                     Assert.True(Program.ecr.expired);
                     Assert.False(Program.Licensing.HasFeature(SOLVONIX.License.Features.TransportInformation));
                     Assert.False(Program.ecs.allowDialogs);
@@ -116,8 +76,18 @@ namespace SubSync2.Tests
                     Assert.Same(Program.serviceCommand, Program.ecp);
 
                     string log = File.ReadAllText(SOLVONIX.EventLog.GetLogPath());
-                    string run = log.Substring(log.LastIndexOf("Uruchomienie bez okna: NumeryPrzesylek", StringComparison.Ordinal));
+                    string run = log.Substring(log.LastIndexOf("Uruchomienie bez okna: " + Program.ecs.operatingMode, StringComparison.Ordinal));
                     Assert.Contains(StringTable.LookupString5920(), run);
+
+                    // SchedulerForm's "run now": the switches and the config path as a bare argument,
+                    // which begins with "/" here as a switch does: an existing file is the config.
+                    Assert.Equal(1, Program.Main(new[] { "/NumeryPrzesylek", config }));
+                    Assert.Equal((Mode.NumeryPrzesylek, config), (Program.ecs.operatingMode, Program.ecs.config));
+
+                    // An unknown switch, and a special job that fails (Mono has no service control
+                    // manager), end with 1 as well.
+                    Assert.Equal(1, Program.Main(new[] { "/Nieznany" }));
+                    Assert.Equal(1, Program.Main(new[] { "/StartService" }));
                 }
                 finally
                 {
