@@ -296,6 +296,20 @@ namespace SubSync2
         }
 
         /// <summary>
+        /// The whole orders from the shop, as FetchOrder: by their sub ids when every one has one
+        /// (Temu knows no other), else by their ids.
+        /// </summary>
+        private GetOrdersCommandResult FetchOrders(OrderListItem[] orders)
+        {
+            using (BrokerProxy broker = BrokerProxy.BrokerProxyFactory(Program.StorePlatform))
+            {
+                return orders.All(m => !string.IsNullOrEmpty(m.sub_id))
+                    ? broker.GetOrdersBySubIdsCommand(orders.Select(m => m.sub_id).ToList(), null)
+                    : broker.GetOrdersCommand(orders.Select(m => long.Parse(m.id)).ToList(), null);
+            }
+        }
+
+        /// <summary>
         /// Imports the checked orders into the ERP: each gets the document type its rules give,
         /// then the imported ones are marked (relations, shop) and, where set, the buyer gets an SMS.
         /// Returns are run before or after, as their scheduler setting says.
@@ -315,14 +329,7 @@ namespace SubSync2
             {
                 if (selected.Length > 0)
                 {
-                    GetOrdersCommandResult ordersResult;
-                    using (BrokerProxy broker = BrokerProxy.BrokerProxyFactory(Program.StorePlatform))
-                    {
-                        // As FetchOrder: by the sub ids when every order has one (Temu knows no other).
-                        ordersResult = selected.All(m => !string.IsNullOrEmpty(m.sub_id))
-                            ? broker.GetOrdersBySubIdsCommand(selected.Select(m => m.sub_id).ToList(), null)
-                            : broker.GetOrdersCommand(selected.Select(m => long.Parse(m.id)).ToList(), null);
-                    }
+                    GetOrdersCommandResult ordersResult = FetchOrders(selected);
 
                     Sfera sfera = GetSferaConnection();
                     List<OrderImportFlag> flags = new List<OrderImportFlag>();
@@ -440,13 +447,7 @@ namespace SubSync2
                 }
                 try
                 {
-                    List<Order> fullOrders;
-                    using (BrokerProxy broker = BrokerProxy.BrokerProxyFactory(Program.StorePlatform))
-                    {
-                        fullOrders = (orders.All(m => !string.IsNullOrEmpty(m.sub_id))
-                            ? broker.GetOrdersBySubIdsCommand(orders.Select(m => m.sub_id).ToList(), null)
-                            : broker.GetOrdersCommand(orders.Select(m => long.Parse(m.id)).ToList(), null)).Orders;
-                    }
+                    List<Order> fullOrders = FetchOrders(orders).Orders;
                     File.WriteAllText(dialog.FileName, JsonConvert.SerializeObject(fullOrders, Formatting.Indented));
                     AddActivity(Resources.IconOk, $"Zapisano {fullOrders.Count} zamówień do pliku {dialog.FileName}.").IsDone = true;
                 }
