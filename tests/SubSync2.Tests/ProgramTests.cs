@@ -48,11 +48,7 @@ namespace SubSync2.Tests
                     SOLVONIX.Settings.Set(Broker.BrokerProxy.BrokerUrlKey, shop.BaseUrl + "connector.php");
                     SOLVONIX.Settings.Set(Broker.BrokerProxy.BrokerTokenKey, "test-broker-token");
                     SOLVONIX.Settings.Set(StringTable.StringAt1911(), "GT");
-                    SOLVONIX.Settings.Set(StringTable.StringAt1978(), sqlServer.Address);
-                    SOLVONIX.Settings.Set(StringTable.StringAt1976(), "ERP");
-                    SOLVONIX.Settings.Set("SS.sqldatasource.integratedsecurity", "0");
-                    SOLVONIX.Settings.Set("SS.sqldatasource.username", "subsync");
-                    SOLVONIX.Settings.SetMasked("SS.sqldatasource.password", "secret");
+                    sqlServer.UseAsGtDatabase();
                     AppDomain.CurrentDomain.SetData(StringTable.StringAt1984(), null);
 
                     // SubSyncService.RunTask: the task's switches, the limit, then /config="path"; the

@@ -38,11 +38,7 @@ namespace SubSync2.Tests
         {
             // The GT and the nexo connection keys (Constants.Sfera*), SQL login, as the settings
             // form stores them; the SQL server is the stand-in.
-            Settings.Set(StringTable.StringAt1978(), sqlServer.Address);
-            Settings.Set(StringTable.StringAt1976(), "ERP");
-            Settings.Set("SS.sqldatasource.integratedsecurity", "0");
-            Settings.Set("SS.sqldatasource.username", "subsync");
-            Settings.SetMasked("SS.sqldatasource.password", "secret");
+            sqlServer.UseAsGtDatabase();
             Settings.Set(StringTable.TB(), sqlServer.Address);
             Settings.Set(StringTable.TA(), "ERP");
             Settings.Set(StringTable.Ss(), "0");

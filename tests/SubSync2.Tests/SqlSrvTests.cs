@@ -28,6 +28,19 @@ namespace SubSync2.Tests
             Address = "127.0.0.1," + port;
         }
 
+        /// <summary>
+        /// The GT connection keys and SQL login as the settings form stores them, pointing at this
+        /// stand-in.
+        /// </summary>
+        public void UseAsGtDatabase()
+        {
+            SOLVONIX.Settings.Set(App.Resources2.StringTable.StringAt1978(), Address);
+            SOLVONIX.Settings.Set(App.Resources2.StringTable.StringAt1976(), "ERP");
+            SOLVONIX.Settings.Set("SS.sqldatasource.integratedsecurity", "0");
+            SOLVONIX.Settings.Set("SS.sqldatasource.username", "subsync");
+            SOLVONIX.Settings.SetMasked("SS.sqldatasource.password", "secret");
+        }
+
         public static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);

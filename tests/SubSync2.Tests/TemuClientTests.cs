@@ -147,11 +147,7 @@ namespace SubSync2.Tests
         {
             // The ERP (Subiekt GT on the SQL Server stand-in), whose licence check the import reaches.
             SOLVONIX.Settings.Set(StringTable.StringAt1911(), "GT");
-            SOLVONIX.Settings.Set(StringTable.StringAt1978(), sqlServer.Address);
-            SOLVONIX.Settings.Set(StringTable.StringAt1976(), "ERP");
-            SOLVONIX.Settings.Set("SS.sqldatasource.integratedsecurity", "0");
-            SOLVONIX.Settings.Set("SS.sqldatasource.username", "subsync");
-            SOLVONIX.Settings.SetMasked("SS.sqldatasource.password", "secret");
+            sqlServer.UseAsGtDatabase();
             Program.Licensing = new SOLVONIX.License();
             StorePlatform platform = Program.StorePlatform;
             Program.StorePlatform = StorePlatform.Temu;
