@@ -1420,9 +1420,16 @@ namespace AllegroClient
                 // allResults, and pages are added in the pool's result order, not offset order.
                 pool.Join(61000);
 
+                int pages_loaded = 0;
                 foreach (GetSaleOffersResult all_offers_result in pool.allResults)
                 {
                     all_offers.AddRange(all_offers_result.offers);
+                    pages_loaded++;
+                }
+
+                if (pages_loaded < count - 1)
+                {
+                    throw new Exception($"Nie pobrano wszystkich stron ofert ({pages_loaded + 1} z {count})");
                 }
             }
 
