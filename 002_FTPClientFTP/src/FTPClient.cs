@@ -24,8 +24,8 @@ namespace FTPClient.FTP
             {
                 if(_ftp_file_names == null)
                 {
-                    // The listing is read once and cached for the life of the client, so files
-                    // added later cannot be found by GetOrder or MarkOrderProcessed.
+                    // The listing is cached and refreshed by GetOrderList, so files added since
+                    // the last listing cannot be found by GetOrder or MarkOrderProcessed.
                     _ftp_file_names = client.ListDirectory(context.root_dir).ToList();
                 }
                 return _ftp_file_names;
@@ -49,6 +49,7 @@ namespace FTPClient.FTP
             var data = new List<OrderListItem>();
 
             string[] files = client.ListDirectory(context.root_dir);
+            _ftp_file_names = files.ToList();
             int count = 0;
             foreach (var f in files)
             {
