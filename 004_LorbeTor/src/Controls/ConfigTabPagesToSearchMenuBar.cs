@@ -81,7 +81,7 @@ namespace LorbeTor.Controls
 
 		private void ConfigTabPagesToSearchMenuBar_VisibleChanged(object sender, EventArgs e)
 		{
-			if (!this.Visible)
+			if (!this.Visible || _activeTabControlPage == null)
 				return;
 
 			LoadPagesArray(_activeTabControlPage);
@@ -105,10 +105,10 @@ namespace LorbeTor.Controls
 				return;
 			// Selecting items from code must not call _changePage back into the tab control.
 			_fireSelectionChangedEvent = false;
-			this.listViewMenu.Items[_parentModuleTabId].Selected = false; //window flash the ctr since the mouse interupts the selection chaning as you change via object code
+			_moduleItemsCollection[_parentModuleTabId].Selected = false; //window flash the ctr since the mouse interupts the selection chaning as you change via object code
 			_parentModuleTabId = selectedIndex;
-			this.listViewMenu.Items[_parentModuleTabId].Selected = true;
-			this.listViewMenu.Items[_parentModuleTabId].Focused = true;
+			_moduleItemsCollection[_parentModuleTabId].Selected = true;
+			_moduleItemsCollection[_parentModuleTabId].Focused = true;
 			this.listViewMenu.EnsureVisible(0);
 			this.listViewMenu.Select(); //if you dont call select then when a vlaue is highlghted in the controlPage and then the menutab is changed it stays highlighted
 			this._fireSelectionChangedEvent = true;
@@ -355,7 +355,14 @@ namespace LorbeTor.Controls
 			}
 			catch (Exception ex)
 			{
-				EventLog.WriteEntry("ConfigTabPagesToSearchMenuBar_KeyDown, search value: " + _searchPhrase, ex.Message);
+				try
+				{
+					EventLog.WriteEntry("ConfigTabPagesToSearchMenuBar", "ConfigTabPagesToSearchMenuBar_KeyDown, search value: " + _searchPhrase + "\r\n" + ex.Message);
+				}
+				catch (Exception)
+				{
+					// Registering the event source needs administrator rights; the error is still shown below.
+				}
 				MessageBox.Show(this.ParentForm, ex.Message, "Błąd wyszukiwarki ustawień", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
@@ -364,7 +371,8 @@ namespace LorbeTor.Controls
 		{
 			if (findControlTab.Length > 1)
 			{
-				return findControlTab.FirstOrDefault(x => x.Text.ToLower().RemoveSpecialPolishCharachters().Contains(searchPharse));
+				return findControlTab.FirstOrDefault(x => x.Text.ToLower().RemoveSpecialPolishCharachters().Contains(searchPharse)
+					|| (x.Tag is string tagText && tagText.ToLower().RemoveSpecialPolishCharachters().Contains(searchPharse)));
 			}
 
 			return findControlTab[0];
@@ -384,7 +392,7 @@ namespace LorbeTor.Controls
 			foreach (var item in searchedTabPageHashMap)
 			{
 				var parentModuleTabPage = mainTabControl.TabPages[item.Key];
-				foreach (var searchedTabPageHashMapItem in item.Value)
+				foreach (var searchedTabPageHashMapItem in Enumerable.Reverse(item.Value))
 				{
 					var findControlTab = parentModuleTabPage.Controls.Find(searchedTabPageHashMapItem.SearchControlMap.ControlName, true);
 					var searchedControlTab = GetSearchedControl(searchedTabPageHashMapItem.SearchControlMap.SearchPhrase, findControlTab);
