@@ -423,11 +423,9 @@ namespace LorbeTor
                     if (item == null)
                         return;
                     item.response = e;
-                    // The detail views are refreshed immediately only when the response belongs to
-                    // the selected item and no filter is active; with a filter, the debounced
-                    // refilter redraws them instead.
-                    if (current_list_item?.RequestId == e.response.RequestId
-                        && String.IsNullOrWhiteSpace(toolStripTextBoxSearch.Text)) {
+                    // The detail views are refreshed immediately when the response belongs to
+                    // the selected item, whether or not a filter is active.
+                    if (current_list_item?.RequestId == e.response.RequestId) {
                         _ShowItem(item);
                     }
                     // Stop followed by Start restarts the debounce interval, so a burst of traffic
@@ -513,8 +511,10 @@ namespace LorbeTor
                         }
                     }
                 }
-                if (listBoxRequests.Items.Count > 0)
+                if (listBoxRequests.Items.Count > 0) {
                     listBoxRequests.SelectedIndex = 0;
+                    _ShowItem(current_list_item);
+                }
                 else
                     _ShowItem(null);
             } finally {
