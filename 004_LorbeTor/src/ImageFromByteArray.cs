@@ -30,7 +30,7 @@ namespace LorbeTor
         /// </summary>
         public Image GetImage()
         {
-            using (MemoryStream memoryStream = new MemoryStream(this.bytes))
+            MemoryStream memoryStream = new MemoryStream(this.bytes);
             {
                 return Image.FromStream(memoryStream);
             }
