@@ -160,7 +160,7 @@ namespace LorbeTor.KSeF.FA3 {
             var serializer = new XmlSerializer(this.GetType());
             var outStr = string.Empty;
             using (var ms = new System.IO.MemoryStream()) {
-                using (var writer = System.Xml.XmlWriter.Create(ms, new System.Xml.XmlWriterSettings { Indent = true, Encoding = System.Text.Encoding.UTF8 })) {
+                using (var writer = System.Xml.XmlWriter.Create(ms, new System.Xml.XmlWriterSettings { Indent = true, Encoding = new System.Text.UTF8Encoding(false) })) {
                     serializer.Serialize(writer, this);
                 }
                 outStr = System.Text.Encoding.UTF8.GetString(ms.ToArray());
