@@ -53,19 +53,15 @@ namespace LorbeTor.KSeF {
         public static TStawkaPodatku VatRateCodeToTStawkaPodatku(decimal vat_rate, string vat_code) {
             TStawkaPodatku tstawka = TStawkaPodatku.Item23;
             if (vat_rate > 0) {
-                // A positive rate must format with no decimals to a member name of TStawkaPodatku,
-                // e.g. 23m becomes "23". Otherwise Enum.Parse throws before the XmlEnum scan runs.
-                // Rounding also applies, so 7.5m formats as "8".
-                tstawka = (TStawkaPodatku)Enum.Parse(typeof(TStawkaPodatku), vat_rate.ToString("0"), true);
                 foreach (TStawkaPodatku op in Enum.GetValues(typeof(TStawkaPodatku))) {
                     System.Xml.Serialization.XmlEnumAttribute xea = (System.Xml.Serialization.XmlEnumAttribute)Attribute.GetCustomAttribute(typeof(TStawkaPodatku).GetField(op.ToString()), typeof(System.Xml.Serialization.XmlEnumAttribute));
-                    // A match on the XmlEnum name wins over the parsed member. If no name matches,
-                    // the member parsed above is returned.
+                    // A positive rate must equal a numeric XmlEnum name, e.g. 23m matches "23". If
+                    // no name matches, e.g. for 7.5m, an ArgumentException is thrown.
                     if (xea != null && decimal.TryParse(xea?.Name, out decimal _xea) &&  vat_rate == _xea) {
                         return op;
                     }
                 }
-                
+                throw new ArgumentException("Nie znaleziono wartości enuma TStawkaPodatku dla stawki: " + vat_rate);
             }
             else {
                 // A rate of zero or less is chosen by code only. The code is upper-cased, so "zw."
@@ -106,10 +102,10 @@ namespace LorbeTor.KSeF {
             // Underscores are stripped first so "GTU_01" and "GTU01" are handled the same way
             // before the single underscore is put back.
             gtu = gtu.ToUpper().Replace("_", "");
-            if (!gtu.StartsWith("GTU0", StringComparison.OrdinalIgnoreCase)) {
-                // A code that lacks the "GTU0" prefix has its first three characters replaced,
-                // e.g. "GTU1" becomes "GTU01" and then "GTU_01". The input must be at least 3
-                // characters long, and a null input throws.
+            if (!gtu.StartsWith("GTU0", StringComparison.OrdinalIgnoreCase) && gtu.Length == 4) {
+                // A 4-character code that lacks the "GTU0" prefix has its first three characters
+                // replaced, e.g. "GTU1" becomes "GTU01" and then "GTU_01", while "GTU10" stays as
+                // it is. A null input throws.
                 gtu = "GTU0" + gtu.Substring(3);
             }
             gtu = gtu.Replace("GTU", "GTU_");
