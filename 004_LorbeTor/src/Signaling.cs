@@ -94,7 +94,14 @@ namespace LorbeTor
 			cts.CancelAfter( TimeSpan.FromSeconds( timeout ) );
 			using( var cln = new NamedPipeClientStream( ".", pipe_name, PipeDirection.Out ) )
 			{
-				await cln.ConnectAsync( cts.Token );
+				try
+				{
+					await cln.ConnectAsync( cts.Token );
+				}
+				catch( OperationCanceledException )
+				{
+					return;
+				}
 				using( var sw = new StreamWriter( cln ) )
 				{
 					sw.Write( json );
