@@ -77,6 +77,12 @@ namespace LorbeTor
                             var result = JsonConvert.DeserializeObject<VatVerificationResponse>( response.Content.ReadAsStringAsync().Result );
 
                             requestIdentifier = result.requestIdentifier;
+
+                            if( string.IsNullOrEmpty( result.userError ) == false && result.userError != "VALID" && result.userError != "INVALID" )
+                            {
+                                throw new ViesClient.ViesLookupException( result.userError );
+                            }
+
                             vies_statuses[ vat_id ] = result.isValid ? ViesStatus.Valid : ViesStatus.Invalid;
                         }
                     }
