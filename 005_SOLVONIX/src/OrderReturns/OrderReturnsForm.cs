@@ -181,17 +181,31 @@ namespace OrderReturns
         private void SendPdfTask(OrderReturnListItemVm[] selectedOrders, MainForm senderForm, Binding_Activity activity)
         {
             var serviceCommand = new ServiceCommand();
+            Exception sendError = null;
             // The Sfera instance is disposed right after the send, before results are shown, so
             // nothing after this block may use it.
-            using (var sfera = _getSfera())
-                serviceCommand = Program.ecp
-                    .SendOrderReturnPdfToShopByListItem(selectedOrders, (ISferaOrderReturns)sfera);
+            try
+            {
+                using (var sfera = _getSfera())
+                    serviceCommand = Program.ecp
+                        .SendOrderReturnPdfToShopByListItem(selectedOrders, (ISferaOrderReturns)sfera);
+            }
+            catch (Exception ex)
+            {
+                sendError = ex;
+                SOLVONIX.EventLog.Write(ex, ex.Message);
+            }
 
             // Activity and form updates go back to the UI thread because SendPdfTask runs on a
             // pool thread.
             FormExtensions.InvokeEx(senderForm, () =>
             {
                 ActivityExtensions.AppendResults(activity, serviceCommand);
+                if (sendError != null)
+                {
+                    activity.Details.Append(sendError.Message);
+                    activity.HasError = true;
+                }
                 activity.IsDone = true;
                 senderForm.formLocker.UnlockForm();
             });
