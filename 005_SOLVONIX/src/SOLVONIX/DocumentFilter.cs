@@ -55,7 +55,7 @@ namespace SOLVONIX
                 sql += $"dok.TrN_DokEd_NazwaKontrahenta, ";
                 sql += $"dok.TrN_DMg_TypEwidencjiDokumentu, ";
                 sql += $"dok.TrN_DMg_RodzajDokumentu, ";
-                sql += $"CONVERT(NVARCHAR(10), CONVERT(datetime, SWITCHOFFSET(dok.TRN_DokEd_TerminRealizacji,0))) AS TrN_DokEd_TerminRealizacji, ";
+                sql += $"CONVERT(NVARCHAR(10), CONVERT(datetime, SWITCHOFFSET(dok.TRN_DokEd_TerminRealizacji,0)), 121) AS TrN_DokEd_TerminRealizacji, ";
                 sql += $"CONVERT(NVARCHAR(10), CONVERT(datetime, SWITCHOFFSET(dok.TRN_DokEd_DataOperacji,0)), 121) AS TrN_DokEd_DataOperacji, ";
                 sql += $"dok.TrN_DMg_Operator, ";
                 sql += $"dok.TrN_DMg_Operator, ";
