@@ -148,30 +148,36 @@ namespace SOLVONIX
             if (do_job)
             {
                 mutex.WaitOne();
-                string logFilePath = GetLogPath();
-
-
-                bool flush_succeded = false;
-                int flush_count = 0;
-                while (!flush_succeded)
+                try
                 {
-                    try
+                    string logFilePath = GetLogPath();
+
+
+                    bool flush_succeded = false;
+                    int flush_count = 0;
+                    while (!flush_succeded)
                     {
-                        File.AppendAllText(logFilePath, string.Join("", local_log_cache));
-                        flush_succeded = true;
+                        try
+                        {
+                            File.AppendAllText(logFilePath, string.Join("", local_log_cache));
+                            flush_succeded = true;
+                        }
+                        catch (IOException)
+                        {
+                            // A random sleep of 0 to 49 ms spreads out the retries while another
+                            // writer holds the file.
+                            Thread.Sleep(local_log_random.Next(50));
+                            flush_count++;
+                        }
+                        if (flush_count >= delayedWriteRetryCount) break;
                     }
-                    catch (IOException)
-                    {
-                        // A random sleep of 0 to 49 ms spreads out the retries while another
-                        // writer holds the file.
-                        Thread.Sleep(local_log_random.Next(50));
-                        flush_count++;
-                    }
-                    if (flush_count >= delayedWriteRetryCount) break;
                 }
-                // Cleared whether or not the write succeeded.
-                local_log_cache.Clear();
-                mutex.ReleaseMutex();
+                finally
+                {
+                    // Cleared whether or not the write succeeded.
+                    local_log_cache.Clear();
+                    mutex.ReleaseMutex();
+                }
             }
 
         }
