@@ -183,11 +183,11 @@ namespace SOLVONIX
             if (list_of_countries?.Any() == true)
             {
                 if (
-                    !(list_of_countries.Select( x => CountryNamesTranslations.IsEU(x) ).Count() <
+                    !(list_of_countries.Where( x => CountryNamesTranslations.IsEU(x) ).Count() <
                     CountryNamesTranslations.countryData.Where( x => x.is_eu ).Count())
                 )
                 {
-                    if (list_of_countries.Select(x => CountryNamesTranslations.IsEU(x)).Count() == CountryNamesTranslations.countryData.Where(x => x.is_eu).Count())
+                    if (list_of_countries.Where(x => CountryNamesTranslations.IsEU(x)).Count() == CountryNamesTranslations.countryData.Where(x => x.is_eu).Count())
                     {
                         if (list_of_countries.Contains("PL",StringComparer.InvariantCultureIgnoreCase))
                         {
