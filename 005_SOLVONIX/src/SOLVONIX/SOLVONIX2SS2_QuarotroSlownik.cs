@@ -42,10 +42,10 @@ namespace SOLVONIX
 
             var wartoscSlownika = klucz_slownika;
 
-            // The query is sent as one batch: declare @tw_id, set it to twId, select twId, then
-            // sql_query. For twId 42 the prefix is "DECLARE @tw_id INT; SET @tw_id = SELECT 42;".
+            // The query is sent as one batch: declare @tw_id, set it to twId, then
+            // sql_query. For twId 42 the prefix is "DECLARE @tw_id INT; SET @tw_id = 42;".
             var subquery = "DECLARE @tw_id INT; SET @tw_id = ";
-            var query = $"SELECT {twId};";
+            var query = $"{twId};";
 
             // An empty or whitespace key returns "" without running the query, but only after the
             // rodzaj and sql_query checks have passed.
@@ -60,9 +60,9 @@ namespace SOLVONIX
                 catch
                 {
                     // If the query with the DECLARE prefix throws, it is retried without that
-                    // prefix, so @tw_id is undeclared and only the leading SELECT of twId remains.
+                    // prefix, with @tw_id in sql_query replaced by the twId value.
                     // A second failure propagates to the caller.
-                    query_result = sqlSrv.Query($"{query}{sql_query}");
+                    query_result = sqlSrv.Query(sql_query.Replace("@tw_id", twId.ToString()));
                 }
                 try
                 {
