@@ -169,7 +169,7 @@ namespace SOLVONIX
                     }
                     else
                     {
-                        bool sferaT_fdb_params_exists = sqlSrv.GetValue<int>("select count(*) from [" + safeDbName + "].rdb$relations where rdb$relation_name = 'FDB_PARAMS'") > 0;
+                        bool sferaT_fdb_params_exists = sqlSrv.ObjectExists("[" + safeDbName + "].dbo.fdb_params", SqlSrv.DbObjectType.U);
                         if (sferaT_fdb_params_exists)
                         {
                             List<OrderedDictionary> fdbParamsReader = sqlSrv.Query("select * from [" + safeDbName + "].dbo.fdb_params");
@@ -522,7 +522,7 @@ namespace SOLVONIX
                             }
                         }
 
-                        if (!is_modifying_necessary)
+                        if (is_modifying_necessary)
                         {
                             sqlSrv.Execute("alter table " + schema + "rtm_orders alter column imported_at datetime not null");
                         }
@@ -542,7 +542,7 @@ namespace SOLVONIX
                             }
                         }
 
-                        if (!is_modifying_necessary)
+                        if (is_modifying_necessary)
                         {
                             // The two statements are grouped so that either both apply or neither
                             // does.
