@@ -206,14 +206,14 @@ namespace SOLVONIX
             {
                 if (is_nexo)
                 {
-                    const string sql = @"DELETE FROM BRK_TB_OrderRelation 
+                    string sql = @$"DELETE FROM {Sfera.GetDbSchema()}.BRK_TB_OrderRelation 
                                             WHERE ExternalId NOT IN (SELECT DE_Id FROM CDN.DokumentyEcommerce) ";
 
                     sqlSrv.Execute(sql);
                 }
                 else
                 {
-                    const string sql = @"DELETE FROM BRK_TB_OrderRelation 
+                    string sql = @$"DELETE FROM {Sfera.GetDbSchema()}.BRK_TB_OrderRelation 
                                             WHERE ADNId NOT IN (SELECT ADN_Id FROM CDN.DOKUMNAG) ";
 
                     sqlSrv.Execute(sql);
@@ -311,7 +311,7 @@ namespace SOLVONIX
             }
             else
             {
-                string sql = $"select (FP_Nazwa+' ('+wa_symbol+')') as FP_Nazwa,CDN.FormyPlatnosci.FP_NexoId as FP_Id from CDN.FormyPlatnosci inner join CDN.Waluty on FP_WalutaUID=WA_TwGuid where FP_OwnerType+'_'+cast(FP_WalutaUID as varchar(40))+'_'+ rtrim(cast(FP_NexoId as char(10)))not in (select min(FP_OwnerType+'_'+cast(FP_WalutaUID as varchar(40))+'_'+ rtrim(cast(FP_NexoId as char(10))))from CDN.FormyPlatnosci group by FP_OwnerType,FP_WalutaUID,FP_NexoId ) and FP_NexoId<>999";
+                string sql = $"select (FP_Nazwa+' ('+wa_symbol+')') as FP_Nazwa,CDN.FormyPlatnosci.FP_NexoId as FP_Id from CDN.FormyPlatnosci inner join CDN.Waluty on FP_WalutaUID=WA_TwGuid where FP_OwnerType+'_'+cast(FP_WalutaUID as varchar(40))+'_'+ rtrim(cast(FP_NexoId as char(10))) in (select min(FP_OwnerType+'_'+cast(FP_WalutaUID as varchar(40))+'_'+ rtrim(cast(FP_NexoId as char(10))))from CDN.FormyPlatnosci group by FP_OwnerType,FP_WalutaUID,FP_NexoId ) and FP_NexoId<>999";
                 platnosci_wbudowane = sqlSrv.Query(sql);
             }
 
@@ -360,7 +360,7 @@ namespace SOLVONIX
 
                 if (symbol_waluty.Length > 0)
                 {
-                    result.Add(new IdNamePair($"{dict["TypId"]}{StringTable.CachedString2131()}{dict[StringTable.CachedString2286()]}", $"{symbol_waluty.Replace("ä", "a")} ({dict["FP_Id"].ToString().Replace("ä", "a")})"));
+                    result.Add(new IdNamePair($"{dict["TypId"]}{StringTable.CachedString2131()}{dict[StringTable.CachedString2286()]}", $"{symbol_waluty.Replace("ä", "a")} ({dict["FP_Id"]?.ToString().Replace("ä", "a")})"));
                 }
             }
 
