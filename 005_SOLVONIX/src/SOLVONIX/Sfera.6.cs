@@ -214,7 +214,7 @@ namespace SOLVONIX
 	        // whitespace, only rows with a null SubId are kept and keyed by document id. Otherwise
 	        // only rows with a SubId are kept and keyed by it. Rows of the other kind are left for
 	        // a later call.
-	        var dokumenty = sqlSrv.Query(string.Format(TextKeys.KeyFour, db_schema, StoreIdSqlEqualParamValue)).Select(wiersz => new { subId = (string)wiersz["SubId"], documentId = (long)wiersz[" DocumentId"] }).ToArray();
+	        var dokumenty = sqlSrv.Query(string.Format(TextKeys.KeyFour, db_schema, StoreIdSqlEqualParamValue)).Select(wiersz => new { subId = SqlSrv.Coalesce<string>(wiersz["SubId"], null), documentId = Convert.ToInt64(wiersz["DocumentId"]) }).ToArray();
 			var noSubId = true;
 	        // With no rows the method returns an empty array without any further lookup.
 	        if (dokumenty.Length > 0)
