@@ -552,9 +552,10 @@ namespace SOLVONIX {
                     }
                     else
                     {
-                        // Non-numeric text makes Convert.ToInt32 throw FormatException before
-                        // wyroznikLoaded is set, so the next read parses again.
-                        wyroznikValue = Convert.ToInt32(wyroznikMapowaniaKategoriiString);
+                        // Non-numeric text, such as the feature-based source value, caches null.
+                        wyroznikValue = int.TryParse(wyroznikMapowaniaKategoriiString, out int wyroznik)
+                            ? wyroznik
+                            : (int?)null;
                     }
 
                     wyroznikLoaded = true;
