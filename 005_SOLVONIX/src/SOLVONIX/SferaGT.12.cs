@@ -50,12 +50,12 @@ namespace SOLVONIX
             try
             {
                 // The code is tried first against ks_Symbol and then against ks_Symbol1. The
-                // second query runs only if the first throws; it does not run when the first
-                // simply returns 0.
+                // second query runs when the first throws or returns 0.
                 countryId = sqlSrv.GetValue<int>(string.Format("SELECT ks_Id From KsKraje WHERE ks_Symbol = {0}",
                                                                SqlSrv.Escape(customer.country_iso_code)));
             }
-            catch
+            catch { }
+            if (countryId <= 0)
             {
                 try
                 {
@@ -200,13 +200,13 @@ namespace SOLVONIX
                                         "LEFT JOIN tw_StawkaPodatku s ON tws_IdStawka = s.stp_StId " +
                                         "WHERE (tws_Typ = 0 OR tws_Typ is null) AND s.stp_StawkaProcentowa = " +
                                         Helper.DecimalToString(item.Price.vat_rate) + " AND tw_IdSubiekt = " + productId);
-                var subiektSymbol = SqlSrv.Coalesce<string>(row["TW_Symbol"], null);
-                int vatId = SqlSrv.Coalesce<int>(row["stp_StawkaProcentowa"], 0);
+                var subiektSymbol = SqlSrv.Coalesce<string>(row?["TW_Symbol"], null);
+                int vatId = SqlSrv.Coalesce<int>(row?["stp_StawkaProcentowa"], 0);
                 // A missing rate id is normalised to 0, which marks that no rate on the product
                 // matched the line's rate.
-                int actualVatId = SqlSrv.Coalesce<int>(row["st_StId"], -1) == -1 ? 0 : SqlSrv.Coalesce<int>(row["st_StId"], 0);
-                var assistIndex = SqlSrv.Coalesce<string>(row["TW_Id"], null);
-                var subiektId = SqlSrv.Coalesce<string>(row["TW_IdSubiekt"], null);
+                int actualVatId = SqlSrv.Coalesce<int>(row?["st_StId"], -1) == -1 ? 0 : SqlSrv.Coalesce<int>(row?["st_StId"], 0);
+                var assistIndex = SqlSrv.Coalesce<string>(row?["TW_Id"], null);
+                var subiektId = SqlSrv.Coalesce<string>(row?["TW_IdSubiekt"], null);
 
                 if (actualVatId == 0)
                 {
@@ -481,12 +481,12 @@ namespace SOLVONIX
             // is dropped and the country prefix is applied only when such a symbol exists. A null
             // rate does not count as zero, so lookups by symbol alone still use the date filter.
             var strictPrefix = stawkaVat == 0m;
-            var query = "SELECT TOP 1 stp_IdSubiekt, stp_Nazwa, stp_Symbol, stp_StawkaProcentowa FROM tw_StawkaPodatku";
+            var query = "SELECT TOP 1 stp_IdSubiekt, stp_Nazwa, stp_Symbol, stp_StawkaProcentowa FROM tw_StawkaPodatku WHERE 1 = 1";
             if (!string.IsNullOrEmpty(symbolStawki))
             {
-                // The query ends with a dangling AND here. Every branch below, and the rate
-                // filter, must add a condition after it.
-                query = query + " WHERE stp_IdSubiekt = " + SqlSrv.Escape(symbolStawki) + " AND ";
+                // Every branch below, and the rate filter, adds its condition with a leading
+                // AND.
+                query = query + " AND stp_IdSubiekt = " + SqlSrv.Escape(symbolStawki);
             }
 
             // For a non-zero or unspecified rate, the country's own rates are used while any of
@@ -496,21 +496,20 @@ namespace SOLVONIX
                 var baseQuery = query;
                 var existsPrefix = SqlSrv.Escape(kraj_vat);
                 var selectedPrefix = SqlSrv.Escape(kraj_vat);
-                var prefixCondition = "If (EXISTS(select * from tw_StawkaPodatku WHERE stp_DataOd <= getdate() AND(stp_DataDo IS NULL OR stp_DataDo >= getdate()) AND stp_Symbol = " + existsPrefix + "))" +
-                                      "BEGIN " + "AND stp_DataOd <= cast(getdate() as date) AND (stp_DataDo IS NULL OR stp_DataDo >= cast(getdate() as date))" + " AND stp_Symbol = " + selectedPrefix +
-                                      " end else begin AND stp_DataOd <= cast(getdate() as date) AND (stp_DataDo IS NULL OR stp_DataDo >= cast(getdate() as date))" + "end";
+                var prefixCondition = " AND stp_DataOd <= cast(getdate() as date) AND (stp_DataDo IS NULL OR stp_DataDo >= cast(getdate() as date))" +
+                                      " AND (stp_Symbol = " + selectedPrefix + " OR NOT EXISTS(select * from tw_StawkaPodatku WHERE stp_DataOd <= getdate() AND (stp_DataDo IS NULL OR stp_DataDo >= getdate()) AND stp_Symbol = " + existsPrefix + "))";
                 query = baseQuery + prefixCondition;
             }
 
             else if (hasCountryPrefix & strictPrefix)
             {
-                query += $"If (EXISTS(select * from tw_StawkaPodatku WHERE stp_Symbol = {SqlSrv.Escape(kraj_vat)}))" +
-                         $"BEGIN AND stp_DataOd <= cast(getdate() as date) AND (stp_DataDo IS NULL OR stp_DataDo >= cast(getdate() as date))" +
-                         $" AND stp_Symbol = {SqlSrv.Escape(kraj_vat)} end";
+                query += $" AND (NOT EXISTS(select * from tw_StawkaPodatku WHERE stp_Symbol = {SqlSrv.Escape(kraj_vat)})" +
+                         $" OR (stp_DataOd <= cast(getdate() as date) AND (stp_DataDo IS NULL OR stp_DataDo >= cast(getdate() as date))" +
+                         $" AND stp_Symbol = {SqlSrv.Escape(kraj_vat)}))";
             }
             else if (!strictPrefix)
             {
-                query += "AND stp_DataOd <= cast(getdate() as date) AND (stp_DataDo IS NULL OR stp_DataDo >= cast(getdate() as date))";
+                query += " AND stp_DataOd <= cast(getdate() as date) AND (stp_DataDo IS NULL OR stp_DataDo >= cast(getdate() as date))";
             }
 
             if (stawkaVat.HasValue)
