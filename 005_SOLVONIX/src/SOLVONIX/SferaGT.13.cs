@@ -20,7 +20,7 @@ namespace SOLVONIX
             // filtr
             string filter = "";
             // The prefilter text is placed between the join and WHERE, so it must hold join
-            // clauses; the stock condition below is appended straight onto it.
+            // clauses; the stock condition below is appended onto it.
             string prefilter = Settings.GetString(Settings.SFERA_INNER_PREFILTER);
 
             List<int> magazyny = new List<int>();
@@ -60,8 +60,14 @@ namespace SOLVONIX
                     if (magazyny?.Any() ?? false)
                     {
                         // The stock condition is appended to the prefilter, not to the WHERE
-                        // clause, so it lands wherever the prefilter text ends.
-                        prefilter += $@"(ST.mag IN ({String.Join(",", magazyny)}))";
+                        // clause; it is joined with AND unless the prefilter already ends open.
+                        string prefilterTail = prefilter.TrimEnd();
+                        bool prefilterOpen = prefilterTail.Length == 0
+                            || prefilterTail.EndsWith("(")
+                            || prefilterTail.EndsWith(" AND", StringComparison.OrdinalIgnoreCase)
+                            || prefilterTail.EndsWith(" OR", StringComparison.OrdinalIgnoreCase)
+                            || prefilterTail.EndsWith(" ON", StringComparison.OrdinalIgnoreCase);
+                        prefilter += (prefilterOpen ? "" : " AND ") + $@"(ST.mag IN ({String.Join(",", magazyny)}))";
                     }
 
                     // With zeros ignored, "in stock" means at least one unit and "not in stock"
