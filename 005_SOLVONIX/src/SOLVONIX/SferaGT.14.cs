@@ -38,11 +38,11 @@ namespace SOLVONIX
 
             string query = string.Format("SELECT Towary.towidentyfikator, Towary.towkod, Towary.toweskod, Towary.towopis, Towary.towstatus," +
                 " Towary.towkraj, Towary.towproducent, Towary.towzatw, Towary.towjm, Towary.towopco, Towary.towopcoval, Towary.towww, " +
-                "Towary.towdostzewewn, Towary.towwaga, Towary.towtyp, [{0}].vatstdproc, [{0}].vatstdwart, [{0}].cenanetto, [{0}].cenabrutto," +
+                "Towary.towdostzewewn, Towary.towwaga, Towary.towtyp, Ceny.vatstdproc, Ceny.vatstdwart, Ceny.cenanetto, Ceny.cenabrutto," +
                 " Towary.towdataost, Towary.towGNazwaTowaru, Towary.towGOPISTOWARU, Towary.Model, Towary.PublikowaniNaSerwisAukc," +
                 " Towary.PublikowaniNaWWW, Towary.PublikowaniNaMobile, Towary.towopis, Towary.towWymiaryKarta, Towary.towWymiaryPusta " +
-                "FROM Towary INNER JOIN [{0}] ON [{0}].towidentyfikator=Towary.towidentyfikator " +
-                "WHERE Towary.towidentyfikator={2} AND [{0}].messytuacja-liczbik is null",
+                "FROM Towary INNER JOIN [{0}] AS Ceny ON Ceny.towidentyfikator=Towary.towidentyfikator " +
+                "WHERE Towary.towidentyfikator={2} AND Ceny.messytuacja-liczbik is null",
                 tableWithPrices,
                 Settings.GetPrefixValueInt("Prefiks tabeli cen"),
                 towId);
