@@ -75,10 +75,10 @@ namespace SOLVONIX
                 if (twr.Zdjecia.Liczba > 0) //usuwam stare zdjęcia
                 {
                     // Each pass clears the first photo: its main flag is unset before Usun, and
-                    // any call that throws is swallowed. The count is re-read after every
-                    // deletion, so with 3 photos the loop stops after 2 passes and 1 photo can
-                    // remain.
-                    for (int i = 0; i < twr.Zdjecia.Liczba + 1; i++)
+                    // any call that throws is swallowed. The count is read once before the
+                    // loop, so every photo is removed.
+                    int liczbaZdjec = twr.Zdjecia.Liczba;
+                    for (int i = 0; i < liczbaZdjec + 1; i++)
                     {
                         try //musi być dodany try catch gdyż powoduje to wyjątek
                         {
@@ -177,7 +177,7 @@ namespace SOLVONIX
                 {
                     if( !string.IsNullOrEmpty(atrGrupa))
                     {
-                        UsunCecheTowaru(idTow, atrGrupa);
+                        UsunCecheTowaru(idTow, "[" + atrGrupa + "]");
                     }
                     DodajCechyDoTowaru(idTow, new string[] { "[" + product.attribute_set + "]" }, false);
                 }
@@ -338,11 +338,11 @@ namespace SOLVONIX
                         // empty. This runs inside the open transaction.
                         cechaID = sqlSrv.GetValue<int>($@"select isnull(max(Atg_AtgId)+1,1) from CDN.AtrybutyGrupy");
                         sqlSrv.Execute($@"insert into cdn.AtrybutyGrupy (Atg_AtgId, Atg_Nazwa) values ({cechaID}, {SqlSrv.Escape(cecha)})");
-                        sqlSrv.Execute($@"insert into CDN.Atrybuty (Atr_ObiNumer, Atr_AtgId) values ((select isnull(max(Atr_ObiNumer)+1,1) from CDN.AtrybutyGrupy), @@identity)");
+                        sqlSrv.Execute($@"insert into CDN.Atrybuty (Atr_ObiNumer, Atr_AtgId) values ((select isnull(max(Atr_ObiNumer)+1,1) from CDN.Atrybuty), {cechaID})");
                     }
 
-                    int atrybutID = sqlSrv.GetValue<int>($@"select isnull(max(Atr_ObiNumer)+1,1) from CDN.Atrybuty");
-                    sqlSrv.Execute(@$"insert into CDN.Atrybuty (Atr_ObiNumer, Atr_ObiLp, Atr_ObiTyp, Atr_AtgId) values ({atrybutID}, {idTw}, 16, {cechaID})");
+                    int atrybutID = sqlSrv.GetValue<int>($@"select isnull(max(Atr_ObiLp)+1,1) from CDN.Atrybuty");
+                    sqlSrv.Execute(@$"insert into CDN.Atrybuty (Atr_ObiNumer, Atr_ObiLp, Atr_ObiTyp, Atr_AtgId) values ({idTw}, {atrybutID}, 16, {cechaID})");
                     sqlSrv.Execute($@"insert into cdn.ObiektyAtrybuty (OAt_Typ, OAt_Wartosc) values ({atrybutID}, 0)");
                 }
 
