@@ -61,9 +61,9 @@ namespace SOLVONIX
             EventLog.Write("realizuj_zamowienie [" + gielda + "]", EventLog.EventType.Information);
 
             var magazyn = Convert.ToInt32(dokDane["magazyn_id"]);
-            // kategoria_id comes from a LEFT JOIN and can be DBNull when no category matches the
-            // filter. The kategoriaId > 0 checks below rely on this value.
-            var kategoriaId = Convert.ToInt32(dokDane["kategoria_id"]);
+            // kategoria_id comes from a LEFT JOIN and is empty when no category matches the
+            // filter; it then counts as 0. The kategoriaId > 0 checks below rely on this value.
+            var kategoriaId = SqlSrv.Coalesce(dokDane["kategoria_id"], 0);
             var uwagi = SqlSrv.Coalesce(dokDane["ADDITIONAL_INFO"], "");
             // Only the first three characters of the trimmed BarCode are kept. They are used as
             // the number extension when PobierzKodPrzewoznikaJakoRejestracja is on.
