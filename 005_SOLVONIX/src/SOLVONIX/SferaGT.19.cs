@@ -33,7 +33,7 @@ namespace SOLVONIX
 	            -- odrobna z '' dlatego, że w polu email może rzeczywiście nie być nic,
 	            -- ale to już wystarczy żeby Rozlosuj_email wątpliwość rozwiązał
 	            AND coalesce((
-		            SELECT [PSUbiektTest].[dbo].[Klient](dok_Podmiot) Klient, Email 
+		            SELECT Email 
 		            FROM [PSUbiektTest].[dbo].[fn_EmailDok](d.dok_Id) e 
 		            WHERE email IS NOT NULL
 	            ), '') LIKE '%;%'
@@ -58,14 +58,15 @@ namespace SOLVONIX
             -- to ono tu filtruje tylko ostatni wstawiony email
             WHERE g.RN = 1
             ";
-            String result = sqlSrv.GetValue(sql);
+            var row = sqlSrv.GetRow(sql);
+            String? result = row == null ? null : row["Email"]?.ToString();
             // An empty or null result means no address was found.
             if (result == null || result.Length == 0)
             {
                 return null;
             }
-            // Only the first character of the returned value is given back.
-            return result[0].ToString();
+            // The e-mail address is given back.
+            return result;
         }
 
         public override void AnulujZamowienie(OrderRelation relation)
