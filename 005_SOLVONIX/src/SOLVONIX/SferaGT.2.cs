@@ -303,7 +303,7 @@ namespace SOLVONIX
                 // The correction quantity is the returned amount, old minus new. A result above
                 // the old quantity means the new quantity is negative, and that line is dropped.
                 sup.IloscJm = srcPosition.OldQuantity - srcPosition.NewQuantityInSaleUnit;
-                if (sup.IloscJm > srcPosition.OldQuantity)
+                if (sup.IloscJm == 0 || sup.IloscJm > srcPosition.OldQuantity)
                 {
                     listaPustychPozycji.Add(sup);
                 }
