@@ -14,7 +14,9 @@ namespace SOLVONIX
         {
             Order result = new Order();
             OrderedDictionary header = sqlSrv.GetRow($@"
-SELECT dok_Suma, dok_FormaPlatnosci, dok_Status, dok_DokumentObcyTyp, dok_NrPelny, dok_DataMod, dok_Uwagi, dok_Waluta, dok_FormaWysylki, dok_MPKPlatnosci, dok_MPKWysylki, dok_ZaplataPrzyPrzyjeciu
+SELECT dok_Suma, dok_FormaPlatnosci, dok_Status, dok_DokumentObcyTyp, dok_NrPelny, dok_DataMod, dok_Uwagi, dok_Waluta, dok_FormaWysylki, dok_MPKPlatnosci, dok_MPKWysylki, dok_ZaplataPrzyPrzyjeciu,
+    dok_KwotaKarta, dok_KwotaGotowka, dok_KwotaP24, dok_KwotaPrzelew, dok_RozliczonaZDokumentu, dok_KwotaZobowiazania,
+    dok_IdNarzedzie, dok_IdNarzedzieGlobalny, dok_IdNarzedzie2, dok_IdNarzedzie2Global
 FROM dok__Dokument
 WHERE dok_id = {dok_id}
 ");
@@ -92,7 +94,7 @@ WHERE dok_id = {dok_id}
 SELECT tw_Symbol, tw_Nazwa, ISNULL(twu_NumerSeryjny, twp_Nazwa) AS twp_Nazwa,  twp_Ilosc AS IloscDokument, ISNULL(twu_Ilosc, twp_Ilosc) AS twp_Ilosc, ISNULL(twu_KwotaNetto, twp_KwotaNetto) AS twp_KwotaNetto, twp_KwotaNetto AS twp_KwotaNettoDokument, ISNULL(twu_KwotaBrutto, twp_KwotaBrutto) AS twp_KwotaBrutto, twp_KwotaBrutto AS twp_KwotaBruttoDokument, twp_StawkaVAT
 FROM
 	dok__Dokument 
-		JOIN dok_Pozycja ON dok_id = dp_TypDokumentu AND dp_IdDokumentu = {dok_id}
+		JOIN dok_Pozycja ON dok_id = dp_IdDokumentu AND dp_IdDokumentu = {dok_id}
 		JOIN tw__Towar ON dp_TowId = tw_Id
 		LEFT OUTER JOIN {table}ElementyUslugi ON twp_Id = twu_IdPozycji
 WHERE dok_Id = {dok_id}
