@@ -65,7 +65,7 @@ namespace SOLVONIX
         }
 
         /// <summary>
-        /// isForRelease is set to true only for RW; the Paragon branch discards the flag that
+        /// isForRelease is set to true for RW; the Paragon branch passes on the flag that
         /// CreateSalesDocumentPa returns.
         /// </summary>
         private SuDokument CreateDocumentByKind(RodzajDokumentuRealizacyjnego rodzaj,
@@ -79,7 +79,7 @@ namespace SOLVONIX
                     // ApplyBuyerNipIdentifier fills the number in later for RECEIPT_NIP orders.
                     return CreateParagonForBuyer(null, sdm);
                 case RodzajDokumentuRealizacyjnego.Paragon:
-                    return CreateSalesDocumentPa(sdm, out _);
+                    return CreateSalesDocumentPa(sdm, out isForRelease);
                 case RodzajDokumentuRealizacyjnego.FSZal:
                     return sdm.DodajFSzal();
                 case RodzajDokumentuRealizacyjnego.FS:
