@@ -48,11 +48,11 @@ namespace SOLVONIX
                 {
                     foreach (InsERT.SuPozycjaKorekty documentPosition in document.Pozycje)
                     {
-                        // Each correction counts as original quantity minus the quantity after
+                        // The latest correction sets the used quantity as original quantity minus the quantity after
                         // correction; the available value is not reduced until after both loops.
                         // Example: sold 10, corrected to 7, so 3 are used.
                         if (documentPosition.DoId == position.Id)
-                            usedQuantity += result.AvaliableQuantitySaleUnit - documentPosition.IloscJmPoKorekcie;
+                            usedQuantity = result.AvaliableQuantitySaleUnit - documentPosition.IloscJmPoKorekcie;
                     }
                 }
             }
