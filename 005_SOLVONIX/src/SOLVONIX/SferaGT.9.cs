@@ -207,11 +207,11 @@ namespace SOLVONIX
                     }
                     else if (identyfikacjaKh == IdentyfikacjaKh.SYMBOL && !string.IsNullOrWhiteSpace(customer.symbol))
                     {
-                        var dr2 = sqlSrv.Query(@$"select kh.khId from kh__Kontach as kh 
+                        var dr2 = sqlSrv.Query(@$"select kh.khId as kh_Id from kh__Kontach as kh 
                                                                 where kh.khID in ({string.Join(",", khIds.Distinct())}) and kh.khIdent like '{SqlSrv.Escape(customer.symbol)}'");
                         if (dr2.Count == 1)
                         {
-                            khId = Convert.ToInt32(dr2[0]["khId"]);
+                            khId = Convert.ToInt32(dr2[0]["kh_Id"]);
                         }
                         else if (dr2.Count > 1)
                         {
