@@ -195,7 +195,7 @@ namespace SOLVONIX
                             case 2:
                                 gt.AutoZapisywalnyDziennik = InsERT.TypZapisywalnyDziennik.zdPrzenoszenie;
                                 gt.AutoDzienniki.Utworz(DateTime.Now + "_SubSync.log");
-                                Trace.Listeners.Add(new TextWriterTraceListener(tmpPath + "\\" + DateTime.Now + "_SubSync.debug.log"));
+                                Trace.Listeners.Add(new TextWriterTraceListener(tmpPath + "\\" + DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss") + "_SubSync.debug.log"));
                                 break;
                             case 3:
                                 gt.AutoZapisywalnyDziennik = InsERT.TypZapisywalnyDziennik.zdPrzenoszenie;
@@ -263,7 +263,7 @@ namespace SOLVONIX
                             case 2:
                                 subiekt.AutoZapisywalnyDziennik = InsERT.TypZapisywalnyDziennik.zdPrzenoszenie;
                                 subiekt.AutoDzienniki.Utworz(DateTime.Now + "_SubSync.log");
-                                Trace.Listeners.Add(new TextWriterTraceListener(tmpPath + "\\" + DateTime.Now + "_SubSync.debug.log"));
+                                Trace.Listeners.Add(new TextWriterTraceListener(tmpPath + "\\" + DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss") + "_SubSync.debug.log"));
                                 break;
                             case 3:
                                 subiekt.AutoZapisywalnyDziennik = InsERT.TypZapisywalnyDziennik.zdPrzenoszenie;
