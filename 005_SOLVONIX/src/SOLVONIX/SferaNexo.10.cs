@@ -186,9 +186,9 @@ namespace SOLVONIX
 				{
 					throw new Exception("Nie odnaleziono kraju " + kraj + " w tabeli kra_Id. Nie można utworzyć stanowiska vat (tak jak w pozostałych formatkach).");
 				}
-				// Only a non-system rate is copied and returned; a system rate found here falls
+				// Only a system rate is copied and returned; a non-system rate found here falls
 				// through to the "not found" exception.
-				if (!wynikDedykowany.systemowa)
+				if (wynikDedykowany.systemowa)
 				{
 					// Insert and commit run in one transaction; any failure rolls back and
 					// rethrows, so no partial post remains.
