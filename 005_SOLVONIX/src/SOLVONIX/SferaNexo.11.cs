@@ -481,21 +481,21 @@ namespace SOLVONIX
                 return;
             }
 
-            // Discount lines are added as lines of their own above, and their negative total is
-            // also added to the value of the last pre-existing line. Only lines with a negative
-            // gross price count here. With bd false the net amounts of those same lines are
-            // summed.
+            // Discount lines are added as lines of their own above, so they are not also taken
+            // off the value of the last pre-existing line: enumerable holds only discount lines,
+            // so the filter below leaves nothing to add. Only lines with a negative gross price
+            // would count; with bd false their net amounts would be summed.
             if (pozycjaDokumentu2 != null)
             {
                 if (bd)
                 {
                     PozycjaDokumentu pozycjaDokumentu4 = pozycjaDokumentu2;
-                    pozycjaDokumentu4.Wartosc.BruttoPoRabacie = pozycjaDokumentu4.Wartosc.BruttoPoRabacie + enumerable.Where((OrderPosition _) => _.Price.price_gross < 0m).Sum((OrderPosition _) => _.Price.price_gross);
+                    pozycjaDokumentu4.Wartosc.BruttoPoRabacie = pozycjaDokumentu4.Wartosc.BruttoPoRabacie + enumerable.Where((OrderPosition _) => _.type != OrderPosition.PositionType.RabatLiniowy && _.Price.price_gross < 0m).Sum((OrderPosition _) => _.Price.price_gross);
                 }
                 else
                 {
                     PozycjaDokumentu pozycjaDokumentu4 = pozycjaDokumentu2;
-                    pozycjaDokumentu4.Wartosc.NettoPoRabacie = pozycjaDokumentu4.Wartosc.NettoPoRabacie + enumerable.Where((OrderPosition _) => _.Price.price_gross < 0m).Sum((OrderPosition _) => _.Price.price_net);
+                    pozycjaDokumentu4.Wartosc.NettoPoRabacie = pozycjaDokumentu4.Wartosc.NettoPoRabacie + enumerable.Where((OrderPosition _) => _.type != OrderPosition.PositionType.RabatLiniowy && _.Price.price_gross < 0m).Sum((OrderPosition _) => _.Price.price_net);
                 }
             }
         }
