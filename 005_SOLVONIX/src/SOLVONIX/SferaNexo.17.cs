@@ -199,7 +199,7 @@ namespace SOLVONIX
                         // This query replaces the one above. Its outer WHERE groups as (NIP match
                         // AND no e-mail) OR (e-mail AND … AND Podtyp). As a result, a contractor
                         // with a matching NIP and no e-mail address is also selected.
-                        qFirst = qFirstStart + qTyp + $", LOWER(AdrMail) AS AdrMailLC {qFirstEnd} WHERE ((NIP = '{SqlSrv.Escape(customerTaxId)}' OR NIP = '{SqlSrv.Escape(customerTaxId)}' OR NIP = '{SqlSrv.Escape(customerCountryCodeWithTaxId)}') AND AdrMail IS NULL) OR AdrMail IS NOT NULL AND AdrMailLC LIKE '{SqlSrv.Escape(customer.email)}' AND Aktywny = 1 AND Podtyp = {podtyp}";
+                        qFirst = qFirstStart + $"SELECT IdObiektu,Kod,NIP,AdrMail,LOWER(AdrMail) AS AdrMailLC,Aktywny,Podtyp FROM dbo.vwPodmioty WHERE Typ={typ}" + $"{qFirstEnd} WHERE ((NIP = '{SqlSrv.Escape(customerTaxId)}' OR NIP = '{SqlSrv.Escape(customerTaxId)}' OR NIP = '{SqlSrv.Escape(customerCountryCodeWithTaxId)}') AND AdrMail IS NULL) OR AdrMail IS NOT NULL AND AdrMailLC LIKE '{SqlSrv.Escape(customer.email)}' AND Aktywny = 1 AND Podtyp = {podtyp}";
                     }
                 }
 
