@@ -58,10 +58,10 @@ namespace SOLVONIX
                 {
                     if (Settings.GetBool(SettingKeys.BOOL_MAGAZYNY_SUMOWANIE_PRODUKTOW))
                     {
-                        // With product summing on, the filter reads the single balance row whose
-                        // symbol is '9999' instead of this product's own rows. The "> 1" / "<= 1"
+                        // With product summing on, the filter reads this product's balance row whose
+                        // symbol is '9999'. The "> 1" / "<= 1"
                         // split means a stock of exactly 1 counts as out of stock.
-                        whereSql += " AND (select mag_stan.si from MagazynSaldo mag_stan where mag_stan.symbol='9999') " + (productFilter.StanMagazynowy.Value ? ">" : "<=") + "1";
+                        whereSql += " AND (select mag_stan.si from MagazynSaldo mag_stan where mag_stan.symbol='9999' and mag_stan.TowarId = [Towary].[TowId]) " + (productFilter.StanMagazynowy.Value ? ">" : "<=") + "1";
                     }
                     else if (Settings.GetBool(SettingKeys.BOOL_MAGAZYNY_WIELOMAGAZYNOWOSC))
                     {
