@@ -237,15 +237,15 @@ namespace SOLVONIX
                         }
                         else
                         {
-                            // A missing promo row yields a zero price. Since 0 is below any
-                            // positive net price, this would be set as the promo price.
+                            // A missing promo row yields a zero price. It is never set as the
+                            // promo price.
                             price.price_net = 0;
                             price.price_gross = 0;
                         }
 
                         // A promo price is kept only when it is strictly lower than the base net
                         // price. It is compared after all adjustments.
-                        if (price.price_net < product.Price.price_net)
+                        if (row != null && price.price_net < product.Price.price_net)
                         {
                             product.PromoPrice = price;
                         }
@@ -264,9 +264,9 @@ namespace SOLVONIX
                     }
                 }
 
-                // This runs even when prices were outside the scope. In that case product.Price
-                // may not have been set on this path.
-                if (Settings.GetBool(SettingsNames.ceny.ObliczNettoZBrutto))
+                // This is skipped when prices were outside the scope, since product.Price
+                // is not set on that path.
+                if (product.Price != null && Settings.GetBool(SettingsNames.ceny.ObliczNettoZBrutto))
                 {
                     product.Price.price_net = Math.Round(product.Price.price_gross / ((100 + product.Price.vat_rate) / 100), 6);
                 }
@@ -495,8 +495,8 @@ namespace SOLVONIX
 
                 // && binds tighter than ||, so variants with the models-as-variants setting enter
                 // here regardless of the attribute scope. is_variant is assigned later in this
-                // method, so on this pass it holds only the value it was created with.
-                if (zakres.HasFlag(ZakresSynchronizacji.Atrybuty) && Settings.GetBool(SettingsNames.atrybuty.ToroweWlasnosciWartosci) || ((product.is_variant == true) && Settings.GetBool(SettingsNames.towary.ModeleJakoWariantyTowaru)))
+                // method, so the model symbol is checked directly here.
+                if (zakres.HasFlag(ZakresSynchronizacji.Atrybuty) && Settings.GetBool(SettingsNames.atrybuty.ToroweWlasnosciWartosci) || ((!string.IsNullOrWhiteSpace(Helper.Coalesce(item[SqlNexoBh.PobierzKolumne.asortymenty_asSymbol], string.Empty).ToString())) && Settings.GetBool(SettingsNames.towary.ModeleJakoWariantyTowaru)))
                 {
                     product.attributes = new List<IdNamePair>();
 
