@@ -110,7 +110,7 @@ public partial class SferaNexo : Sfera
         OrderedDictionary row = sqlSrv.GetRow(sqlQuery);
         if (row != null)
         {
-            templateName = row["SzablonWydruku"].ToString();
+            templateName = row["dsc_value"].ToString();
         }
 
         // The scripted extension runs last, so it sees the name after the database override and
