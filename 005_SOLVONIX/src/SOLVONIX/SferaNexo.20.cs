@@ -384,12 +384,12 @@ namespace SOLVONIX
 
             foreach (var atr in jednostki)
             {
-                // The attribute id is matched to a definition name. An unknown id or a
-                // dictionary-type field throws before any update runs.
+                // The attribute id is matched to a definition name. An unknown id is skipped,
+                // and a dictionary-type field throws before any update runs.
                 var cech = cechy.Where(c => c.Name == atr.id).FirstOrDefault();
                 if (cech == null)
                 {
-                    throw new Exception("Pomijam atrybut " + atr.id);
+                    continue;
                 }
 
                 if (cech.Type == TypZaawansowanegoPolaWlasnego.Slownik)
