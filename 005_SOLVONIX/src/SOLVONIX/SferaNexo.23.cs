@@ -41,9 +41,13 @@ namespace SOLVONIX
                     {
                         continue;
                     }
-                    // Yields null when the product has no position on this list, and that null is
-                    // passed straight to Znajdz.
+                    // Yields null when the product has no position on this list, and that list is
+                    // then skipped.
                     var position = ((IObiektyBiznesowe<InsERT.Moria.ModelDanych.PozycjaCennika, IPozycjeCennikaDane>)iPozycjeCennika).Dane.Wszystkie().Where((InsERT.Moria.ModelDanych.PozycjaCennika b) => b.Cennik.Id == priceList.Id && b.Asortyment.Id == assortmentId).FirstOrDefault();
+                    if (position == null)
+                    {
+                        continue;
+                    }
                     using var priceListPosition = ((IObiektyBiznesowe<IPozycjaCennika, InsERT.Moria.ModelDanych.PozycjaCennika, IPozycjeCennikaDane>)iPozycjeCennika).Znajdz(position);
                     // Only positions whose price list is flagged Bazowy are written; any other
                     // mapped list is left as it is.
