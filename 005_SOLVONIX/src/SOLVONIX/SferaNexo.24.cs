@@ -141,7 +141,7 @@ public partial class SferaNexo : Sfera {
 			var result = new List<CustomFieldDefinition>();
 
 			var rows = sqlSrv.Query(
-				"set @sql = (N'select '+stuff((select distinct N',dbo.wartosc_pola_dokumentu_tekst(''' + Nazwa + ''', dok.Dok_Id, Dok_Typ) [' + Nazwa + ']' from dbo.Atrybut where [Kategoria]=''DokumentySprzedazy'' and [Format]=''InsERT.0FT0-1.0'' and Wersja_modułu=''1.0.000.7'' for xml path('')), 1, 1, N'')+N'from CDN.DOKUMENTYNAG dok left join CDN.PLATNICY pl on dok.Dok_PlaId = pl.Pla_PlaId WHERE  Dok_Id = ' + N'@docid')set @types = N'@docid int, @res_xml xml OUTPUT'exec sp_executesql @sql, N'@docid int, @res_xml xml OUTPUT', @docid, @res_xml = @res_xml output");
+				"SELECT Indeks_Rodzaj, atlnk.Nazwa, a.Nazwa as Temat, Indeks_zlozony, atlnk.Tabela AS TypPowiazania FROM dbo.Atrybut a INNER JOIN dbo.atrybutlnk atlnk ON a.S_Id= atlnk.SId WHERE a.Indeks_zlozony is Not Null AND Kategoria='DokumentySprzedazy' AND Format='InsERT.0FT0-1.0' AND Wersja_modułu='1.0.000.7' AND ((a.Typ = 1 and a.Tabela = 3) OR (a.Typ = 1 and a.Tabela = 9)) ORDER BY Nazwa");
 			foreach (var row in rows)
 			{
 				// Indeks_zlozony holds space-separated indexes. Each Nazwa line has the form
@@ -222,7 +222,8 @@ public partial class SferaNexo : Sfera {
 		// Skip/Take. The relations are read again on every pass.
 		var zamPZP = orderRelations
 			.Where(_ => AffiliatedColumns.ZPZPIN(_.ColumnsNames()))
-			.Select(_ => (int?) _[@"ZPZP_ID"]);
+			.Select(_ => (int?) _[@"ZPZP_ID"])
+			.Where(_ => _ != null);
 
 		var zrodla = new List<int>();
 
@@ -236,8 +237,8 @@ public partial class SferaNexo : Sfera {
 				.Skip(p * choiceCount)
 				.Take(choiceCount);
 			// Only headers whose ZPZP_Nop is 106 or 107 contribute their source ID. The IDs are
-			// concatenated into the SQL text, and a relation whose ZPZP_ID is null contributes an
-			// empty entry to the list.
+			// concatenated into the SQL text; relations whose ZPZP_ID is null are not part of the
+			// list.
 			var zamPZPData = sqlSrv.Query(@"SELECT nagzp.ZPZP_ZrdId FROM dbo.NagZP AS nagzp WHERE (nagzp.ZPZP_Nop=106 or nagzp.ZPZP_Nop=107)AND nagzp.ZPZP_ID in(" + string.Join(@",", choiceIds) + @")");
 			zrodla.AddRange(zamPZPData.Select(_ => (int) _[@"ZPZP_ZrdId"]));
 		}
