@@ -359,7 +359,7 @@ namespace SOLVONIX
                             SaveSalesDocument(fakturaDetaliczna, pokazDokument);
                             try
                             {
-                                SendSalesDocumentToKSeF(ds, Sfera.KSeFEngineMode, regulaPodatkowa);
+                                SendSalesDocumentToKSeF(fakturaDetaliczna, Sfera.KSeFEngineMode, regulaPodatkowa);
                             }
                             catch (Exception ex)
                             {
