@@ -126,7 +126,7 @@ namespace SOLVONIX
 
             // When the previous script reported the counterparty as found, podmiot stays null, so
             // this script can only run after the built-in lookup has set it.
-            if (RtExtensions.MethodExists("SubSync_UzupelnijDokument_PoZnalezieniuKontrahenta"))
+            if (podmiot != null && RtExtensions.MethodExists("SubSync_UzupelnijDokument_PoZnalezieniuKontrahenta"))
             {
                 dynamic procedura = new System.Dynamic.ExpandoObject();
                 procedura.order = order;
