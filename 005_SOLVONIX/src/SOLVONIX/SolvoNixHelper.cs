@@ -22,6 +22,7 @@ namespace SOLVONIX
         private readonly Thread m_thread;
         private readonly AutoResetEvent m_threadReady = new AutoResetEvent(false);
         private readonly object m_lockWorkFunction = new object();
+        private readonly object m_lockRun = new object();
         private Action m_workFunction;
         private Exception m_exception;
 
@@ -42,11 +43,16 @@ namespace SOLVONIX
                 // Each Set on the auto-reset event releases exactly one pass of the loop, which
                 // runs whatever m_workFunction holds at that moment.
                 m_threadReady.WaitOne();
+                Action work;
+                lock (m_lockWorkFunction)
+                {
+                    work = m_workFunction;
+                }
                 try
                 {
                     try
                     {
-                        m_workFunction?.Invoke();
+                        work?.Invoke();
                     }
                     catch (Exception e)
                     {
@@ -61,9 +67,12 @@ namespace SOLVONIX
                 {
                     lock (m_lockWorkFunction)
                     {
-                        // Cleared after every pass, so a stray signal runs nothing instead of
-                        // repeating the last job.
-                        m_workFunction = null;
+                        // Cleared after every pass unless a newer job has already replaced it, so a
+                        // stray signal runs nothing instead of repeating the last job.
+                        if (m_workFunction == work)
+                        {
+                            m_workFunction = null;
+                        }
                     }
                 }
 
@@ -78,6 +87,8 @@ namespace SOLVONIX
         {
             var def = new TaskCompletionSource<int>();
 
+            lock (m_lockRun)
+            {
             lock (m_lockWorkFunction)
             {
                 m_workFunction = () =>
@@ -106,6 +117,7 @@ namespace SOLVONIX
             // Waits synchronously. Calling Run from the STA thread itself would deadlock, because
             // that thread is the one that must run the work.
             def.Task.Wait();
+            }
             return def.Task; // dostarczone
         }
     }
