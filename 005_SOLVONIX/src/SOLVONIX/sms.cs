@@ -280,10 +280,8 @@ namespace SOLVONIX
 
         public static void Invoke(string method, object parameters)
         {
-            // The parameters argument is ignored; the method is invoked with no arguments, like
-            // the overload without parameters.
-            object parameter = new object();
-            _Invoke(method, false, parameter);
+            // The parameters argument is passed to the method as its single argument.
+            _Invoke(method, true, parameters);
         }
 
         public static void Invoke(string method)
