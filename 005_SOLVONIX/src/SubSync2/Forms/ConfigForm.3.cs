@@ -377,10 +377,9 @@ namespace SubSync2.Forms
                 StockMappingItem item = new StockMappingItem();
                 item.store = new IdNamePair("SAMPLE", "");
                 // The text is a comma-separated list of ids. For example, "3,,5" gives ids 3 and
-                // 5, because empty entries are dropped. int.Parse tolerates surrounding spaces but
-                // throws on any non-numeric entry. It runs lazily when ToList is called below, so
-                // the exception escapes this handler before anything is saved.
-                var stockIds = TextBox185.Text.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(x => int.Parse(x));
+                // 5, because empty entries are dropped. Surrounding spaces are tolerated, and any
+                // non-numeric entry is skipped. It runs lazily when ToList is called below.
+                var stockIds = TextBox185.Text.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Where(x => int.TryParse(x, out _)).Select(x => int.Parse(x));
                 item.stocks = stockIds.Select(x => new IdNamePair(x, "stock")).ToList();
                 StockMap.Items.Add(item);
 
