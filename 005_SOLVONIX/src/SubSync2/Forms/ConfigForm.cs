@@ -611,6 +611,11 @@ namespace SubSync2.Forms
             // exception raised in the worker. Unlocking first keeps the form usable even when the
             // check failed.
             ConfigFormLocker.UnlockForm();
+            if (e.Error != null)
+            {
+                Helper.MessageBox(this, e.Error.Message, icon: MessageBoxIcon.Error, buttons: MessageBoxButtons.OK);
+                return;
+            }
             // The type test already rejects null. Any result that is not a List<string> produces
             // no message, but the form is still unlocked above.
             if (e.Result != null && e.Result is List<string>)
@@ -632,7 +637,6 @@ namespace SubSync2.Forms
         private void RunValidationWorker(Object? sender, DoWorkEventArgs e)
         {
             List<string> result = new();
-            this.InvokeEx(() =>
             {
                 using var broker = BrokerProxy.BrokerProxyFactory(Program.StorePlatform);
                 using var sfera = Sfera.SuFactory(Program.Licensing);
@@ -660,10 +664,10 @@ namespace SubSync2.Forms
                     // GetPricesBindings is called once per level.
                     result = broker.PrepareAvailablePricesWhenSomethingMissingInSfera(dominantPricesMissingInSfera, sfera.AvailableProductPricesInformation.Select(p => new PriceLevelMapping() { PriceInSfera = p.Id, PriceInStore = broker.GetPricesBindings().TemporaryMapping ?? p.Name }).ToList());
                 }
-            });
-            // e.Result takes whatever result holds once InvokeEx returns. If the lambda has not
-            // run by then, or the integration check at 600 failed, this is the empty list, and the
-            // completion handler shows Texts.SameValuesMissing.
+            }
+            // e.Result takes whatever result holds once the block above ends. If the integration
+            // check at 600 failed, this is the empty list, and the completion handler shows
+            // Texts.SameValuesMissing.
             e.Result = result;
         }
     }
