@@ -233,12 +233,13 @@ namespace SubSync2.Forms
 
                     for (int page = 0; page < progressPagesNumber; page++)
                     {
+                        var currentPage = page;
                         this.BeginInvokeEx(() =>
                         {
                             progressBar.Style = ProgressBarStyle.Continuous;
                             // The bar advances before the page is sent, so it shows the page in
                             // progress rather than pages completed.
-                            progressBar.Value = page + 1;
+                            progressBar.Value = currentPage + 1;
                             progressBar.Maximum = progressPagesNumber;
                         });
                         // Pages are cut in list order. For example, with a page size of 50, page 2
