@@ -36,7 +36,7 @@ namespace SubSync2.Forms
 			InitializeComponent();
 			lblPid.Text = "SubSync 2.16.2.1 ● PID=" + processId;
 
-			refreshTimer = new Timer();
+			refreshTimer = new Timer(components);
 			refreshTimer.Interval = 1000;
 			refreshTimer.Tick += RefreshTimer_Tick;
 		}
@@ -65,6 +65,7 @@ namespace SubSync2.Forms
 			// Stop the countdown during loading so another reload is not started on top of this
 			// one.
 			refreshTimer.Enabled = false;
+			secondsLeft = RefreshInterval;
 			BackgroundWorker bw = new BackgroundWorker();
 			bw.DoWork += Worker_DoWork;
 			bw.RunWorkerCompleted += Worker_RunWorkerCompleted;
@@ -104,7 +105,7 @@ namespace SubSync2.Forms
 					if (v == WersjaSubiekta.NEXO)
 						q = "SELECT p.HOST_NAME, p.LOGIN_NAME, p.PROGRAM_NAME, p.HOSTPROCESS, p.SPID FROM sys.sysprocesses p WHERE p.DBID = DB_ID(" + SqlSrv.Escape(SOLVONIX.Settings.GetString("db_name")) + ");";
 					else
-						q = "SELECT s.host_name AS HOST_NAME, c.host_name AS LOGIN_NAME, s.program_name AS PROGRAM_NAME, 0 AS HOSTPROCESS, c.session_id AS SPID " +
+						q = "SELECT s.host_name AS HOST_NAME, s.login_name AS LOGIN_NAME, s.program_name AS PROGRAM_NAME, 0 AS HOSTPROCESS, c.session_id AS SPID " +
 							" FROM " + QuoteName(SOLVONIX.Settings.GetString("db_name")) + ".sys.dm_exec_connections as c" +
 							" JOIN " + QuoteName(SOLVONIX.Settings.GetString("db_name")) + ".sys.dm_exec_sessions as s ON c.session_id = s.session_id WHERE DB_NAME(s.database_id) = " + SqlSrv.Escape(SOLVONIX.Settings.GetString("db_name")) + ";";
 
