@@ -81,9 +81,11 @@ namespace SubSync2.Forms
                     {
                         // On Yes the close goes ahead only if AssignSymbols finds no errors,
                         // because it then closes the form itself. If the user declines the
-                        // empty-symbol prompt, or errors are shown, this close attempt is not
+                        // empty-symbol prompt, or errors are shown, this close attempt is
                         // cancelled.
                         AssignSymbols();
+                        if (DialogResult != DialogResult.OK)
+                            e.Cancel = true;
                         return;
                     }
                 }
