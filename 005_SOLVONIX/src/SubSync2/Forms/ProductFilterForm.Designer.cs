@@ -233,7 +233,7 @@ partial class ProductFilterForm : System.Windows.Forms.Form
         // lblInternetShop
         // 
         this.lblInternetShop.AutoSize = true;
-        this.lblInternetShop.Location = new System.Drawing.Point(6, 71);
+        this.lblInternetShop.Location = new System.Drawing.Point(6, 19);
         this.lblInternetShop.Name = Resources.ProductFilterForm_InitializeComponent_lblInternetShop;
         this.lblInternetShop.Size = new System.Drawing.Size(115, 13);
         this.lblInternetShop.TabIndex = 2;
@@ -251,7 +251,7 @@ partial class ProductFilterForm : System.Windows.Forms.Form
         // lblMobile
         // 
         this.lblMobile.AutoSize = true;
-        this.lblMobile.Location = new System.Drawing.Point(6, 19);
+        this.lblMobile.Location = new System.Drawing.Point(6, 71);
         this.lblMobile.Name = Resources.ProductFilterForm_InitializeComponent_lblMobile;
         this.lblMobile.Size = new System.Drawing.Size(128, 13);
         this.lblMobile.TabIndex = 0;
