@@ -134,6 +134,8 @@ namespace SubSync2.Forms
       }
       catch (Exception ex)
       {
+        if (_sortableBindingList == null)
+          _sortableBindingList = new SortableBindingList<ProductRow>(_dataSource);
         EventLog.Write(ex, null);
         Helper.ErrorBox(this, ex); 
       }
