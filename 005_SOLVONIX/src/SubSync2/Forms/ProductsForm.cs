@@ -1313,9 +1313,8 @@ namespace SubSync2.Forms
                         {
                             foreach (var blad in produkty.Errors)
                             {
-                                // Shop errors mark matching rows as Warning but do not add to
-                                // ErrorCount. Those rows are counted once, by the last loop of the
-                                // page.
+                                // Shop errors mark matching rows as Warning and add each such row
+                                // once to ErrorCount.
                                 var errorItems = sztuki_towaru.Where(p => p.ID == blad.id);
                                 var message = StringTable.LineErrorPrefix() + blad.id + StringTable.DetailsSeparator() + blad.error;
 
@@ -1323,6 +1322,10 @@ namespace SubSync2.Forms
                                 {
                                     errorItems.ToList().ForEach(p =>
                                     {
+                                        if (p.CurrentStatus == ProductRow.Statuses.None)
+                                        {
+                                            request.ErrorCount++;
+                                        }
                                         p.CurrentStatus = ProductRow.Statuses.Warning;
                                         p.SetStatusText(message);
                                     });
