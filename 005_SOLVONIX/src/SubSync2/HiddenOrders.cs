@@ -36,7 +36,7 @@ namespace SubSync2
                             // still load.
                             try
                             {
-                                int id = System.Convert.ToInt32(s.Trim());
+                                long id = System.Convert.ToInt64(s.Trim());
                                 // An ID repeated in the file is kept once.
                                 if( hiddenIds.Contains(id)==false)
                                 {
