@@ -265,7 +265,7 @@ namespace SubSync2
             OrderReturnsForm? at = this.GetReturnsControl();
             if (at != null)
             {
-                base.Controls.Remove(at);
+                this.returnsTabPage.Controls.Remove(at);
             }
             this.tabControl.TabPages.Remove(this.returnsTabPage);
             // Both dictionaries are cleaned up so that UpdateStatusLabel and OnCellEndEdit do not
@@ -393,11 +393,11 @@ namespace SubSync2
         private void OnBrokerScopeChanged(Broker.Scope at)
         {
             _isOrderReturnsEnabledByBrokerScope = at.HasFlag(Broker.Scope.OrderReturns);
-            // The returns tab is removed when returns are not enabled; this does not go through
-            // RemoveReturnsTab, so the tab's dictionary entries are left in place.
+            // The returns tab is removed when returns are not enabled; this goes through
+            // RemoveReturnsTab, so the tab's dictionary entries are cleaned up as well.
             if (!_isOrderReturnsEnabled)
             {
-                this.tabControl.Controls.Remove(this.returnsTabPage);
+                this.RemoveReturnsTab();
             }
         }
 
