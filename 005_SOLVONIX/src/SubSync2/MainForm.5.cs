@@ -963,7 +963,7 @@ public partial class MainForm : Form
                 if (state != 0)
                 {
                     // The form is locked before both tasks start. They run in parallel, and the
-                    // form is unlocked once both have finished without an exception.
+                    // form is unlocked once both have finished, whether or not one threw.
                     OwnerForm.formLocker.LockForm();
                     FirstTask = Task.Run(new Func<bool>(OwnerForm.OnRefreshRequestedAsync));
                     SecondTask = Task.Run(new Func<Task>(OwnerForm.HandleSecondaryEventAsync));
@@ -984,8 +984,14 @@ public partial class MainForm : Form
                     State = state = -1;
                 }
 
-                awaiter.GetResult();
-                OwnerForm.UnlockFormOnUi();
+                try
+                {
+                    awaiter.GetResult();
+                }
+                finally
+                {
+                    OwnerForm.UnlockFormOnUi();
+                }
             }
             catch (Exception ex)
             {
