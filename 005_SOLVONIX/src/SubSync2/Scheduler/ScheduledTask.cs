@@ -1,4 +1,5 @@
 using LorbeTor;
+using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -114,7 +115,15 @@ namespace SubSync2.Scheduler
 				return o == default(TimeSpan) ? null : new XmlTimeSpan(o); 
 			}
 		}
+		[XmlIgnore]
 		public TimeSpan[] hours {get; set; }
+		[XmlArray("hours")]
+		[JsonIgnore]
+		public XmlTimeSpan[] hoursAsXml
+		{
+			get { return hours == null ? null : hours.Select(i => new XmlTimeSpan(i)).ToArray(); }
+			set { hours = value == null ? null : value.Select(i => (TimeSpan)i).ToArray(); }
+		}
 
 		/// <summary>
 		/// Never returns null, so callers can enumerate without checking.
