@@ -341,27 +341,20 @@ namespace SubSync2.Scheduler
 
                     foreach (TimeSpan time in times)
                     {
-                        DateTime dt = DateTime.MinValue;
-
                         if ((task.daysOfWeek & ScheduledTask.DaysOfWeek.Poniedziałek) == ScheduledTask.DaysOfWeek.Poniedziałek)
-                            dt = week.AddDays(0).Add(time);
+                            occurences.Add(week.AddDays(0).Add(time));
                         if ((task.daysOfWeek & ScheduledTask.DaysOfWeek.Wtorek) == ScheduledTask.DaysOfWeek.Wtorek)
-                            dt = week.AddDays(1).Add(time);
+                            occurences.Add(week.AddDays(1).Add(time));
                         if ((task.daysOfWeek & ScheduledTask.DaysOfWeek.Środa) == ScheduledTask.DaysOfWeek.Środa)
-                            dt = week.AddDays(2).Add(time);
+                            occurences.Add(week.AddDays(2).Add(time));
                         if ((task.daysOfWeek & ScheduledTask.DaysOfWeek.Czwartek) == ScheduledTask.DaysOfWeek.Czwartek)
-                            dt = week.AddDays(3).Add(time);
+                            occurences.Add(week.AddDays(3).Add(time));
                         if ((task.daysOfWeek & ScheduledTask.DaysOfWeek.Piątek) == ScheduledTask.DaysOfWeek.Piątek)
-                            dt = week.AddDays(4).Add(time);
+                            occurences.Add(week.AddDays(4).Add(time));
                         if ((task.daysOfWeek & ScheduledTask.DaysOfWeek.Sobota) == ScheduledTask.DaysOfWeek.Sobota)
-                            dt = week.AddDays(5).Add(time);
+                            occurences.Add(week.AddDays(5).Add(time));
                         if ((task.daysOfWeek & ScheduledTask.DaysOfWeek.Niedziela) == ScheduledTask.DaysOfWeek.Niedziela)
-                            dt = week.AddDays(6).Add(time);
-
-                        if (dt != DateTime.MinValue)
-                        {
-                            occurences.Add(dt);
-                        }
+                            occurences.Add(week.AddDays(6).Add(time));
                     }
                 }
             }
