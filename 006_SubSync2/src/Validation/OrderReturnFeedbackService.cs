@@ -122,6 +122,8 @@ internal class OrderReturnFeedbackService(
                 dto.PdfPath = pdfs[dto.OrderReturnId];
             }
 
+            var uploadedDtos = new List<SendOrderRetrunPdfToStoreDto>();
+
             using (var brokerProxy = _brokerProxyService.GetBrokerProxy())
             {
                 foreach (var item in dtos)
@@ -142,12 +144,20 @@ internal class OrderReturnFeedbackService(
                     );
 
                     serviceCommand.Results.AddRange(result.Results);
+
+                    if (result.Results.All(r => r.success == true))
+                    {
+                        uploadedDtos.Add(item);
+                    }
                 }
             }
 
-            // Reached only if no upload call threw. The whole id list is marked, whatever success
-            // flags the broker results carry.
-            sfera.MarkOrderReturnPdfAsUploadedToStore(orderReturnIds);
+            // Reached only if no upload call threw. Only ids whose broker results all report
+            // success are marked.
+            if (uploadedDtos.Count > 0)
+            {
+                sfera.MarkOrderReturnPdfAsUploadedToStore(uploadedDtos.Select(x => x.OrderReturnId).ToArray());
+            }
         }
         finally
         {
