@@ -43,6 +43,7 @@ namespace SubSyncService
         private List<ConfigLoader.ConfigLoader.ConfigItem> configurations;
         private ScheduledTask currentTask;
         private bool isStarting;
+        private readonly object startLock = new();
         private bool multiClientMode;
 
         /// <summary>
@@ -501,8 +502,12 @@ namespace SubSyncService
         /// </summary>
         private void RunSubsyncProcess(string arguments, string location)
         {
-            if (!EnsureProcessCanStart())
-                return;
+            lock (startLock)
+            {
+                if (!EnsureProcessCanStart())
+                    return;
+                this.isStarting = true;
+            }
 
             if (string.IsNullOrEmpty(location)) { location = System.AppDomain.CurrentDomain.BaseDirectory; }
 
