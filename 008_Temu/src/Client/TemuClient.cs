@@ -31,7 +31,7 @@ namespace Temu.Client
 
         private Context _context;
         private REST.RestClient _restClient;
-        private static Dictionary<string, StoreProductCacheDto> _productCacheSymbolVsStoreProduct = new Dictionary<string, StoreProductCacheDto>();
+        private Dictionary<string, StoreProductCacheDto> _productCacheSymbolVsStoreProduct = new Dictionary<string, StoreProductCacheDto>();
 
         public IEnumerable<CommandResult> UpdateProductPrices(List<Product> products)
         {
@@ -109,8 +109,7 @@ namespace Temu.Client
         {
             var result = new List<CommandResult>();
             // Current stock is read for all products in one request by symbol. A symbol that
-            // appears twice in the response makes Dictionary.Add throw, which fails the whole
-            // batch instead of a single product.
+            // appears twice in the response keeps its last entry.
             Dictionary<string, StockMapDto> stockMap = GetProductStockDetails(products);
 
             foreach (var product in products)
@@ -169,7 +168,7 @@ namespace Temu.Client
                         GoodsId = item.goodsId
                     };
 
-                    stockMap.Add(stockItem.outSkuSn, dto);
+                    stockMap[stockItem.outSkuSn] = dto;
                 }
             }
 
@@ -488,7 +487,7 @@ namespace Temu.Client
         {
             var productsCreateResult = new CommandResults();
 
-            var productSymbols = products.Select(x => x.symbol.Trim()).ToArray();
+            var productSymbols = products.Where(x => !string.IsNullOrWhiteSpace(x.symbol)).Select(x => x.symbol.Trim()).ToArray();
 
             // Duplicate check for all symbols in one call. ValidateProduct later uses First on its
             // result, so a symbol missing from the response throws for that product.
@@ -847,7 +846,7 @@ namespace Temu.Client
         private List<ProductListItem> ConvertStoreProductResponseToProductListItem(List<Temu.Model.Product.GetProductAndVariantResponse.Skulist> skuList)
         {
             var result = new List<ProductListItem>();
-            // The static cache is rebuilt from scratch on each listing. If a later duplicate
+            // The cache is rebuilt from scratch on each listing. If a later duplicate
             // exception is thrown, the cache is left only partly filled.
             _productCacheSymbolVsStoreProduct.Clear();
 
