@@ -36,15 +36,20 @@ namespace Temu.Config
         }
 
         /// <summary>
-        /// Writes tokens back to the shared file when the page's handle goes away. There is no
-        /// catch, so a write error propagates from here.
+        /// Writes tokens back to the shared file when the page's handle goes away. Write errors
+        /// are swallowed, so an unreachable token file does not break closing.
         /// </summary>
         private void ConnectionSettings_HandleDestroyed(object sender, EventArgs e)
         {
             if (checkBoxMellenexUseTokenFile.Checked == true)
             {
-                Context context = GetBrokerContext();
-                context.SaveTokensToTokenFile();
+                try
+                {
+                    Context context = GetBrokerContext();
+                    context.SaveTokensToTokenFile();
+                } catch(Exception)
+                {
+                }
             }
         }
 
