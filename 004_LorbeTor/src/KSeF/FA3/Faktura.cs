@@ -410,6 +410,7 @@ namespace LorbeTor.KSeF.FA3 {
             }
             set {
                 this.nrEoriField = value;
+                this.nrEoriFieldSpecified = (value != null);
             }
         }
         
