@@ -131,6 +131,25 @@ namespace SubSync2.Tests
         }
 
         [Fact]
+        public void OrderAddedLater_IsReadOnceTheListShowsIt()
+        {
+            var context = ftp.Context("later");
+            WriteOrder(context, "ZAM_1.xml", "ZAM/1");
+
+            using (var client = new FTPClient.FTP.FTPClient(context))
+            {
+                client.GetOrderList(0);
+                Assert.Equal("ZAM/1", client.GetOrder("ZAM_1.xml".GetHashCode()).NUMER);
+
+                WriteOrder(context, "ZAM_2.xml", "ZAM/2");
+                Assert.Equal(2, client.GetOrderList(0).Count);
+                Assert.Equal("ZAM/2", client.GetOrder("ZAM_2.xml".GetHashCode()).NUMER);
+                client.MarkOrderProcessed("ZAM_2.xml".GetHashCode());
+                Assert.True(File.Exists(Path.Combine(ftp.Root, "later", "processed", "ZAM_2.xml")));
+            }
+        }
+
+        [Fact]
         public void Products_AreUploadedAsProductsXml()
         {
             using (var client = new FTPClient.FTP.FTPClient(ftp.Context("products")))

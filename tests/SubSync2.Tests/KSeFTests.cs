@@ -62,6 +62,30 @@ namespace SubSync2.Tests
         }
 
         [Fact]
+        public void InvoiceXml_StartsWithItsDeclaration_AndKeepsTheEoriNumbers()
+        {
+            var faktura = new Faktura { Podmiot2 = new FakturaPodmiot2 { NrEori = "PL7740001454" } };
+            faktura.Podmiot3.Add(new FakturaPodmiot3 { NrEori = "PL5261040828" });
+
+            string xml = faktura.ToXml();
+
+            // No byte-order mark before the declaration.
+            Assert.Equal('<', xml[0]);
+            Assert.Contains("<NrEORI>PL7740001454</NrEORI>", xml);
+            Assert.Contains("<NrEORI>PL5261040828</NrEORI>", xml);
+        }
+
+        [Fact]
+        public void Mappings_TwoDigitGtuCode_AndAnUnlistedVatRate()
+        {
+            Assert.Equal(Tgtu.Gtu01, KSeFHelper.GTUtoTGtu("GTU_01"));
+            Assert.Equal(Tgtu.Gtu10, KSeFHelper.GTUtoTGtu("GTU_10"));
+            Assert.Equal(Tgtu.Gtu13, KSeFHelper.GTUtoTGtu("gtu13"));
+            // 12 % is no Polish rate: refused rather than read as the member numbered 12 ("np I").
+            Assert.Throws<ArgumentException>(() => KSeFHelper.VatRateCodeToTStawkaPodatku(12m, "12"));
+        }
+
+        [Fact]
         public void Mappings_CurrencyAndVatRateCode_GiveTheSchemaValues_OrRefuse()
         {
             Assert.Equal(TKodWaluty.Pln, KSeFHelper.ISOtoTKodWaluty("pln"));

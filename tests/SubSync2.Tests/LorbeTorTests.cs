@@ -74,5 +74,49 @@ namespace SubSync2.Tests
                 Assert.Equal(1, shownPage);
             }
         }
+
+        [Fact]
+        public void SettingsSearch_FollowsTabChanges_RestoresColours_AndSurvivesBeingShownAgain()
+        {
+            using (var form = new Form())
+            {
+                var tabs = new TabControl { Name = "tabControlSettings", Dock = DockStyle.Fill };
+                var documents = new TabPage("Dokumenty");
+                // Text and Tag both hold the phrase, so the label is indexed twice.
+                var label = new Label { Name = "labelProducer", Text = "Źródło producenta", Tag = "Źródło" };
+                documents.Controls.Add(label);
+                tabs.TabPages.Add(new TabPage("Ogólne"));
+                tabs.TabPages.Add(documents);
+                form.Controls.Add(tabs);
+                var menu = new ConfigTabPagesToSearchMenuBar(tabs, (sender, page) => tabs.SelectedIndex = page) { Dock = DockStyle.Left };
+                form.Controls.Add(menu);
+                form.Show();
+                Application.DoEvents();
+                Color original = label.BackColor;
+
+                var search = (System.Windows.Forms.TextBox)menu.Controls.Find("textBoxSearch", true).Single();
+                var pages = (ListView)menu.Controls.Find("listViewMenu", true).Single();
+                void Find(string text)
+                {
+                    search.Text = text;
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(search, new object[] { new KeyEventArgs(Keys.Return) });
+                }
+
+                Find("zrodlo");
+                pages.Items[0].Selected = true;
+                // The filtered list holds only "Dokumenty" when the first page is chosen again.
+                tabs.SelectedIndex = 0;
+
+                Find("");
+                Assert.Equal(new[] { "Ogólne", "Dokumenty" }, pages.Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.Equal(original, label.BackColor);
+
+                // Hidden and shown again, the bar keeps its list.
+                menu.Visible = false;
+                menu.Visible = true;
+                Assert.Equal(2, pages.Items.Count);
+            }
+        }
     }
 }
