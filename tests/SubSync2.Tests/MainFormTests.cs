@@ -170,6 +170,29 @@ namespace SubSync2.Tests
         }
 
         [Fact]
+        public void ReturnsSendPdf_EndsAndUnlocksWhenTheErpCannotStart()
+        {
+            Program.StorePlatform = StorePlatform.PrestaShop;
+            using (var form = new MainForm())
+            {
+                // The broker's scope has return documents, so the returns tab gets the ERP provider.
+                Call(form, "OnBrokerScopeChanged", Scope.OrderReturns | Scope.OrderReturnsDocuments);
+                Call(form, "UpdateTabs");
+                var returns = (OrderReturns.OrderReturnsForm)Call(form, "GetReturnsControl");
+                var item = new SubSync2.BLL.Model.OrderReturn.OrderReturnListItemVm { return_id = 5001, document = "KOR 1/2026" };
+                returns.SetReturnItems(new SortableBindingList<Binding_OrderReturnListItem>(Binding_OrderReturnListItem.CreateList(new[] { item })));
+
+                // The ERP connection cannot start here (no ERP is configured), inside the send task.
+                typeof(OrderReturns.OrderReturnsForm).GetMethod("SendPdfToShop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(returns, new object[] { null, EventArgs.Empty });
+
+                var activities = (System.ComponentModel.BindingList<Binding_Activity>)typeof(MainForm).GetField("activities", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => activities[0].IsDone, 10000));
+                Assert.True(activities[0].HasError);
+                Assert.False(form.UseWaitCursor);
+            }
+        }
+
+        [Fact]
         public void DocumentType_FollowsVatIdForeignRetailAndAmountRules()
         {
             UseSettings(new Dictionary<string, string>
