@@ -303,11 +303,10 @@ namespace SOLVONIX
 
                     if(id == position.Id)
                     {
-                        // The amount added per matching line is this position's current available
-                        // quantity minus that correction line's Ilosc, so each matching line
-                        // lowers availability by the difference. For example, 5 sold and a
-                        // correction line holding 3 subtracts 2, leaving 3.
-                        alreadyRefunded += correctionPosition.AvaliableQuantitySaleUnit - item.Ilosc;
+                        // The latest matching line sets the refunded amount as this position's
+                        // sold quantity minus that correction line's Ilosc. For example, 5 sold
+                        // and a correction line holding 3 subtracts 2, leaving 3.
+                        alreadyRefunded = correctionPosition.AvaliableQuantitySaleUnit - item.Ilosc;
                     }
                 }
 
