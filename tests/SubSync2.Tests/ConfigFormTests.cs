@@ -106,6 +106,30 @@ namespace SubSync2.Tests
         }
 
         [Fact]
+        public void Save_CompletesWithTheStockListTheWindowShows()
+        {
+            // A stored stock mapping: the window shows its stocks by name in the stock id list.
+            var item = new StockMappingItem { store = new IdNamePair("1", "Sklep") };
+            item.stocks.Add(new IdNamePair("3", "Magazyn główny"));
+            var mapping = new StockMapping();
+            mapping.Items.Add(item);
+            SOLVONIX.Settings.Set("SubSyncGlobalStockMapping", mapping);
+            SOLVONIX.Settings.ClearCache();
+
+            using (AnswerMessageBoxes(DialogResult.Yes))
+            using (var form = new ConfigForm())
+            {
+                form.Show();
+                Application.DoEvents();
+                Assert.Equal("[Magazyn główny]", Field<TextBox>(form, "TextBox185").Text);
+
+                typeof(ConfigForm).GetMethod("OnSaveClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+        }
+
+        [Fact]
         public void TaxRulesSavedInTheWindow_AreLoadedBackAndPickedForAnOrderByItsViesAnswer()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);

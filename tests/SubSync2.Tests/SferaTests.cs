@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
 using App.Resources2;
 using SOLVONIX;
 using Xunit;
@@ -60,6 +62,28 @@ namespace SubSync2.Tests
                 // with its own message before the licence is asked.
                 Exception stop = Assert.Throws<Exception>(() => sfera.Init());
                 Assert.Equal(StringTable.LookupString5920(), stop.Message);
+            }
+        }
+
+        [Fact]
+        public async Task StaRunner_RunsAJobAskedForWhileAnotherRuns()
+        {
+            // nexo's windows are shown on the runner's one STA thread; a second caller that comes
+            // while a job runs gets its own job run after it.
+            var runner = new StaThreadRunner();
+            using (var started = new ManualResetEventSlim())
+            using (var release = new ManualResetEventSlim())
+            {
+                bool secondRan = false;
+                Task first = Task.Run(() => runner.Run(() => { started.Set(); release.Wait(); }));
+                Assert.True(started.Wait(5000));
+                Task second = Task.Run(() => runner.Run(() => secondRan = true));
+                Thread.Sleep(300);
+                release.Set();
+
+                Task both = Task.WhenAll(first, second);
+                Assert.Same(both, await Task.WhenAny(both, Task.Delay(5000)));
+                Assert.True(secondRan);
             }
         }
     }
