@@ -150,6 +150,27 @@ namespace SubSync2.Tests
         }
 
         [Fact]
+        public void ReturnsTab_ComesBackWithOneControl_WhenTheScopeGivesReturnsAgain()
+        {
+            Program.StorePlatform = StorePlatform.PrestaShop;
+            using (var form = new MainForm())
+            {
+                var tabs = (TabControl)typeof(MainForm).GetField("tabControl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                var returnsTab = (TabPage)typeof(MainForm).GetField("returnsTabPage", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                // As MainForm_Load each time: the scope has returns, then not, then again.
+                foreach (var scope in new[] { Scope.OrderReturns, Scope.Products_Export, Scope.OrderReturns })
+                {
+                    Call(form, "OnBrokerScopeChanged", scope);
+                    Call(form, "UpdateTabs");
+                }
+
+                Assert.Contains(returnsTab, tabs.TabPages.Cast<TabPage>());
+                var control = Assert.Single(returnsTab.Controls.OfType<OrderReturns.OrderReturnsForm>());
+                Assert.Same(control, Call(form, "GetReturnsControl"));
+            }
+        }
+
+        [Fact]
         public void ReturnsImport_FindsTheReturnsListAndEnds()
         {
             UseSettings(new Dictionary<string, string> { ["ZWROTY_kanaly_sprzedazy"] = "[{&quot;id&quot;:&quot;10&quot;,&quot;name&quot;:&quot;Zgłoszony&quot;}]" });

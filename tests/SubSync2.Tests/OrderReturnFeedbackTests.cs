@@ -107,6 +107,22 @@ namespace SubSync2.Tests
         }
 
         [Fact]
+        public void ReturnTheShopFails_IsLeftUnmarked_TheOtherIsMarked()
+        {
+            StartProgram(Token);
+            var erp = new ErpReturns();
+            erp.Add(7001, 501, "KFS 1/2026", realisedInKsef: true);
+            // a return the shop no longer has: the broker answers it with a failed result
+            erp.Add(7009, 509, "KFS 9/2026", realisedInKsef: true);
+
+            ServiceCommand command = Program.serviceCommand.SendOrderReturnPdfToShop(erp);
+
+            Assert.Equal(new[] { true, false }, command.Results.Select(r => r.success));
+            Assert.Equal(new long[] { 7001 }, erp.Marked.Select(id => (long)id));
+            Assert.All(erp.Pdfs, path => Assert.False(File.Exists(path)));
+        }
+
+        [Fact]
         public void SendRefusedByTheShop_LeavesTheReturnUnmarked()
         {
             StartProgram("not-the-shop-key");

@@ -85,6 +85,28 @@ namespace SubSync2.Tests
         }
 
         [Fact]
+        public void Start_ReadsTheHoursOfATaskListSavedAsXml()
+        {
+            var days = ScheduledTask.DaysOfWeek.Poniedziałek | ScheduledTask.DaysOfWeek.Środa;
+            var saved = new ScheduledTaskList();
+            saved.Add(new ScheduledTask { scheduleType = ScheduledTask.ScheduleType.Harmonogram, daysOfWeek = days, hours = new[] { new TimeSpan(8, 30, 0), new TimeSpan(16, 0, 0) } });
+            saved.Serialize(ScheduledTaskList.SerializedFileFormat.XML);
+            try
+            {
+                service.TestStart(new string[0]);
+
+                var read = (ScheduledTaskList)ServiceType.GetField("taskList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(service);
+                ScheduledTask task = Assert.Single(read.TaskList);
+                Assert.Equal(days, task.daysOfWeek);
+                Assert.Equal(new[] { new TimeSpan(8, 30, 0), new TimeSpan(16, 0, 0) }, task.GetHours());
+            }
+            finally
+            {
+                File.Delete(Path.ChangeExtension(taskFile, ".sub2"));
+            }
+        }
+
+        [Fact]
         public void Start_IntervalTaskWithoutMinutes_Throws()
         {
             var saved = new ScheduledTaskList();

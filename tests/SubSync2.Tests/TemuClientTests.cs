@@ -120,6 +120,78 @@ namespace SubSync2.Tests
         }
 
         [Fact]
+        public void CreateProducts_ProductWithoutSymbol_FailsAlone()
+        {
+            var products = new[] { "TERMO-300", null }.Select((symbol, i) => new Product
+            {
+                local_id = i + 1, symbol = symbol, name = "Kubek termiczny", description = "Stal nierdzewna", unit = "szt.", quantity = 5, weight = 0.5m,
+                categories = new List<int> { 100 }, images = new List<byte[]> { new byte[] { 1, 2, 3 } }, Price = new Price { price_gross = 59m, currency = "PLN" },
+            }).ToList();
+
+            using (var client = Client())
+            {
+                var results = client.CreateProducts(products).Results;
+
+                Assert.Equal(new[] { true, false }, results.Select(r => r.success));
+                Assert.Equal("Pusty symbol produktu", results[1].message);
+            }
+        }
+
+        /// <summary>
+        /// Another Temu store, from sample-shop.json changed by <paramref name="change"/>, and a
+        /// context for it.
+        /// </summary>
+        private static (TemuApiServer, Context) OtherStore(Func<string, string> change)
+        {
+            var sample = Path.Combine(Path.GetDirectoryName(typeof(TemuShop).Assembly.Location), "sample-shop.json");
+            var data = Path.Combine(Path.GetTempPath(), "temu-other-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(data, change(File.ReadAllText(sample)));
+            var other = new TemuApiServer(TemuShop.Load(data), AppKey, AppSecret, AccessToken);
+            File.Delete(data);
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            other.Start(port);
+            return (other, new Context(StorePlatform.Temu, true) { shop_url = other.BaseUrl });
+        }
+
+        [Fact]
+        public void UpdateProductPrices_InTwoStores_PricesEachStoresOwnSku()
+        {
+            // The other store has the two mugs' symbols the other way round.
+            var (other, otherContext) = OtherStore(json => json.Replace("KUBEK-BIALY", "#").Replace("KUBEK-CZARNY", "KUBEK-BIALY").Replace("#", "KUBEK-CZARNY"));
+            using (other)
+            {
+                using (var client = Client())
+                    client.GetProductListItems();
+
+                using (var otherClient = new TemuClient(otherContext))
+                {
+                    Assert.True(Assert.Single(otherClient.UpdateProductPrices(new List<Product> { Priced(1, "KUBEK-BIALY", 31.9m) })).success);
+                    var read = otherClient.GetProducts(new List<long> { 1101, 1102 }, false, false).Products;
+                    Assert.Equal(new[] { ("KUBEK-CZARNY", 25.00m), ("KUBEK-BIALY", 31.90m) }, read.Select(p => (p.symbol, p.Price.price_gross)));
+                }
+            }
+        }
+
+        [Fact]
+        public void UpdateProductStocks_SymbolTwiceInTheStore_StillUpdatesTheBatch()
+        {
+            // In the other store the shirt carries the white mug's symbol as well.
+            var (other, otherContext) = OtherStore(json => json.Replace("\"KOSZ-M\"", "\"KUBEK-BIALY\""));
+            using (other)
+            using (var client = new TemuClient(otherContext))
+            {
+                var products = new[] { ("KUBEK-BIALY", 3m), ("KUBEK-CZARNY", 12m) }
+                    .Select((p, i) => new Product { local_id = i + 1, symbol = p.Item1, quantity = p.Item2 }).ToList();
+
+                Assert.Equal(new[] { true, true }, client.UpdateProductStocks(products).Select(r => r.success));
+                Assert.Equal(new decimal?[] { 12 }, client.GetProducts(new List<long> { 1102 }, false, false).Products.Select(p => p.quantity));
+            }
+        }
+
+        [Fact]
         public void GetOrderList_FiltersByStatusAndOrdersReadInFull()
         {
             using (var client = Client())
