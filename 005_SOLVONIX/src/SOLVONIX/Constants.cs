@@ -4,7 +4,7 @@ namespace SOLVONIX
 {
     /// <summary>
     /// Setting keys and texts of the ERP layer. The connection keys are the ones SferaNexo.Init and
-    /// SferaConnection read; the release key is the one Sfera.2.cs reads; the rest are hidden like
+    /// SferaConnection read; the release key is the one Sfera.ImportedOrdersAndCategoryMapping.cs reads; the rest are hidden like
     /// the other keys of the program.
     /// </summary>
     internal static class Constants

@@ -6,7 +6,7 @@ using Broker.BrokerTypes;
 
 namespace SOLVONIX
 {
-    // The caches of the dynamic call sites that SferaGT.3.cs builds on first use (one static field each).
+    // The caches of the dynamic call sites that SferaGT.ReturnCorrections.cs builds on first use (one static field each).
     public partial class SferaGT
     {
         private static class ComparisonCallSites
@@ -39,7 +39,7 @@ namespace SOLVONIX
         }
 
         /// <summary>
-        /// The lambdas SferaGT.3.cs passes to LINQ. The rows are read by position, in the order the
+        /// The lambdas SferaGT.ReturnCorrections.cs passes to LINQ. The rows are read by position, in the order the
         /// (hidden) queries name their columns.
         /// </summary>
         private sealed class DelegateCache
