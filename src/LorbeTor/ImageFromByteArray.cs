@@ -31,9 +31,7 @@ namespace LorbeTor
         public Image GetImage()
         {
             MemoryStream memoryStream = new MemoryStream(this.bytes);
-            {
-                return Image.FromStream(memoryStream);
-            }
+            return Image.FromStream(memoryStream);
         }
         
         /// <summary>
