@@ -89,34 +89,34 @@ namespace SOLVONIX
 
             lock (m_lockRun)
             {
-            lock (m_lockWorkFunction)
-            {
-                m_workFunction = () =>
+                lock (m_lockWorkFunction)
                 {
-                    try
+                    m_workFunction = () =>
                     {
-                        func();
-                    }
-                    catch (Exception e)
-                    {
-                        // SetException comes first, so TrySetResult in the finally is a no-op for
-                        // a failed call.
-                        def.SetException(e);
-                        EventLog.Write(e);
-                    }
-                    finally
-                    {
-                        // Always completes the task, so the Wait below cannot hang once the
-                        // delegate has run.
-                        def.TrySetResult(1);
-                    }
-                };
-            }
-            m_threadReady.Set();
+                        try
+                        {
+                            func();
+                        }
+                        catch (Exception e)
+                        {
+                            // SetException comes first, so TrySetResult in the finally is a no-op for
+                            // a failed call.
+                            def.SetException(e);
+                            EventLog.Write(e);
+                        }
+                        finally
+                        {
+                            // Always completes the task, so the Wait below cannot hang once the
+                            // delegate has run.
+                            def.TrySetResult(1);
+                        }
+                    };
+                }
+                m_threadReady.Set();
 
-            // Waits synchronously. Calling Run from the STA thread itself would deadlock, because
-            // that thread is the one that must run the work.
-            def.Task.Wait();
+                // Waits synchronously. Calling Run from the STA thread itself would deadlock, because
+                // that thread is the one that must run the work.
+                def.Task.Wait();
             }
             return def.Task; // dostarczone
         }
