@@ -207,9 +207,9 @@ namespace SubSync2.Tests
                 typeof(OrderReturns.OrderReturnsForm).GetMethod("SendPdfToShop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(returns, new object[] { null, EventArgs.Empty });
 
                 var activities = (System.ComponentModel.BindingList<Binding_Activity>)typeof(MainForm).GetField("activities", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-                Assert.True(System.Threading.SpinWait.SpinUntil(() => activities[0].IsDone, 10000));
+                // The activity is marked done just before the window is unlocked, on the send task's thread.
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => activities[0].IsDone && !form.UseWaitCursor, 10000));
                 Assert.True(activities[0].HasError);
-                Assert.False(form.UseWaitCursor);
             }
         }
 
