@@ -36,45 +36,45 @@ namespace SubSync2
 
         #endregion
 
-        private void SendPdfToShop(object? at, OrderListItem[] au)
+        private void SendPdfToShop(object? sender, OrderListItem[] orders)
         {
-            BackgroundWorker av = new BackgroundWorker();
-            av.DoWork += new DoWorkEventHandler(SendPdfWork);
-            av.RunWorkerCompleted += new RunWorkerCompletedEventHandler(OnSendPdfCompleted);
+            BackgroundWorker worker = new BackgroundWorker();
+            worker.DoWork += new DoWorkEventHandler(SendPdfWork);
+            worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(OnSendPdfCompleted);
             formLocker.LockForm();
-            av.RunWorkerAsync(new PdfSendArgs
+            worker.RunWorkerAsync(new PdfSendArgs
             {
                 Tryb = FeedbackHandler.TrybPrzesylaniaPDF.Sklep,
-                Orders = au
+                Orders = orders
             });
         }
 
-        private void RegisterOrdersInKsef(object? at, OrderListItem[] au)
+        private void RegisterOrdersInKsef(object? sender, OrderListItem[] orders)
         {
-            BackgroundWorker av = new BackgroundWorker();
-            av.DoWork += new DoWorkEventHandler(this.RegisterOrdersWork);
-            av.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.OnRegisterOrdersCompleted);
+            BackgroundWorker worker = new BackgroundWorker();
+            worker.DoWork += new DoWorkEventHandler(this.RegisterOrdersWork);
+            worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.OnRegisterOrdersCompleted);
             formLocker.LockForm();
-            av.RunWorkerAsync(au);
+            worker.RunWorkerAsync(orders);
         }
 
-        private void OnRegisterOrdersCompleted(object? at, RunWorkerCompletedEventArgs au)
+        private void OnRegisterOrdersCompleted(object? sender, RunWorkerCompletedEventArgs e)
         {
             formLocker.UnlockForm();
         }
 
-        private void RegisterOrdersWork(object? at, DoWorkEventArgs au)
+        private void RegisterOrdersWork(object? sender, DoWorkEventArgs e)
         {
-            OrderListItem[] av = au.Argument as OrderListItem[];
-            Bitmap bf = Resources.IconProcessing;
+            OrderListItem[] orders = e.Argument as OrderListItem[];
+            Bitmap icon = Resources.IconProcessing;
 
-            Binding_Activity aw = AddActivity(bf, $"Rejestruję w KSeF {av.Count()} dokument(ów) sprzedaży.", false, null);
-            SOLVONIX.EventLog.Write(aw.Text, SOLVONIX.EventLog.EventType.Information);
+            Binding_Activity activity = AddActivity(icon, $"Rejestruję w KSeF {orders.Count()} dokument(ów) sprzedaży.", false, null);
+            SOLVONIX.EventLog.Write(activity.Text, SOLVONIX.EventLog.EventType.Information);
             try
             {
-                foreach (OrderListItem ay in av)
+                foreach (OrderListItem order in orders)
                 {
-                    string ba = ay.ToString(true) + ": ";
+                    string line = order.ToString(true) + ": ";
                     try
                     {
                         try
@@ -84,105 +84,105 @@ namespace SubSync2
                             // that document alone, and the remaining documents still go on.
                             this.InvokeEx(delegate ()
                             {
-                                this.RejestrujWKSeFModel.RejestrujWKSeF(ay.xl_id, ay.type, ay.id);
+                                this.RejestrujWKSeFModel.RejestrujWKSeF(order.xl_id, order.type, order.id);
                             });
                         }
-                        catch (Exception bc)
+                        catch (Exception ex)
                         {
-                            aw.HasWarning = true;
-                            ba = ba + "Wystąpił błąd: " + bc.Message;
-                            SOLVONIX.EventLog.Write(bc);
+                            activity.HasWarning = true;
+                            line = line + "Wystąpił błąd: " + ex.Message;
+                            SOLVONIX.EventLog.Write(ex);
                         }
                     }
                     finally
                     {
                         // The line for each document is written in finally, so every document gets
                         // a result line whether it succeeded or failed.
-                        aw.Details.Append(ba, true);
+                        activity.Details.Append(line, true);
                     }
                 }
             }
-            catch (Exception bd)
+            catch (Exception ex)
             {
-                SOLVONIX.EventLog.Write(bd);
-                aw.HasError = true;
-                aw.Details.Append(string.Format("Wystąpił nieoczekiwany błąd:\r\n{0}", bd.GetExceptionDetails()), true);
+                SOLVONIX.EventLog.Write(ex);
+                activity.HasError = true;
+                activity.Details.Append(string.Format("Wystąpił nieoczekiwany błąd:\r\n{0}", ex.GetExceptionDetails()), true);
             }
             // IsDone is set outside the try, so the activity is always closed, even after an
             // unexpected error.
-            aw.IsDone = true;
+            activity.IsDone = true;
         }
 
-        private void SendPdfToEmail(object? at, OrderListItem[] au)
+        private void SendPdfToEmail(object? sender, OrderListItem[] orders)
         {
-            BackgroundWorker av = new BackgroundWorker();
-            av.DoWork += new DoWorkEventHandler(SendPdfWork);
-            av.RunWorkerCompleted += new RunWorkerCompletedEventHandler(OnSendPdfCompleted);
+            BackgroundWorker worker = new BackgroundWorker();
+            worker.DoWork += new DoWorkEventHandler(SendPdfWork);
+            worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(OnSendPdfCompleted);
             formLocker.LockForm();
-            av.RunWorkerAsync(new PdfSendArgs
+            worker.RunWorkerAsync(new PdfSendArgs
             {
                 Tryb = FeedbackHandler.TrybPrzesylaniaPDF.Email,
-                Orders = au
+                Orders = orders
             });
         }
 
-        private void OnSendPdfCompleted(object? at, RunWorkerCompletedEventArgs au)
+        private void OnSendPdfCompleted(object? sender, RunWorkerCompletedEventArgs e)
         {
             formLocker.UnlockForm();
         }
 
-        private void SendPdfWork(object? at, DoWorkEventArgs au)
+        private void SendPdfWork(object? sender, DoWorkEventArgs e)
         {
-            var args = (PdfSendArgs)au.Argument;
+            var args = (PdfSendArgs)e.Argument;
             var tryb = args.Tryb;
             var documents = args.Orders;
 
-            Bitmap bo = Resources.IconProcessing;
+            Bitmap icon = Resources.IconProcessing;
 
-            Binding_Activity ay = AddActivity(bo, $"Wysyłam {documents.Count()} dokument(ów) sprzedaży w formacie PDF na adres {LorbeTor.EnumExtensions.GetEnumValueAsText(tryb, typeof(FeedbackHandler.TrybPrzesylaniaPDF))}.", false, null);
-            SOLVONIX.EventLog.Write(ay.Text, SOLVONIX.EventLog.EventType.Information);
+            Binding_Activity activity = AddActivity(icon, $"Wysyłam {documents.Count()} dokument(ów) sprzedaży w formacie PDF na adres {LorbeTor.EnumExtensions.GetEnumValueAsText(tryb, typeof(FeedbackHandler.TrybPrzesylaniaPDF))}.", false, null);
+            SOLVONIX.EventLog.Write(activity.Text, SOLVONIX.EventLog.EventType.Information);
             try
             {
                 // Invoice ids are resolved once for the whole set and sent in one call; the
                 // results are then matched back to orders by their id.
                 var orderInvoices = FeedbackHandler.GetOrderInvoicesIds(tryb, documents);
-                CommandResults bb = this.SendInvoices(orderInvoices, tryb, ay);
-                foreach (OrderListItem bc in documents)
+                CommandResults results = this.SendInvoices(orderInvoices, tryb, activity);
+                foreach (OrderListItem document in documents)
                 {
-                    string bf = bc.ToString(true) + ": ";
+                    string line = document.ToString(true) + ": ";
                     try
                     {
-                        var lol = orderInvoices.FirstOrDefault(x => x.remote_id == long.Parse(bc.id));
+                        var orderInvoice = orderInvoices.FirstOrDefault(x => x.remote_id == long.Parse(document.id));
                         // A document with no resolved invoice ids is reported as a failure, even
                         // though the send call already ran.
-                        if (lol == null)
+                        if (orderInvoice == null)
                         {
-                            throw new Exception($"Brak identyfikatorów faktury związanej z dokumentem {bc}");
+                            throw new Exception($"Brak identyfikatorów faktury związanej z dokumentem {document}");
                         }
                         // Results whose OtherData parses to this order's id are treated as errors
                         // for that order. Orders with no such results get no detail line.
-                        var asd = bb.Results.Where(x => QueryHelper.ToInt64(x.OtherData) == long.Parse(bc.id));
-                        if (asd.Any())
+                        var errors = results.Results.Where(x => QueryHelper.ToInt64(x.OtherData) == long.Parse(document.id));
+                        if (errors.Any())
                         {
-                            throw new Exception("Wystąpił błąd: " + string.Join(", ", asd.Select(m => m.LogFormat())));
+                            throw new Exception("Wystąpił błąd: " + string.Join(", ", errors.Select(m => m.LogFormat())));
                         }
                     }
-                    catch (Exception bl)
+                    catch (Exception ex)
                     {
-                        ay.HasWarning = true;
-                        bf = bf + "Wystąpił błąd: " + bl.Message;
-                        ay.Details.Append(bf, true);
-                        SOLVONIX.EventLog.Write(bl);
+                        activity.HasWarning = true;
+                        line = line + "Wystąpił błąd: " + ex.Message;
+                        activity.Details.Append(line, true);
+                        SOLVONIX.EventLog.Write(ex);
                     }
                 }
             }
-            catch (Exception bm)
+            catch (Exception ex)
             {
-                SOLVONIX.EventLog.Write(bm);
-                ay.HasError = true;
-                ay.Details.Append(string.Format("Wystąpił nieoczekiwany błąd:\r\n{0}", bm.GetExceptionDetails()), true);
+                SOLVONIX.EventLog.Write(ex);
+                activity.HasError = true;
+                activity.Details.Append(string.Format("Wystąpił nieoczekiwany błąd:\r\n{0}", ex.GetExceptionDetails()), true);
             }
-            ay.IsDone = true;
+            activity.IsDone = true;
         }
 
         private void LockFormOnUi() => this.InvokeEx(LockFormCore);
@@ -198,31 +198,31 @@ namespace SubSync2
         {
             // The returns control is looked up only when a second tab page exists; it returns null
             // when the tab is absent.
-            Control? at = this.tabControl.TabPages.Count > 1 ? this.tabControl.TabPages[1].Controls.OfType<OrderReturnsForm>().FirstOrDefault() : null;
-            if (at != null)
+            Control? control = this.tabControl.TabPages.Count > 1 ? this.tabControl.TabPages[1].Controls.OfType<OrderReturnsForm>().FirstOrDefault() : null;
+            if (control != null)
             {
-                return at as OrderReturnsForm;
+                return control as OrderReturnsForm;
             }
             return null;
         }
 
-        private void HandleLoadOrders(object? at, EventArgs au)
+        private void HandleLoadOrders(object? sender, EventArgs e)
         {
             this.LadujListeZamowien();
         }
 
         private void UpdateStatusLabel()
         {
-            (int, int) at = tableStatuses[currentTable];
-            int au = at.Item1;
-            int av = at.Item2;
-            statusLabel.Text = string.Format("Łączna wartość zademonstrowanych elementów: {0} (wartość komplementarnych: {1})", au, av);
+            (int, int) status = tableStatuses[currentTable];
+            int shownCount = status.Item1;
+            int complementaryCount = status.Item2;
+            statusLabel.Text = string.Format("Łączna wartość zademonstrowanych elementów: {0} (wartość komplementarnych: {1})", shownCount, complementaryCount);
         }
 
-        private void OnFilterKeyPress(object? at, KeyPressEventArgs au)
+        private void OnFilterKeyPress(object? sender, KeyPressEventArgs e)
         {
             // The filter is applied to both lists only on Enter, not on every keystroke.
-            if (!(au.KeyChar == '\r'))
+            if (!(e.KeyChar == '\r'))
             {
                 return;
             }
@@ -230,23 +230,23 @@ namespace SubSync2
             ((IDocumentListControl?)this.GetReturnsControl())?.ApplyFilter(this.filterTextBox.Text);
         }
 
-        private void OnCellEndEdit(object? at, (int, OrderTables) data)
+        private void OnCellEndEdit(object? sender, (int, OrderTables) data)
         {
-            int au = data.Item1;
-            OrderTables av = data.Item2;
+            int count = data.Item1;
+            OrderTables table = data.Item2;
             // The count is stored for every table, but the buttons reflect only the table
             // currently shown.
-            tableCounts[av] = au;
-            if (!(currentTable == av))
+            tableCounts[table] = count;
+            if (!(currentTable == table))
             {
                 return;
             }
             // Actions are enabled only when at least one row is counted; for example, 3 gives the
             // text "#(3)" and 0 gives "0".
-            bool aw = au > 0;
-            ordersSplitButton.Enabled = aw;
-            actionMenuItem.Enabled = aw;
-            ordersSplitButton.Text = $"Utwórz możliwe (z {(au > 0 ? "#(" + au + ")" : "0")})";
+            bool hasRows = count > 0;
+            ordersSplitButton.Enabled = hasRows;
+            actionMenuItem.Enabled = hasRows;
+            ordersSplitButton.Text = $"Utwórz możliwe (z {(count > 0 ? "#(" + count + ")" : "0")})";
         }
 
         private void UpdateTabs()
@@ -262,10 +262,10 @@ namespace SubSync2
 
         private void RemoveReturnsTab()
         {
-            OrderReturnsForm? at = this.GetReturnsControl();
-            if (at != null)
+            OrderReturnsForm? returnsControl = this.GetReturnsControl();
+            if (returnsControl != null)
             {
-                this.returnsTabPage.Controls.Remove(at);
+                this.returnsTabPage.Controls.Remove(returnsControl);
             }
             this.tabControl.TabPages.Remove(this.returnsTabPage);
             // Both dictionaries are cleaned up so that UpdateStatusLabel and OnCellEndEdit do not
@@ -292,29 +292,29 @@ namespace SubSync2
             {
                 this.tabControl.TabPages.Add(this.returnsTabPage);
             }
-            OrderReturnsForm at = new OrderReturnsForm()
+            OrderReturnsForm returnsControl = new OrderReturnsForm()
             {
                 Dock = DockStyle.Fill
             };
-            using (BrokerProxy aw = BrokerProxy.BrokerProxyFactory(Program.StorePlatform))
+            using (BrokerProxy broker = BrokerProxy.BrokerProxyFactory(Program.StorePlatform))
             {
-                Scope ax = aw.GetScope();
+                Scope scope = broker.GetScope();
                 // A Sfera provider is set only when the broker scope includes return documents.
                 // Without it, the returns control gets no way to create Sfera itself.
-                if (ax.HasFlag(Scope.OrderReturnsDocuments))
+                if (scope.HasFlag(Scope.OrderReturnsDocuments))
                 {
-                    at.SetSferaProvider(CreateSfera);
+                    returnsControl.SetSferaProvider(CreateSfera);
                 }
             }
             this.tableCounts.Add(OrderTables.Returns, 0);
             this.tableStatuses.Add(OrderTables.Returns, (0, 0));
-            at._cellEndEdit += new EventHandler<(int, OrderTables)>(this.OnCellEndEdit);
-            at._errorBoxHandler += new EventHandler<Exception>(this.OnErrorBox);
-            ((IDocumentListControl)at).AddOpenDocumentHandler(new EventHandler(OnOpenDocumentRequested));
-            this.returnsTabPage.Controls.Add(at);
+            returnsControl._cellEndEdit += new EventHandler<(int, OrderTables)>(this.OnCellEndEdit);
+            returnsControl._errorBoxHandler += new EventHandler<Exception>(this.OnErrorBox);
+            ((IDocumentListControl)returnsControl).AddOpenDocumentHandler(new EventHandler(OnOpenDocumentRequested));
+            this.returnsTabPage.Controls.Add(returnsControl);
             if (Program.StorePlatform == StorePlatform.Shop)
             {
-                at.ShowDocumentColumn();
+                returnsControl.ShowDocumentColumn();
             }
         }
 
@@ -325,59 +325,59 @@ namespace SubSync2
             {
                 return;
             }
-            OrderListPresenter at = new OrderListPresenter(this.hiddenOrders)
+            OrderListPresenter ordersControl = new OrderListPresenter(this.hiddenOrders)
             {
                 Dock = DockStyle.Fill
             };
             this.tableCounts.Add(OrderTables.Orders, 0);
             this.tableStatuses.Add(OrderTables.Orders, (0, 0));
-            at._cellEndEdit += new EventHandler<(int, OrderTables)>(this.OnCellEndEdit);
-            at._errorBoxHandler += new EventHandler<Exception>(this.OnErrorBox);
-            at._saveToFileEventHandler += new EventHandler<OrderListItem[]>(this.SaveOrdersToFile);
-            at._oznaczJakoZaimportowaneHandler += new EventHandler<OrderListItem[]>(this.MarkOrdersAsImported);
-            at._dokumentSprzedażyWPDFNaEmailHandler += new EventHandler<OrderListItem[]>(SendPdfToEmail);
-            at._dokumentSprzedażyWPDFDoSklepuHandler += new EventHandler<OrderListItem[]>(SendPdfToShop);
-            at._rejestrujWKSeFHandler += new EventHandler<OrderListItem[]>(RegisterOrdersInKsef);
-            ((IDocumentListControl)at).AddOpenDocumentHandler(new EventHandler(OnOpenDocumentRequested));
-            at._zmienStatusToolStripMenuItemHandler += new EventHandler(OnChangeStatusClick);
-            at._loadOrdersEventHandler += new EventHandler(HandleLoadOrders);
-            this.ordersTabPage.Controls.Add(at);
-            at.BringToFront();
+            ordersControl._cellEndEdit += new EventHandler<(int, OrderTables)>(this.OnCellEndEdit);
+            ordersControl._errorBoxHandler += new EventHandler<Exception>(this.OnErrorBox);
+            ordersControl._saveToFileEventHandler += new EventHandler<OrderListItem[]>(this.SaveOrdersToFile);
+            ordersControl._oznaczJakoZaimportowaneHandler += new EventHandler<OrderListItem[]>(this.MarkOrdersAsImported);
+            ordersControl._dokumentSprzedażyWPDFNaEmailHandler += new EventHandler<OrderListItem[]>(SendPdfToEmail);
+            ordersControl._dokumentSprzedażyWPDFDoSklepuHandler += new EventHandler<OrderListItem[]>(SendPdfToShop);
+            ordersControl._rejestrujWKSeFHandler += new EventHandler<OrderListItem[]>(RegisterOrdersInKsef);
+            ((IDocumentListControl)ordersControl).AddOpenDocumentHandler(new EventHandler(OnOpenDocumentRequested));
+            ordersControl._zmienStatusToolStripMenuItemHandler += new EventHandler(OnChangeStatusClick);
+            ordersControl._loadOrdersEventHandler += new EventHandler(HandleLoadOrders);
+            this.ordersTabPage.Controls.Add(ordersControl);
+            ordersControl.BringToFront();
         }
 
-        private void OnErrorBox(object? at, Exception au)
+        private void OnErrorBox(object? sender, Exception exception)
         {
-            SOLVONIX.Helper.ErrorBox(this, au);
+            SOLVONIX.Helper.ErrorBox(this, exception);
         }
 
-        private void OnOpenDocumentRequested(object? at, EventArgs au)
+        private void OnOpenDocumentRequested(object? sender, EventArgs e)
         {
-            string av = (string)at;
-            OpenDocument(av);
+            string documentId = (string)sender;
+            OpenDocument(documentId);
         }
 
-        private void OpenDocument(string? at)
+        private void OpenDocument(string? documentId)
         {
             // When run in the background, errors are still reported through OnErrorBox, and the
             // lock and unlock calls are marshalled to the UI thread.
             if (this.ShouldRunInBackground())
             {
-                Task.Run(() => this.ShowDocument(at));
+                Task.Run(() => this.ShowDocument(documentId));
                 return;
             }
-            this.ShowDocument(at);
+            this.ShowDocument(documentId);
         }
 
-        private void ShowDocument(string at)
+        private void ShowDocument(string documentId)
         {
             try
             {
                 this.LockFormOnUi();
-                GetSfera().PokazDokument(at);
+                GetSfera().PokazDokument(documentId);
             }
-            catch (Exception au)
+            catch (Exception ex)
             {
-                this.OnErrorBox(this, au);
+                this.OnErrorBox(this, ex);
             }
             finally
             {
@@ -390,9 +390,9 @@ namespace SubSync2
             return this.GetOrdersControl().GetSelectedOrders();
         }
 
-        private void OnBrokerScopeChanged(Broker.Scope at)
+        private void OnBrokerScopeChanged(Broker.Scope scope)
         {
-            _isOrderReturnsEnabledByBrokerScope = at.HasFlag(Broker.Scope.OrderReturns);
+            _isOrderReturnsEnabledByBrokerScope = scope.HasFlag(Broker.Scope.OrderReturns);
             // The returns tab is removed when returns are not enabled; this goes through
             // RemoveReturnsTab, so the tab's dictionary entries are cleaned up as well.
             if (!_isOrderReturnsEnabled)
@@ -401,7 +401,7 @@ namespace SubSync2
             }
         }
 
-        private void StartImportOrderReturns(bool at = false)
+        private void StartImportOrderReturns(bool showDocument = false)
         {
             this.formLocker.LockForm();
             // The form is locked before the choice between running in the background or inline,
@@ -411,55 +411,55 @@ namespace SubSync2
             {
                 Task.Run(() =>
                 {
-                    ImportOrderReturns(at);
+                    ImportOrderReturns(showDocument);
                     this.formLocker.UnlockForm();
                 });
                 return;
             }
-            ImportOrderReturns(at);
+            ImportOrderReturns(showDocument);
             this.formLocker.UnlockForm();
         }
 
-        private void ImportOrderReturns(bool at = false)
+        private void ImportOrderReturns(bool showDocument = false)
         {
-            IEnumerable<IdNamePair>? au;
+            IEnumerable<IdNamePair>? channels;
             // With no sales channels configured, the import returns silently and no activity entry
             // is created.
-            if (!this.TryGetIdNamePairs(out au))
+            if (!this.TryGetIdNamePairs(out channels))
             {
                 return;
             }
-            OrderReturnsForm av = GetReturnsControl();
-            OrderReturnListItemVm[] aw = av.GetReturnItems();
-            RemoteOrSubId[] ax = aw.Select(m => m.return_id).ToArray();
+            OrderReturnsForm returnsControl = GetReturnsControl();
+            OrderReturnListItemVm[] items = returnsControl.GetReturnItems();
+            RemoteOrSubId[] returnIds = items.Select(m => m.return_id).ToArray();
             // Only the numeric part of each id goes into the lock set, so two items sharing an id
             // number take a single lock.
-            HashSet<long> ay = new HashSet<long>(ax.Select(m => m.remote_id));
-            string az = String.Format("Wybrano {0} pozycji do importu", ax.Length);
-            SOLVONIX.EventLog.Write(az, SOLVONIX.EventLog.EventType.Information);
-            Binding_Activity ba = AddActivity(Resources.IconProcessing, az, false, null);
+            HashSet<long> lockedIds = new HashSet<long>(returnIds.Select(m => m.remote_id));
+            string message = String.Format("Wybrano {0} pozycji do importu", returnIds.Length);
+            SOLVONIX.EventLog.Write(message, SOLVONIX.EventLog.EventType.Information);
+            Binding_Activity activity = AddActivity(Resources.IconProcessing, message, false, null);
             // With nothing selected, the activity is closed straight away and the broker and
             // database are not touched.
-            if (ax.Length == 0)
+            if (returnIds.Length == 0)
             {
-                ba.IsDone = true;
+                activity.IsDone = true;
                 return;
             }
             try
             {
-                this.ImportReturnsBatch(at, au, av, ax, ay, ba);
+                this.ImportReturnsBatch(showDocument, channels, returnsControl, returnIds, lockedIds, activity);
             }
-            catch (Exception bd)
+            catch (Exception ex)
             {
-                SOLVONIX.EventLog.Write(bd);
-                ba.HasError = true;
-                az = "Wystąpił nieoczekiwany błąd:\r\n" + bd.GetExceptionDetails() + "\r\n";
-                ba.Details.Append(az, true);
+                SOLVONIX.EventLog.Write(ex);
+                activity.HasError = true;
+                message = "Wystąpił nieoczekiwany błąd:\r\n" + ex.GetExceptionDetails() + "\r\n";
+                activity.Details.Append(message, true);
             }
-            ba.IsDone = true;
+            activity.IsDone = true;
         }
 
-        private void ImportReturnsBatch(bool at, IEnumerable<IdNamePair> au, OrderReturnsForm av, RemoteOrSubId[] aw, HashSet<long> ax, Binding_Activity ay)
+        private void ImportReturnsBatch(bool showDocument, IEnumerable<IdNamePair> channels, OrderReturnsForm returnsControl, RemoteOrSubId[] returnIds, HashSet<long> lockedIds, Binding_Activity activity)
         {
             // This check runs before the lock is taken, so a blocked setting raises an error
             // before any return is touched; ImportOrderReturns reports that error as an unexpected
@@ -468,107 +468,107 @@ namespace SubSync2
             // The selected return ids stay locked in the database schema for the whole batch,
             // including the status update and the refresh, and are released when the using block
             // ends, even on an exception.
-            using (new SOLVONIX.ObjectLock(ax, SOLVONIX.ObjectLock.ObjectType.OrderReturn, SOLVONIX.Sfera.GetDbSchema()))
+            using (new SOLVONIX.ObjectLock(lockedIds, SOLVONIX.ObjectLock.ObjectType.OrderReturn, SOLVONIX.Sfera.GetDbSchema()))
             {
-                Sfera ba = GetSfera();
-                Dictionary<RemoteOrSubId, string> bb = new Dictionary<RemoteOrSubId, string>();
-                List<RemoteOrSubId> bc = new List<RemoteOrSubId>();
-                foreach (RemoteOrSubId bh in aw)
+                Sfera sfera = GetSfera();
+                Dictionary<RemoteOrSubId, string> importedDocuments = new Dictionary<RemoteOrSubId, string>();
+                List<RemoteOrSubId> failedIds = new List<RemoteOrSubId>();
+                foreach (RemoteOrSubId returnId in returnIds)
                 {
                     try
                     {
-                        RetunOrderDto bi = this.BuildReturnOrderDto(bh);
-                        string bj;
-                        string[] bk;
-                        bj = ba.DodajZwrot(bi, at, out bk);
-                        this.LogImportedReturn(ay, bb, bh, bi.OrderId, bj, bk);
+                        RetunOrderDto returnOrder = this.BuildReturnOrderDto(returnId);
+                        string documentNumber;
+                        string[] messages;
+                        documentNumber = sfera.DodajZwrot(returnOrder, showDocument, out messages);
+                        this.LogImportedReturn(activity, importedDocuments, returnId, returnOrder.OrderId, documentNumber, messages);
                     }
-                    catch (Exception bl)
+                    catch (Exception ex)
                     {
-                        this.LogReturnWarning(ay, bh, bl, bc);
+                        this.LogReturnWarning(activity, returnId, ex, failedIds);
                     }
                 }
-                var bd = GetImportedReturnStatus();
-                var be = GetFailedReturnStatus();
+                var importedStatus = GetImportedReturnStatus();
+                var failedStatus = GetFailedReturnStatus();
                 // Statuses are updated after the whole batch, so a failure on one return does not
                 // stop the others. Imported ids map to the created document and take the imported
                 // status; the collected failures take the failed status.
-                ReturnStatusUpdater.UpdateReturnStatuses(bb, bd, ay, bc.ToArray(), be);
-                this.RefreshReturnsControl(av, ba, bd, au, bb.Keys.ToArray());
+                ReturnStatusUpdater.UpdateReturnStatuses(importedDocuments, importedStatus, activity, failedIds.ToArray(), failedStatus);
+                this.RefreshReturnsControl(returnsControl, sfera, importedStatus, channels, importedDocuments.Keys.ToArray());
             }
         }
 
-        private void LogReturnWarning(Binding_Activity at, RemoteOrSubId au, Exception av, List<RemoteOrSubId> aw)
+        private void LogReturnWarning(Binding_Activity activity, RemoteOrSubId returnId, Exception ex, List<RemoteOrSubId> failedIds)
         {
-            SOLVONIX.EventLog.Write(av, $"Pominięto pozycję {au}");
-            at.HasWarning = true;
-            Binding_Activity.Binding_ActivityDetails bb = at.Details;
-            string ay = "Pominięto pozycję " + au + " : " + av.GetExceptionFormattedDetails() + "\r\n";
-            bb.Append(ay, true);
+            SOLVONIX.EventLog.Write(ex, $"Pominięto pozycję {returnId}");
+            activity.HasWarning = true;
+            Binding_Activity.Binding_ActivityDetails details = activity.Details;
+            string message = "Pominięto pozycję " + returnId + " : " + ex.GetExceptionFormattedDetails() + "\r\n";
+            details.Append(message, true);
             // Only failures other than duplicates are collected here; these ids later receive the
             // failed status.
-            if (!(av is DuplicateImportException))
+            if (!(ex is DuplicateImportException))
             {
-                aw.Add(au);
+                failedIds.Add(returnId);
             }
         }
 
-        private void LogImportedReturn(Binding_Activity at, Dictionary<RemoteOrSubId, string> au, RemoteOrSubId av, RemoteOrSubId aw, string? ax, string[] ay)
+        private void LogImportedReturn(Binding_Activity activity, Dictionary<RemoteOrSubId, string> importedDocuments, RemoteOrSubId returnId, RemoteOrSubId orderId, string? documentNumber, string[] messages)
         {
-            string az;
+            string message;
             // Messages returned by DodajZwrot are added to the activity details only when there
             // are any; a null array is allowed.
-            if (ay != null && ay.Length != 0)
+            if (messages != null && messages.Length != 0)
             {
-                string bb = string.Join(Environment.NewLine, ay);
-                at.Details.Append(bb, true);
+                string text = string.Join(Environment.NewLine, messages);
+                activity.Details.Append(text, true);
             }
             // Add throws on a repeated key, so one id appearing twice in the selection would turn
             // its second import into a warning after the document had already been created.
-            au.Add(av, ax);
-            az = $"Pomyślnie utworzono dokument o identyfikatorze {av} powiązany z zamówieniem {aw}" + " : " + ax;
-            SOLVONIX.EventLog.Write(az, SOLVONIX.EventLog.EventType.Information);
-            at.Details.Append(az, true);
+            importedDocuments.Add(returnId, documentNumber);
+            message = $"Pomyślnie utworzono dokument o identyfikatorze {returnId} powiązany z zamówieniem {orderId}" + " : " + documentNumber;
+            SOLVONIX.EventLog.Write(message, SOLVONIX.EventLog.EventType.Information);
+            activity.Details.Append(message, true);
         }
 
-        private RetunOrderDto BuildReturnOrderDto(RemoteOrSubId at)
+        private RetunOrderDto BuildReturnOrderDto(RemoteOrSubId returnId)
         {
             // First throws if the id is not in the cache, so the cache must still hold the list
             // the selection was made from. An id that is absent here is caught per item and
             // skipped as a warning.
-            OrderReturnListItemVm av = _orderReturnListItemsCache.First(m => m.return_id == at);
-            if (av.imported)
+            OrderReturnListItemVm item = _orderReturnListItemsCache.First(m => m.return_id == returnId);
+            if (item.imported)
             {
                 // A duplicate is thrown as DuplicateImportException so that LogReturnWarning
                 // leaves it out of the failed list and its status is not overwritten as failed.
-                throw DuplicateImportException.Create("Zwrot o odczytanym identyfikatorze został już wcześniej zaimportowany", av.return_id.ToString());
+                throw DuplicateImportException.Create("Zwrot o odczytanym identyfikatorze został już wcześniej zaimportowany", item.return_id.ToString());
             }
-            RetunOrderDto aw = new RetunOrderDto
+            RetunOrderDto dto = new RetunOrderDto
             {
-                ReturnId = at,
-                OrderId = av.order_id,
-                Date = av.date
+                ReturnId = returnId,
+                OrderId = item.order_id,
+                Date = item.date
             };
 
-            using (BrokerProxy ay = BrokerProxy.BrokerProxyFactory(Program.StorePlatform))
+            using (BrokerProxy broker = BrokerProxy.BrokerProxyFactory(Program.StorePlatform))
             {
-                GetOrderReturnPositionDetailsCommandResult az = ay.GetOrderReturnPositionDetailsCommand(aw.ReturnId);
-                aw.ReturnedPositions = az.OrderReturnPositions;
-                aw.StoreOrderPositions = az.OrderPositonData;
+                GetOrderReturnPositionDetailsCommandResult details = broker.GetOrderReturnPositionDetailsCommand(dto.ReturnId);
+                dto.ReturnedPositions = details.OrderReturnPositions;
+                dto.StoreOrderPositions = details.OrderPositonData;
             }
-            return aw;
+            return dto;
         }
 
         private void ThrowIfSettingBlocked()
         {
-            bool at = SOLVONIX.Settings.GetBool("BROKER_ria_nie_obsluguje_trybu_reczneg_importu_zamowien");
-            if (at)
+            bool blocked = SOLVONIX.Settings.GetBool("BROKER_ria_nie_obsluguje_trybu_reczneg_importu_zamowien");
+            if (blocked)
             {
                 throw new Exception("Ten sposób importu nie jest dostępny gdy aktywna jest opcja `BROKER_ria_nie_obsluguje_trybu_reczneg_importu_zamowien`.");
             }
         }
 
-        private Task RequestOrderReturnsLoad(bool at = true)
+        private Task RequestOrderReturnsLoad(bool lockForm = true)
         {
             // The request is always recorded, so a load asked for while another tab is shown runs
             // later, when the returns table becomes current.
@@ -577,7 +577,7 @@ namespace SubSync2
             {
                 // When the lock is requested, the form is locked on the calling thread before the
                 // background task starts.
-                if (at)
+                if (lockForm)
                 {
                     return this.LockAndRunOrderReturnsAsync();
                 }
@@ -605,32 +605,32 @@ namespace SubSync2
             {
                 return;
             }
-            Bitmap bc = Resources.IconProcessing;
-            Binding_Activity at = AddActivity(bc, $"Pobieram listę zamówień do wymiany dla 1 kanału sprzedaży z listy (z limitem {LimitListyZamowien})", false, null);
+            Bitmap icon = Resources.IconProcessing;
+            Binding_Activity activity = AddActivity(icon, $"Pobieram listę zamówień do wymiany dla 1 kanału sprzedaży z listy (z limitem {LimitListyZamowien})", false, null);
             try
             {
                 try
                 {
-                    OrderReturnsForm? aw = this.GetReturnsControl();
+                    OrderReturnsForm? returnsControl = this.GetReturnsControl();
                     // The grid and the cache are cleared before the channels are checked, so an
                     // aborted load leaves an empty list rather than stale rows.
-                    this.InvokeEx(() => aw?.SetReturnItems(new()));
+                    this.InvokeEx(() => returnsControl?.SetReturnItems(new()));
                     _orderReturnListItemsCache = Array.Empty<OrderReturnListItemVm>();
-                    IEnumerable<IdNamePair>? ax;
-                    if (!this.TryGetIdNamePairs(out ax))
+                    IEnumerable<IdNamePair>? channels;
+                    if (!this.TryGetIdNamePairs(out channels))
                     {
-                        at.HasWarning = true;
-                        at.Details.Append("Pobranie zamówień przerwane - należy wybrać przynajmniej 1 kanał sprzedaży", true);
+                        activity.HasWarning = true;
+                        activity.Details.Append("Pobranie zamówień przerwane - należy wybrać przynajmniej 1 kanał sprzedaży", true);
                         return;
                     }
-                    SOLVONIX.EventLog.Write("Pobrano wybrane kanały sprzedaży: " + string.Join(", ", ax) + ".", SOLVONIX.EventLog.EventType.Information);
-                    this.FetchOrderReturnPages(ax, aw);
+                    SOLVONIX.EventLog.Write("Pobrano wybrane kanały sprzedaży: " + string.Join(", ", channels) + ".", SOLVONIX.EventLog.EventType.Information);
+                    this.FetchOrderReturnPages(channels, returnsControl);
                 }
-                catch (Exception az)
+                catch (Exception ex)
                 {
-                    SOLVONIX.EventLog.Write(az);
-                    at.HasError = true;
-                    at.Details.Append(az.GetExceptionDetails(), true);
+                    SOLVONIX.EventLog.Write(ex);
+                    activity.HasError = true;
+                    activity.Details.Append(ex.GetExceptionDetails(), true);
                 }
             }
             finally
@@ -638,77 +638,77 @@ namespace SubSync2
                 // The flag is reset in finally, so a failed load is not retried on its own;
                 // another call to RequestOrderReturnsLoad is needed.
                 _loadOrderReturnsRequired = false;
-                at.IsDone = true;
+                activity.IsDone = true;
                 this.InvokeEx(RefreshOrderReturnsView);
             }
         }
 
-        private void FetchOrderReturnPages(IEnumerable<IdNamePair> at, OrderReturnsForm au)
+        private void FetchOrderReturnPages(IEnumerable<IdNamePair> channels, OrderReturnsForm returnsControl)
         {
-            List<string> av = at.Select(m => m.name).ToList();
-            SOLVONIX.Sfera aw = GetSfera();
-            int ax = LimitListyZamowien;
-            bool ay = true;
-            RemoteOrSubId? az = null;
-            int? ba = null;
-            using (BrokerProxy bc = BrokerProxy.BrokerProxyFactory(Program.StorePlatform))
+            List<string> channelNames = channels.Select(m => m.name).ToList();
+            SOLVONIX.Sfera sfera = GetSfera();
+            int limit = LimitListyZamowien;
+            bool hasMore = true;
+            RemoteOrSubId? lastId = null;
+            int? offset = null;
+            using (BrokerProxy broker = BrokerProxy.BrokerProxyFactory(Program.StorePlatform))
             {
                 // The loop body always runs at least once, so one request is sent even when the
                 // broker has nothing to return.
                 do
                 {
-                    GetOrderReturnListCommandResult bd = bc.GetOrderReturnListCommand(null, av, ax, az, ba);
-                    RemoteOrSubId[] be;
-                    this.ProcessOrderReturnPage(bd.OrderReturns.ToArray(), aw, out be, ax);
-                    this.UpdatePagingState(ref ay, ref az, bd.BrokerHasMoreOrderReturnsElementsThanLimit, be, ax);
+                    GetOrderReturnListCommandResult page = broker.GetOrderReturnListCommand(null, channelNames, limit, lastId, offset);
+                    RemoteOrSubId[] pageIds;
+                    this.ProcessOrderReturnPage(page.OrderReturns.ToArray(), sfera, out pageIds, limit);
+                    this.UpdatePagingState(ref hasMore, ref lastId, page.BrokerHasMoreOrderReturnsElementsThanLimit, pageIds, limit);
                     // The offset reported by the broker is passed back on the next request
                     // alongside the id cursor.
-                    ba = bd.LastItemOffset;
+                    offset = page.LastItemOffset;
                 }
-                while (ay);
+                while (hasMore);
             }
-            IdNamePair bb = GetImportedReturnStatus();
-            this.RefreshReturnsControl(au, aw, bb, at, (RemoteOrSubId[])null);
+            IdNamePair importedStatus = GetImportedReturnStatus();
+            this.RefreshReturnsControl(returnsControl, sfera, importedStatus, channels, (RemoteOrSubId[])null);
         }
 
-        private void UpdatePagingState(ref bool at, ref RemoteOrSubId? au, bool av, RemoteOrSubId[]? aw, int ax)
+        private void UpdatePagingState(ref bool hasMore, ref RemoteOrSubId? lastId, bool brokerHasMore, RemoteOrSubId[]? pageIds, int limit)
         {
             // Paging continues only when the last page returned ids, the cache is still below the
             // limit, and the broker reports more items than the limit. For example, with a limit
             // of 500, a cache of 200 items and a non-empty page with the flag set, another request
             // follows; at 500 cached items the loop stops.
-            bool ay = aw != null && aw.Length != 0 && _orderReturnListItemsCache != null && _orderReturnListItemsCache.Length < ax;
-            ay &= av;
-            if (!ay)
+            bool canContinue = pageIds != null && pageIds.Length != 0 && _orderReturnListItemsCache != null && _orderReturnListItemsCache.Length < limit;
+            canContinue &= brokerHasMore;
+            if (!canContinue)
             {
-                at = false;
+                hasMore = false;
             }
             else
             {
                 // The next page starts after the highest id seen so far, taken over the cache
                 // together with the page just returned. This relies on RemoteOrSubId being
                 // comparable for Max.
-                au = _orderReturnListItemsCache.Select(m => m.return_id).Union(aw).Max();
+                lastId = _orderReturnListItemsCache.Select(m => m.return_id).Union(pageIds).Max();
                 // Max over reference elements can yield null; if it does, there is no cursor to
                 // continue from and paging ends instead of repeating the same request.
-                if (au is null)
+                if (lastId is null)
                 {
-                    at = false;
+                    hasMore = false;
                 }
             }
         }
 
-        private bool TryGetIdNamePairs(out IEnumerable<IdNamePair>? at)
+        private bool TryGetIdNamePairs(out IEnumerable<IdNamePair>? channels)
         {
             // An absent setting and an empty array are treated the same way: no channels are
             // configured, and the callers stop.
-            IdNamePair[] au = SOLVONIX.Settings.GetObject<IdNamePair[]>("ZWROTY_kanaly_sprzedazy");
-            if (au == null || au.Length == 0)
+            IdNamePair[] configured = SOLVONIX.Settings.GetObject<IdNamePair[]>("ZWROTY_kanaly_sprzedazy");
+            if (configured == null || configured.Length == 0)
             {
-                at = null;
+                channels = null;
                 return false;
             }
-            at = au;
+            channels = configured;
             return true;
         }
     }
