@@ -187,7 +187,7 @@ namespace OrderReturns
             try
             {
                 using (var sfera = _getSfera())
-                    serviceCommand = Program.ecp
+                    serviceCommand = Program.OrderReturnFeedback
                         .SendOrderReturnPdfToShopByListItem(selectedOrders, (ISferaOrderReturns)sfera);
             }
             catch (Exception ex)

@@ -64,14 +64,14 @@ namespace SubSync2
 
         public static IStoreFeedbackDataService serviceCommand;
 
-        public static IStoreFeedbackDataService ecp;
+        public static IStoreFeedbackDataService OrderReturnFeedback;
 
         /// <summary>
         /// The start-up conditions; the plugins get the same object as their parameter.
         /// </summary>
-        public static StartupConditionsData ecs = new StartupConditionsData();
+        public static StartupConditionsData StartupConditions = new StartupConditionsData();
 
-        public static StartupConditionsData pluginSettings = ecs;
+        public static StartupConditionsData pluginSettings = StartupConditions;
 
         public static string Title => Application.ProductName;
 
@@ -123,7 +123,7 @@ namespace SubSync2
         /// </summary>
         internal static void Initialize(StartupConditionsData conditions)
         {
-            ecs = pluginSettings = conditions;
+            StartupConditions = pluginSettings = conditions;
             if (!string.IsNullOrEmpty(conditions.config))
             {
                 AppDomain.CurrentDomain.SetData(StringTable.StringAt1984(), conditions.config);
@@ -148,7 +148,7 @@ namespace SubSync2
             EventLog.Write(Licensing.ToString(), EventLog.EventType.Information);
             Enum.TryParse(Licensing.GetProperty("StorePlatform"), out StorePlatform);
 
-            serviceCommand = ecp = new OrderReturnFeedbackService(new LoggerService(), BrokerConnection, new StringValidator());
+            serviceCommand = OrderReturnFeedback = new OrderReturnFeedbackService(new LoggerService(), BrokerConnection, new StringValidator());
         }
 
         /// <summary>

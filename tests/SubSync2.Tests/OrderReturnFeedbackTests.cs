@@ -21,7 +21,7 @@ namespace SubSync2.Tests
 {
     /// <summary>
     /// The order-return PDF feedback service as Program creates it (Program.serviceCommand, the
-    /// main window's, and Program.ecp, the returns form's), sending to the shop-broker stand-in
+    /// main window's, and Program.OrderReturnFeedback, the returns form's), sending to the shop-broker stand-in
     /// whose address and key come from the settings, for returns the ERP side gives it.
     /// </summary>
     [Collection("Settings")]
@@ -95,11 +95,11 @@ namespace SubSync2.Tests
 
             // The returns form sets the document id of each imported return; without it the send
             // fails as a whole.
-            ServiceCommand missing = Program.ecp.SendOrderReturnPdfToShopByListItem(new[] { item }, erp);
+            ServiceCommand missing = Program.OrderReturnFeedback.SendOrderReturnPdfToShopByListItem(new[] { item }, erp);
             Assert.False(Assert.Single(missing.Results).success);
 
             item.DocumentId = 502;
-            ServiceCommand command = Program.ecp.SendOrderReturnPdfToShopByListItem(new[] { item }, erp);
+            ServiceCommand command = Program.OrderReturnFeedback.SendOrderReturnPdfToShopByListItem(new[] { item }, erp);
 
             Assert.True(Assert.Single(command.Results).success);
             Assert.Equal(new long[] { 7002 }, erp.Marked.Select(id => (long)id));

@@ -61,24 +61,24 @@ namespace SubSync2.Tests
                     // The licence stand-in refuses, and the ERP login of the run stops before the
                     // licence check (#5920: the database gives no company tax number); the run fails.
                     Assert.Equal(1, exitCode);
-                    Assert.Equal(Mode.NumeryPrzesylek | Mode.NumeryDokumentowSprzedazy, Program.ecs.operatingMode);
-                    Assert.Equal(25, Program.ecs.AktualizacjaZwrotnaLimit);
+                    Assert.Equal(Mode.NumeryPrzesylek | Mode.NumeryDokumentowSprzedazy, Program.StartupConditions.operatingMode);
+                    Assert.Equal(25, Program.StartupConditions.AktualizacjaZwrotnaLimit);
                     Assert.True(Program.ecr.expired);
                     Assert.False(Program.Licensing.HasFeature(SOLVONIX.License.Features.TransportInformation));
-                    Assert.False(Program.ecs.allowDialogs);
-                    Assert.Same(Program.ecs, Program.pluginSettings);
+                    Assert.False(Program.StartupConditions.allowDialogs);
+                    Assert.Same(Program.StartupConditions, Program.pluginSettings);
                     Assert.Equal(config, AppDomain.CurrentDomain.GetData(StringTable.StringAt1984()));
                     Assert.NotNull(Program.serviceCommand);
-                    Assert.Same(Program.serviceCommand, Program.ecp);
+                    Assert.Same(Program.serviceCommand, Program.OrderReturnFeedback);
 
                     string log = File.ReadAllText(SOLVONIX.EventLog.GetLogPath());
-                    string run = log.Substring(log.LastIndexOf("Uruchomienie bez okna: " + Program.ecs.operatingMode, StringComparison.Ordinal));
+                    string run = log.Substring(log.LastIndexOf("Uruchomienie bez okna: " + Program.StartupConditions.operatingMode, StringComparison.Ordinal));
                     Assert.Contains(StringTable.LookupString5920(), run);
 
                     // SchedulerForm's "run now": the switches and the config path as a bare argument,
                     // which begins with "/" here as a switch does: an existing file is the config.
                     Assert.Equal(1, Program.Main(new[] { "/NumeryPrzesylek", config }));
-                    Assert.Equal((Mode.NumeryPrzesylek, config), (Program.ecs.operatingMode, Program.ecs.config));
+                    Assert.Equal((Mode.NumeryPrzesylek, config), (Program.StartupConditions.operatingMode, Program.StartupConditions.config));
 
                     // An unknown switch, and a special job that fails (Mono has no service control
                     // manager), end with 1 as well.

@@ -246,7 +246,7 @@ namespace SubSync2.Forms
                 this.AfterProductListLoaded_ERP += new EventHandler(ProductForm_AfterProductListLoaded_ERP);
             }
 
-            if (Program.ecs.allowDialogs)
+            if (Program.StartupConditions.allowDialogs)
             {
                 // Okno czekania...
                 this.awaitForm = new AwaitForm(StringTable.AwaitFormText());
