@@ -131,7 +131,7 @@ namespace SubSync2
                         EventLog.Write(activity.Text);
                         // TrybPrzesylaniaPDF is a flag set, so both the shop and e-mail branches
                         // can run in one call.
-                        if (((FeedbackHandler.TrybPrzesylaniaPDF)TrybPrzesylaniaPDF).HasFlag(FeedbackHandler.TrybPrzesylaniaPDF.Sklep))
+                        if (TrybPrzesylaniaPDF.HasFlag(FeedbackHandler.TrybPrzesylaniaPDF.Sklep))
                         {
                             // A missing or non-positive setting falls back to pages of 5. For
                             // example, with a page size of 5, page j = 2 skips 10 orders and takes
@@ -209,7 +209,7 @@ namespace SubSync2
                             }
                         }
 
-                        if (((FeedbackHandler.TrybPrzesylaniaPDF)TrybPrzesylaniaPDF).HasFlag(FeedbackHandler.TrybPrzesylaniaPDF.Email))
+                        if (TrybPrzesylaniaPDF.HasFlag(FeedbackHandler.TrybPrzesylaniaPDF.Email))
                         {
                             List<Order> Orders = new List<Order>();
                             // From here on the returned result holds only the e-mail outcomes.
