@@ -148,7 +148,6 @@ namespace SOLVONIX {
       public override void AnulujZamowienie( OrderRelation relation) {
          // numer dla logu
          Int32? documentId = relation.ZK_Id ?? relation.DS_Id ?? relation.WZ_Id;
-         String bb = relation.ZK_Numer ?? relation.DS_Numer ?? relation.WZ_Numer;
 
          // The relation row is deleted inside the same transaction as the document change, so a
          // rollback restores it if the order can be neither deleted nor cancelled.
