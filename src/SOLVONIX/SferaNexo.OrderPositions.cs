@@ -28,20 +28,20 @@ namespace SOLVONIX
     public partial class SferaNexo : Sfera
     {
         /// <summary>
-        /// Adds each order line to document bc, then handles discount lines (RabatLiniowy) after
-        /// all other lines. bd picks gross (true) or net (false) pricing. be is passed to assembly
-        /// orders.
+        /// Adds each order line to document, then handles discount lines (RabatLiniowy) after all
+        /// other lines. grossPrices picks gross (true) or net (false) pricing. date is passed to
+        /// assembly orders.
         /// </summary>
-        private void ImportPositions(Broker.BrokerTypes.Order ba, RegulaPodatkowa bb, IDokumentZPozycjami bc, bool bd, DateTime be)
+        private void ImportPositions(Broker.BrokerTypes.Order order, RegulaPodatkowa regulaPodatkowa, IDokumentZPozycjami document, bool grossPrices, DateTime date)
         {
-            decimal bf = 0M;
+            decimal kitPriceDifferenceTotal = 0M;
 
-            if (!ba.Positions.Any())
+            if (!order.Positions.Any())
             {
                 throw new Exception(StringTable.BCf());
             }
 
-            foreach (var item2 in ba.Positions)
+            foreach (var item2 in order.Positions)
             {
                 // Normalize is applied before anything else, so every later use of quantity sees
                 // the normalized value, including the kit sum further down, which reads earlier
@@ -63,8 +63,8 @@ namespace SOLVONIX
                 // When A returns true, no VAT rate is set and the line keeps the rate the document
                 // gives it. The country comes from the shipping address, or from the payment
                 // address when there is no shipping address.
-                StawkaVAT stawkaVAT = (IsVatRuleApplicable(bb, item2) ? null : PobierzStawkeVat(item2, bb, ba.CustomerShipping?.country_iso_code ?? ba.CustomerPayment.country_iso_code));
-                StawkaVat stawkaVat = (IsVatRuleApplicable(bb, item2) ? null : MapToVatRateModel(stawkaVAT));
+                StawkaVAT stawkaVAT = (IsVatRuleApplicable(regulaPodatkowa, item2) ? null : PobierzStawkeVat(item2, regulaPodatkowa, order.CustomerShipping?.country_iso_code ?? order.CustomerPayment.country_iso_code));
+                StawkaVat stawkaVat = (IsVatRuleApplicable(regulaPodatkowa, item2) ? null : MapToVatRateModel(stawkaVAT));
                 PozycjaDokumentu pozycjaDokumentu = lazyHandle.Value.PodajObiektTypu<PozycjaDokumentu>();
                 bool flag = Settings.GetBool(StringTable.aeS());
                 // Shipping lines without a symbol always become free-text lines, whatever the
@@ -82,7 +82,7 @@ namespace SOLVONIX
                     }
 
                     // The name is cut to 255 characters and the notes to 4000.
-                    pozycjaDokumentu = bc.Pozycje.Dodaj(null, item2.name?.Truncate(255), item2.quantity, iJednostkiMiar.DaneDomyslne.Sztuka, Settings.GetInt(StringTable.aJi()), item2.notes?.Truncate(4000) ?? StringTable.TextItem21());
+                    pozycjaDokumentu = document.Pozycje.Dodaj(null, item2.name?.Truncate(255), item2.quantity, iJednostkiMiar.DaneDomyslne.Sztuka, Settings.GetInt(StringTable.aJi()), item2.notes?.Truncate(4000) ?? StringTable.TextItem21());
                 }
                 else
                 {
@@ -92,41 +92,42 @@ namespace SOLVONIX
                     };
                     try
                     {
-                        using (IAsortyment iAsortyment = FindItemByOrderPosition(item2, bc.Dokument.MagazynId ?? 0))
+                        using (IAsortyment iAsortyment = FindItemByOrderPosition(item2, document.Dokument.MagazynId ?? 0))
                         {
                             if (iAsortyment == null)
                             {
                                 throw new SymbolTowaruNieZnalezionyException(string.Format(StringTable.BCG(), @object.symbol));
                             }
 
-                            Asortyment wat = iAsortyment.Dane;
+                            Asortyment article = iAsortyment.Dane;
                             decimal? num = null;
-                            if (wat.Rodzaj.CzyKomplet())
+                            if (article.Rodzaj.CzyKomplet())
                             {
-                                int num2 = GetProductIdBySymbol(@object.symbol, bc.Dokument.MagazynId ?? 0);
+                                int num2 = GetProductIdBySymbol(@object.symbol, document.Dokument.MagazynId ?? 0);
                                 if (AkcjaDlaKompletu(num2, sqlSrv) == Sfera.ObslugaKompletow.Zmontuj)
                                 {
                                     // The assembly quantity is the sum over every order line with
                                     // this symbol, not just this line. If that call returns more
                                     // than zero, a second assembly order is created for this
                                     // line's quantity alone.
-                                    decimal num3 = (from _ in ba.Positions
+                                    decimal num3 = (from _ in order.Positions
                                                     where _.symbol == @object.symbol
                                                     select _).Sum((Broker.BrokerTypes.OrderPosition c) => c.quantity);
-                                    decimal num4 = CreateAssemblyOrder(num2, num3, ba.stock_id, be);
+                                    decimal num4 = CreateAssemblyOrder(num2, num3, order.stock_id, date);
                                     if (num4 > 0M)
                                     {
                                         EventLog.Write(string.Format(StringTable.BCg(), @object.symbol, num2, num4), EventLog.EventType.Information);
-                                        CreateAssemblyOrder(num2, item2.quantity, ba.stock_id, be);
+                                        CreateAssemblyOrder(num2, item2.quantity, order.stock_id, date);
                                     }
                                 }
 
                                 // A split kit adds no line of its own. Its price difference is
-                                // summed into bf and later moved onto a discount line.
+                                // summed into kitPriceDifferenceTotal and later moved onto a
+                                // discount line.
                                 if (AkcjaDlaKompletu(num2, sqlSrv) == Sfera.ObslugaKompletow.Rozbij)
                                 {
                                     EventLog.Write(string.Format(StringTable.BCH(), @object.symbol, num2, item2.quantity), EventLog.EventType.Information);
-                                    num = CalculateKitPriceDifference(num2, item2, bc, bd, stawkaVat);
+                                    num = CalculateKitPriceDifference(num2, item2, document, grossPrices, stawkaVat);
                                     EventLog.Write($"{StringTable.BCh()}{num}{StringTable.TextItem20()}", EventLog.EventType.Information);
                                 }
                             }
@@ -135,11 +136,11 @@ namespace SOLVONIX
                             // with its own unit of measure.
                             if (!num.HasValue)
                             {
-                                pozycjaDokumentu = bc.Pozycje.Dodaj(wat, item2.quantity, FindUnitOfMeasure(wat, item2.symbol));
+                                pozycjaDokumentu = document.Pozycje.Dodaj(article, item2.quantity, FindUnitOfMeasure(article, item2.symbol));
                             }
                             else if (num.HasValue)
                             {
-                                bf += num.Value;
+                                kitPriceDifferenceTotal += num.Value;
                             }
 
                             // This writes the line's notes into the stored article's name and
@@ -161,19 +162,19 @@ namespace SOLVONIX
                         // rethrown, which stops the whole import.
                         if (Settings.GetBool(StringTable.ail()) && ((ex2 is Sfera.ProblemZSymbolemTowaruException) || (ex2 is SymbolTowaruNieZnalezionyException)))
                         {
-                            pozycjaDokumentu = bc.Pozycje.Dodaj(UtworzUslugeJednorazowa(item2, ba), item2.quantity);
+                            pozycjaDokumentu = document.Pozycje.Dodaj(UtworzUslugeJednorazowa(item2, order), item2.quantity);
                         }
                         else if (Settings.GetBool(StringTable.aIu()) && (ex2 is SymbolTowaruNieZnalezionyException))
                         {
                             EventLog.Write(StringTable.BCI() + item2.symbol + StringTable.BCi(), EventLog.EventType.Information);
                             try
                             {
-                                var productId = CreateProductFromPosition(item2, ba.CustomerPayment);
+                                var productId = CreateProductFromPosition(item2, order.CustomerPayment);
                                 // The newly created product is searched by Id across all articles.
                                 // First throws if it is missing, and that error is wrapped with
                                 // the original lookup message.
                                 Asortyment dane = ((IDane<Asortyment>)iAsortymenty.Dane).Wszystkie().First((Asortyment _) => _.Id == productId);
-                                pozycjaDokumentu = bc.Pozycje.Dodaj(dane, item2.quantity, dane.JednostkaSprzedazy);
+                                pozycjaDokumentu = document.Pozycje.Dodaj(dane, item2.quantity, dane.JednostkaSprzedazy);
                             }
                             catch (Exception ex4)
                             {
@@ -183,13 +184,13 @@ namespace SOLVONIX
                         else if (!string.IsNullOrEmpty(Settings.GetString(StringTable.aJo())) && ((ex2 is Sfera.ProblemZSymbolemTowaruException) || (ex2 is SymbolTowaruNieZnalezionyException)))
                         {
                             EventLog.Write($"{StringTable.BCK()}{item2.symbol}{StringTable.BCk()}{Settings.GetString(StringTable.aJo())}{StringTable.TextItem20()}", EventLog.EventType.Information);
-                            using IAsortyment iAsortyment2 = FindItemBySymbol(Settings.GetString(StringTable.aJo()), bc.Dokument.MagazynId ?? 0);
+                            using IAsortyment iAsortyment2 = FindItemBySymbol(Settings.GetString(StringTable.aJo()), document.Dokument.MagazynId ?? 0);
                             if (iAsortyment2 == null)
                             {
                                 throw new SymbolTowaruNieZnalezionyException(string.Format(StringTable.BCG(), @object.symbol));
                             }
 
-                            pozycjaDokumentu = bc.Pozycje.Dodaj(((IObiektBiznesowy<Asortyment>)(object)iAsortyment2).Dane, item2.quantity, ((IObiektBiznesowy<Asortyment>)(object)iAsortyment2).Dane.JednostkaSprzedazy);
+                            pozycjaDokumentu = document.Pozycje.Dodaj(((IObiektBiznesowy<Asortyment>)(object)iAsortyment2).Dane, item2.quantity, ((IObiektBiznesowy<Asortyment>)(object)iAsortyment2).Dane.JednostkaSprzedazy);
                         }
                         else
                         {
@@ -219,7 +220,7 @@ namespace SOLVONIX
                         }
 
                         pozycjaDokumentu.Cena.RodzajRabatu = num5;
-                        if (bd)
+                        if (grossPrices)
                         {
                             if (!Settings.GetBool(StringTable.ajR()))
                                 pozycjaDokumentu.Cena.BruttoPrzedRabatem = item2.OriginalPrice.price_gross;
@@ -234,7 +235,7 @@ namespace SOLVONIX
                     }
                     else
                     {
-                        if (bd)
+                        if (grossPrices)
                         {
                             if (!Settings.GetBool(StringTable.ajR()))
                                 pozycjaDokumentu.Cena.BruttoPrzedRabatem = item2.Price.price_gross;
@@ -271,7 +272,7 @@ namespace SOLVONIX
                 {
                     dynamic val = new ExpandoObject();
                     val.position = item2;
-                    val.data = ba;
+                    val.data = order;
                     val.opis = opis;
                     opis = RtExtensions.Invoke<string>(StringTable.BCL(), val, opis);
                 }
@@ -282,7 +283,7 @@ namespace SOLVONIX
                 if (pozycjaDokumentu != null && RtExtensions.MethodExists(StringTable.BCm()))
                 {
                     dynamic val2 = new ExpandoObject();
-                    val2.data = ba;
+                    val2.data = order;
                     val2.document = item2;
                     val2.position = pozycjaDokumentu;
                     Dictionary<string, object> dictionary = RtExtensions.Invoke<Dictionary<string, object>>(StringTable.BCm(), val2, null);
@@ -293,13 +294,13 @@ namespace SOLVONIX
                 }
             }
 
-            IEnumerable<OrderPosition> enumerable = from _ in ba.Positions
+            IEnumerable<OrderPosition> enumerable = from _ in order.Positions
                                                     where _.type == OrderPosition.PositionType.RabatLiniowy
                                                     select _;
             // A kit price difference with no discount line in the order gets a synthetic discount
             // line of quantity 1 and zero price. Its VAT rate is taken from the first product
             // line, or 23 when there is no product line or it has no rate.
-            if (!enumerable.Any() && bf != 0M)
+            if (!enumerable.Any() && kitPriceDifferenceTotal != 0M)
             {
                 enumerable = new OrderPosition[1]
                 {
@@ -313,26 +314,26 @@ namespace SOLVONIX
                         {
                             price_gross = 0m,
                             price_net = 0m,
-                            vat_rate = ba.Positions.FirstOrDefault((OrderPosition _) => _.type == OrderPosition.PositionType.Product)?.Price?.vat_rate ?? 23m
+                            vat_rate = order.Positions.FirstOrDefault((OrderPosition _) => _.type == OrderPosition.PositionType.Product)?.Price?.vat_rate ?? 23m
                         }
                     }
                 };
             }
 
-            // bf is added to the first discount line and the other price side is recalculated to 2
-            // places. For example, with bd true, a first discount line at -10.00 gross and bf of
-            // -5.00 becomes -15.00 gross, and the net is derived from that. This changes the
-            // order's own position object.
-            if (bf != 0M)
+            // kitPriceDifferenceTotal is added to the first discount line and the other price side
+            // is recalculated to 2 places. For example, with grossPrices true, a first discount
+            // line at -10.00 gross and kitPriceDifferenceTotal of -5.00 becomes -15.00 gross, and
+            // the net is derived from that. This changes the order's own position object.
+            if (kitPriceDifferenceTotal != 0M)
             {
-                if (bd)
+                if (grossPrices)
                 {
-                    enumerable.First().Price.price_gross += bf;
+                    enumerable.First().Price.price_gross += kitPriceDifferenceTotal;
                     enumerable.First().Price.FromGrossToNet(2);
                 }
                 else
                 {
-                    enumerable.First().Price.price_net += bf;
+                    enumerable.First().Price.price_net += kitPriceDifferenceTotal;
                     enumerable.First().Price.FromNetToGross(2);
                 }
             }
@@ -348,15 +349,15 @@ namespace SOLVONIX
             // it is the last product or shipping line, not a discount line. For a document type
             // not listed here it stays null and no folding happens.
             PozycjaDokumentu pozycjaDokumentu2 = null;
-            if (bc is IZamowienieOdKlienta zamowienieOdKlienta)
+            if (document is IZamowienieOdKlienta zamowienieOdKlienta)
             {
                 pozycjaDokumentu2 = zamowienieOdKlienta.Dane.Pozycje.OrderByDescending<PozycjaDokumentu, decimal>((PozycjaDokumentu c) => c.LP).FirstOrDefault();
             }
-            else if (bc is IDokumentSprzedazy dokumentSprzedazy)
+            else if (document is IDokumentSprzedazy dokumentSprzedazy)
             {
                 pozycjaDokumentu2 = dokumentSprzedazy.Dane.Pozycje.OrderByDescending<PozycjaDokumentu, decimal>((PozycjaDokumentu c) => c.LP).FirstOrDefault();
             }
-            else if (bc is IWydanieZewnetrzne wydanieZewnetrzne)
+            else if (document is IWydanieZewnetrzne wydanieZewnetrzne)
             {
                 pozycjaDokumentu2 = wydanieZewnetrzne.Dane.Pozycje.OrderByDescending<PozycjaDokumentu, decimal>((PozycjaDokumentu c) => c.LP).FirstOrDefault();
             }
@@ -368,7 +369,7 @@ namespace SOLVONIX
             {
                 if (pozycjaDokumentu2 != null)
                 {
-                    if (bd)
+                    if (grossPrices)
                     {
                         pozycjaDokumentu2.Wartosc.BruttoPoRabacie += enumerable.Sum((OrderPosition _) => _.Price.price_gross);
                     }
@@ -384,8 +385,8 @@ namespace SOLVONIX
             foreach (OrderPosition item3 in enumerable.Where((OrderPosition _) => _.type == OrderPosition.PositionType.RabatLiniowy))
             {
                 item3.quantity = item3.quantity.Normalize();
-                StawkaVAT stawkaVAT2 = (IsVatRuleApplicable(bb, item3) ? null : PobierzStawkeVat(item3, bb, ba.CustomerShipping?.country_iso_code ?? ba.CustomerPayment.country_iso_code));
-                StawkaVat stawkaVat2 = (IsVatRuleApplicable(bb, item3) ? null : MapToVatRateModel(stawkaVAT2));
+                StawkaVAT stawkaVAT2 = (IsVatRuleApplicable(regulaPodatkowa, item3) ? null : PobierzStawkeVat(item3, regulaPodatkowa, order.CustomerShipping?.country_iso_code ?? order.CustomerPayment.country_iso_code));
+                StawkaVat stawkaVat2 = (IsVatRuleApplicable(regulaPodatkowa, item3) ? null : MapToVatRateModel(stawkaVAT2));
                 PozycjaDokumentu pozycjaDokumentu3 = lazyHandle.Value.PodajObiektTypu<PozycjaDokumentu>();
                 bool flag2 = Settings.GetBool(StringTable.aeS());
                 // A discount line without a symbol becomes a one-off service rather than a
@@ -402,12 +403,12 @@ namespace SOLVONIX
                         item3.name = item3.symbol + StringTable.ry() + item3.name;
                     }
 
-                    pozycjaDokumentu3 = bc.Pozycje.Dodaj(UtworzUslugeJednorazowa(item3, ba), item3.quantity);
+                    pozycjaDokumentu3 = document.Pozycje.Dodaj(UtworzUslugeJednorazowa(item3, order), item3.quantity);
                 }
                 else
                 {
                     string text = item3.symbol;
-                    using IAsortyment iAsortyment3 = FindItemByOrderPosition(item3, bc.Dokument.MagazynId ?? 0);
+                    using IAsortyment iAsortyment3 = FindItemByOrderPosition(item3, document.Dokument.MagazynId ?? 0);
                     if (iAsortyment3 == null)
                     {
                         // Unlike the main loop, an unknown discount symbol has no fallback and
@@ -416,7 +417,7 @@ namespace SOLVONIX
                     }
 
                     Asortyment dane2 = ((IObiektBiznesowy<Asortyment>)(object)iAsortyment3).Dane;
-                    pozycjaDokumentu3 = bc.Pozycje.Dodaj(dane2, item3.quantity, FindUnitOfMeasure(dane2, item3.symbol));
+                    pozycjaDokumentu3 = document.Pozycje.Dodaj(dane2, item3.quantity, FindUnitOfMeasure(dane2, item3.symbol));
                 }
 
                 if (stawkaVat2 != null)
@@ -429,7 +430,7 @@ namespace SOLVONIX
                 if (item3.OriginalPrice != null)
                 {
                     pozycjaDokumentu3.Cena.RodzajRabatu = 1;
-                    if (bd)
+                    if (grossPrices)
                     {
                         if (!Settings.GetBool(StringTable.ajR()))
                             pozycjaDokumentu3.Cena.BruttoPrzedRabatem = item3.OriginalPrice.price_gross;
@@ -444,7 +445,7 @@ namespace SOLVONIX
                 }
                 else
                 {
-                    if (bd)
+                    if (grossPrices)
                     {
                         if (!Settings.GetBool(StringTable.ajR()))
                             pozycjaDokumentu3.Cena.BruttoPrzedRabatem = item3.Price.price_gross;
@@ -468,7 +469,7 @@ namespace SOLVONIX
                 {
                     dynamic val3 = new ExpandoObject();
                     val3.position = item3;
-                    val3.data = ba;
+                    val3.data = order;
                     val3.opis = opis2;
                     opis2 = RtExtensions.Invoke<string>(StringTable.BCL(), val3, opis2);
                 }
@@ -484,10 +485,10 @@ namespace SOLVONIX
             // Discount lines are added as lines of their own above, so they are not also taken
             // off the value of the last pre-existing line: enumerable holds only discount lines,
             // so the filter below leaves nothing to add. Only lines with a negative gross price
-            // would count; with bd false their net amounts would be summed.
+            // would count; with grossPrices false their net amounts would be summed.
             if (pozycjaDokumentu2 != null)
             {
-                if (bd)
+                if (grossPrices)
                 {
                     PozycjaDokumentu pozycjaDokumentu4 = pozycjaDokumentu2;
                     pozycjaDokumentu4.Wartosc.BruttoPoRabacie = pozycjaDokumentu4.Wartosc.BruttoPoRabacie + enumerable.Where((OrderPosition _) => _.type != OrderPosition.PositionType.RabatLiniowy && _.Price.price_gross < 0m).Sum((OrderPosition _) => _.Price.price_gross);
