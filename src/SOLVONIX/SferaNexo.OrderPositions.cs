@@ -41,21 +41,21 @@ namespace SOLVONIX
                 throw new Exception(StringTable.BCf());
             }
 
-            foreach (var item2 in order.Positions)
+            foreach (var position in order.Positions)
             {
                 // Normalize is applied before anything else, so every later use of quantity sees
                 // the normalized value, including the kit sum further down, which reads earlier
                 // lines.
-                item2.quantity = item2.quantity.Normalize();
+                position.quantity = position.quantity.Normalize();
                 // Discount lines are skipped here and handled after all other lines, so they can
                 // be merged with kit differences and placed last.
-                if (item2.type == OrderPosition.PositionType.RabatLiniowy)
+                if (position.type == OrderPosition.PositionType.RabatLiniowy)
                 {
                     continue;
                 }
 
                 // Shipping priced at zero or less can be left out entirely by a setting.
-                if (item2.type == OrderPosition.PositionType.Shipping && item2.Price.price_gross <= decimal.Zero && Settings.GetBool(StringTable.sr()))
+                if (position.type == OrderPosition.PositionType.Shipping && position.Price.price_gross <= decimal.Zero && Settings.GetBool(StringTable.sr()))
                 {
                     continue;
                 }
@@ -63,13 +63,13 @@ namespace SOLVONIX
                 // When A returns true, no VAT rate is set and the line keeps the rate the document
                 // gives it. The country comes from the shipping address, or from the payment
                 // address when there is no shipping address.
-                StawkaVAT stawkaVAT = (IsVatRuleApplicable(regulaPodatkowa, item2) ? null : PobierzStawkeVat(item2, regulaPodatkowa, order.CustomerShipping?.country_iso_code ?? order.CustomerPayment.country_iso_code));
-                StawkaVat stawkaVat = (IsVatRuleApplicable(regulaPodatkowa, item2) ? null : MapToVatRateModel(stawkaVAT));
+                StawkaVAT stawkaVAT = (IsVatRuleApplicable(regulaPodatkowa, position) ? null : PobierzStawkeVat(position, regulaPodatkowa, order.CustomerShipping?.country_iso_code ?? order.CustomerPayment.country_iso_code));
+                StawkaVat stawkaVat = (IsVatRuleApplicable(regulaPodatkowa, position) ? null : MapToVatRateModel(stawkaVAT));
                 PozycjaDokumentu pozycjaDokumentu = lazyHandle.Value.PodajObiektTypu<PozycjaDokumentu>();
                 bool flag = Settings.GetBool(StringTable.aeS());
                 // Shipping lines without a symbol always become free-text lines, whatever the
                 // setting says.
-                if ((item2.type == OrderPosition.PositionType.Shipping || item2.type == OrderPosition.PositionType.RabatLiniowy) && string.IsNullOrEmpty(item2.symbol))
+                if ((position.type == OrderPosition.PositionType.Shipping || position.type == OrderPosition.PositionType.RabatLiniowy) && string.IsNullOrEmpty(position.symbol))
                 {
                     flag = true;
                 }
@@ -78,21 +78,21 @@ namespace SOLVONIX
                 {
                     if (Settings.GetBool(StringTable.aip()))
                     {
-                        item2.name = item2.symbol + StringTable.ry() + item2.name;
+                        position.name = position.symbol + StringTable.ry() + position.name;
                     }
 
                     // The name is cut to 255 characters and the notes to 4000.
-                    pozycjaDokumentu = document.Pozycje.Dodaj(null, item2.name?.Truncate(255), item2.quantity, iJednostkiMiar.DaneDomyslne.Sztuka, Settings.GetInt(StringTable.aJi()), item2.notes?.Truncate(4000) ?? StringTable.TextItem21());
+                    pozycjaDokumentu = document.Pozycje.Dodaj(null, position.name?.Truncate(255), position.quantity, iJednostkiMiar.DaneDomyslne.Sztuka, Settings.GetInt(StringTable.aJi()), position.notes?.Truncate(4000) ?? StringTable.TextItem21());
                 }
                 else
                 {
                     var @object = new
                     {
-                        symbol = item2.symbol
+                        symbol = position.symbol
                     };
                     try
                     {
-                        using (IAsortyment iAsortyment = FindItemByOrderPosition(item2, document.Dokument.MagazynId ?? 0))
+                        using (IAsortyment iAsortyment = FindItemByOrderPosition(position, document.Dokument.MagazynId ?? 0))
                         {
                             if (iAsortyment == null)
                             {
@@ -100,101 +100,101 @@ namespace SOLVONIX
                             }
 
                             Asortyment article = iAsortyment.Dane;
-                            decimal? num = null;
+                            decimal? kitPriceDifference = null;
                             if (article.Rodzaj.CzyKomplet())
                             {
-                                int num2 = GetProductIdBySymbol(@object.symbol, document.Dokument.MagazynId ?? 0);
-                                if (AkcjaDlaKompletu(num2, sqlSrv) == Sfera.ObslugaKompletow.Zmontuj)
+                                int kitProductId = GetProductIdBySymbol(@object.symbol, document.Dokument.MagazynId ?? 0);
+                                if (AkcjaDlaKompletu(kitProductId, sqlSrv) == Sfera.ObslugaKompletow.Zmontuj)
                                 {
                                     // The assembly quantity is the sum over every order line with
                                     // this symbol, not just this line. If that call returns more
                                     // than zero, a second assembly order is created for this
                                     // line's quantity alone.
-                                    decimal num3 = (from _ in order.Positions
+                                    decimal kitQuantity = (from _ in order.Positions
                                                     where _.symbol == @object.symbol
                                                     select _).Sum((Broker.BrokerTypes.OrderPosition c) => c.quantity);
-                                    decimal num4 = CreateAssemblyOrder(num2, num3, order.stock_id, date);
-                                    if (num4 > 0M)
+                                    decimal assembledQuantity = CreateAssemblyOrder(kitProductId, kitQuantity, order.stock_id, date);
+                                    if (assembledQuantity > 0M)
                                     {
-                                        EventLog.Write(string.Format(StringTable.BCg(), @object.symbol, num2, num4), EventLog.EventType.Information);
-                                        CreateAssemblyOrder(num2, item2.quantity, order.stock_id, date);
+                                        EventLog.Write(string.Format(StringTable.BCg(), @object.symbol, kitProductId, assembledQuantity), EventLog.EventType.Information);
+                                        CreateAssemblyOrder(kitProductId, position.quantity, order.stock_id, date);
                                     }
                                 }
 
                                 // A split kit adds no line of its own. Its price difference is
                                 // summed into kitPriceDifferenceTotal and later moved onto a
                                 // discount line.
-                                if (AkcjaDlaKompletu(num2, sqlSrv) == Sfera.ObslugaKompletow.Rozbij)
+                                if (AkcjaDlaKompletu(kitProductId, sqlSrv) == Sfera.ObslugaKompletow.Rozbij)
                                 {
-                                    EventLog.Write(string.Format(StringTable.BCH(), @object.symbol, num2, item2.quantity), EventLog.EventType.Information);
-                                    num = CalculateKitPriceDifference(num2, item2, document, grossPrices, stawkaVat);
-                                    EventLog.Write($"{StringTable.BCh()}{num}{StringTable.TextItem20()}", EventLog.EventType.Information);
+                                    EventLog.Write(string.Format(StringTable.BCH(), @object.symbol, kitProductId, position.quantity), EventLog.EventType.Information);
+                                    kitPriceDifference = CalculateKitPriceDifference(kitProductId, position, document, grossPrices, stawkaVat);
+                                    EventLog.Write($"{StringTable.BCh()}{kitPriceDifference}{StringTable.TextItem20()}", EventLog.EventType.Information);
                                 }
                             }
 
-                            // num is only set for a split kit, so every other article is added
-                            // with its own unit of measure.
-                            if (!num.HasValue)
+                            // kitPriceDifference is only set for a split kit, so every other
+                            // article is added with its own unit of measure.
+                            if (!kitPriceDifference.HasValue)
                             {
-                                pozycjaDokumentu = document.Pozycje.Dodaj(article, item2.quantity, FindUnitOfMeasure(article, item2.symbol));
+                                pozycjaDokumentu = document.Pozycje.Dodaj(article, position.quantity, FindUnitOfMeasure(article, position.symbol));
                             }
-                            else if (num.HasValue)
+                            else if (kitPriceDifference.HasValue)
                             {
-                                kitPriceDifferenceTotal += num.Value;
+                                kitPriceDifferenceTotal += kitPriceDifference.Value;
                             }
 
                             // This writes the line's notes into the stored article's name and
                             // saves the article. It then clears notes so they do not also become
                             // the line description.
-                            if (Settings.GetBool(StringTable.aiN()) && item2.type == OrderPosition.PositionType.Product && !string.IsNullOrEmpty(item2.notes))
+                            if (Settings.GetBool(StringTable.aiN()) && position.type == OrderPosition.PositionType.Product && !string.IsNullOrEmpty(position.notes))
                             {
-                                ((IObiektBiznesowy<Asortyment>)(object)iAsortyment).Dane.Nazwa = item2.notes.Truncate(255);
-                                item2.notes = null;
+                                ((IObiektBiznesowy<Asortyment>)(object)iAsortyment).Dane.Nazwa = position.notes.Truncate(255);
+                                position.notes = null;
                                 ((IObiektBiznesowy<Asortyment>)(object)iAsortyment).Zapisz();
                             }
                         }
                     }
-                    catch (Exception ex2)
+                    catch (Exception lookupError)
                     {
                         // Fallbacks for a failing article lookup, tried in this order: a one-off
                         // service, a newly created product (only for a symbol that was not found),
                         // and a configured replacement symbol. Any other failure is wrapped and
                         // rethrown, which stops the whole import.
-                        if (Settings.GetBool(StringTable.ail()) && ((ex2 is Sfera.ProblemZSymbolemTowaruException) || (ex2 is SymbolTowaruNieZnalezionyException)))
+                        if (Settings.GetBool(StringTable.ail()) && ((lookupError is Sfera.ProblemZSymbolemTowaruException) || (lookupError is SymbolTowaruNieZnalezionyException)))
                         {
-                            pozycjaDokumentu = document.Pozycje.Dodaj(UtworzUslugeJednorazowa(item2, order), item2.quantity);
+                            pozycjaDokumentu = document.Pozycje.Dodaj(UtworzUslugeJednorazowa(position, order), position.quantity);
                         }
-                        else if (Settings.GetBool(StringTable.aIu()) && (ex2 is SymbolTowaruNieZnalezionyException))
+                        else if (Settings.GetBool(StringTable.aIu()) && (lookupError is SymbolTowaruNieZnalezionyException))
                         {
-                            EventLog.Write(StringTable.BCI() + item2.symbol + StringTable.BCi(), EventLog.EventType.Information);
+                            EventLog.Write(StringTable.BCI() + position.symbol + StringTable.BCi(), EventLog.EventType.Information);
                             try
                             {
-                                var productId = CreateProductFromPosition(item2, order.CustomerPayment);
+                                var productId = CreateProductFromPosition(position, order.CustomerPayment);
                                 // The newly created product is searched by Id across all articles.
                                 // First throws if it is missing, and that error is wrapped with
                                 // the original lookup message.
                                 Asortyment dane = ((IDane<Asortyment>)iAsortymenty.Dane).Wszystkie().First((Asortyment _) => _.Id == productId);
-                                pozycjaDokumentu = document.Pozycje.Dodaj(dane, item2.quantity, dane.JednostkaSprzedazy);
+                                pozycjaDokumentu = document.Pozycje.Dodaj(dane, position.quantity, dane.JednostkaSprzedazy);
                             }
-                            catch (Exception ex4)
+                            catch (Exception createError)
                             {
-                                throw new Exception(StringTable.BCj() + ex2.Message, ex4);
+                                throw new Exception(StringTable.BCj() + lookupError.Message, createError);
                             }
                         }
-                        else if (!string.IsNullOrEmpty(Settings.GetString(StringTable.aJo())) && ((ex2 is Sfera.ProblemZSymbolemTowaruException) || (ex2 is SymbolTowaruNieZnalezionyException)))
+                        else if (!string.IsNullOrEmpty(Settings.GetString(StringTable.aJo())) && ((lookupError is Sfera.ProblemZSymbolemTowaruException) || (lookupError is SymbolTowaruNieZnalezionyException)))
                         {
-                            EventLog.Write($"{StringTable.BCK()}{item2.symbol}{StringTable.BCk()}{Settings.GetString(StringTable.aJo())}{StringTable.TextItem20()}", EventLog.EventType.Information);
+                            EventLog.Write($"{StringTable.BCK()}{position.symbol}{StringTable.BCk()}{Settings.GetString(StringTable.aJo())}{StringTable.TextItem20()}", EventLog.EventType.Information);
                             using IAsortyment iAsortyment2 = FindItemBySymbol(Settings.GetString(StringTable.aJo()), document.Dokument.MagazynId ?? 0);
                             if (iAsortyment2 == null)
                             {
                                 throw new SymbolTowaruNieZnalezionyException(string.Format(StringTable.BCG(), @object.symbol));
                             }
 
-                            pozycjaDokumentu = document.Pozycje.Dodaj(((IObiektBiznesowy<Asortyment>)(object)iAsortyment2).Dane, item2.quantity, ((IObiektBiznesowy<Asortyment>)(object)iAsortyment2).Dane.JednostkaSprzedazy);
+                            pozycjaDokumentu = document.Pozycje.Dodaj(((IObiektBiznesowy<Asortyment>)(object)iAsortyment2).Dane, position.quantity, ((IObiektBiznesowy<Asortyment>)(object)iAsortyment2).Dane.JednostkaSprzedazy);
                         }
                         else
                         {
-                            throw new Exception(ExceptionHelpers.GetExceptionDetails(ex2), ex2);
+                            throw new Exception(ExceptionHelpers.GetExceptionDetails(lookupError), lookupError);
                         }
                     }
                 }
@@ -209,28 +209,28 @@ namespace SOLVONIX
                     // A positive original price is written as the price before discount and the
                     // current price as the price after, so the document shows the discount. When
                     // ajR is on, only the price after discount is set.
-                    if (item2.OriginalPrice != null && (item2.OriginalPrice.price_net > 0M || item2.OriginalPrice.price_gross > 0M) && !Settings.GetBool(StringTable.CachedString5534()))
+                    if (position.OriginalPrice != null && (position.OriginalPrice.price_net > 0M || position.OriginalPrice.price_gross > 0M) && !Settings.GetBool(StringTable.CachedString5534()))
                     {
                         // The discount kind defaults to 1 and is only taken from settings when the
                         // configured value is positive.
-                        int num5 = 1;
+                        int discountKind = 1;
                         if (Settings.GetInt(StringTable.aJB()) > 0)
                         {
-                            num5 = Settings.GetInt(StringTable.aJB());
+                            discountKind = Settings.GetInt(StringTable.aJB());
                         }
 
-                        pozycjaDokumentu.Cena.RodzajRabatu = num5;
+                        pozycjaDokumentu.Cena.RodzajRabatu = discountKind;
                         if (grossPrices)
                         {
                             if (!Settings.GetBool(StringTable.ajR()))
-                                pozycjaDokumentu.Cena.BruttoPrzedRabatem = item2.OriginalPrice.price_gross;
-                            pozycjaDokumentu.Cena.BruttoPoRabacie = item2.Price.price_gross;
+                                pozycjaDokumentu.Cena.BruttoPrzedRabatem = position.OriginalPrice.price_gross;
+                            pozycjaDokumentu.Cena.BruttoPoRabacie = position.Price.price_gross;
                         }
                         else
                         {
                             if (!Settings.GetBool(StringTable.ajR()))
-                                pozycjaDokumentu.Cena.NettoPrzedRabatem = item2.OriginalPrice.price_net;
-                            pozycjaDokumentu.Cena.NettoPoRabacie = item2.Price.price_net;
+                                pozycjaDokumentu.Cena.NettoPrzedRabatem = position.OriginalPrice.price_net;
+                            pozycjaDokumentu.Cena.NettoPoRabacie = position.Price.price_net;
                         }
                     }
                     else
@@ -238,14 +238,14 @@ namespace SOLVONIX
                         if (grossPrices)
                         {
                             if (!Settings.GetBool(StringTable.ajR()))
-                                pozycjaDokumentu.Cena.BruttoPrzedRabatem = item2.Price.price_gross;
-                            pozycjaDokumentu.Cena.BruttoPoRabacie = item2.Price.price_gross;
+                                pozycjaDokumentu.Cena.BruttoPrzedRabatem = position.Price.price_gross;
+                            pozycjaDokumentu.Cena.BruttoPoRabacie = position.Price.price_gross;
                         }
                         else
                         {
                             if (!Settings.GetBool(StringTable.ajR()))
-                                pozycjaDokumentu.Cena.NettoPrzedRabatem = item2.Price.price_net;
-                            pozycjaDokumentu.Cena.NettoPoRabacie = item2.Price.price_net;
+                                pozycjaDokumentu.Cena.NettoPrzedRabatem = position.Price.price_net;
+                            pozycjaDokumentu.Cena.NettoPoRabacie = position.Price.price_net;
                         }
                     }
                 }
@@ -261,9 +261,9 @@ namespace SOLVONIX
                 }
 
                 string opis = StringTable.TextItem21();
-                if (item2.notes != null)
+                if (position.notes != null)
                 {
-                    opis = item2.notes;
+                    opis = position.notes;
                 }
 
                 // An optional script hook may replace the line description. It receives the order
@@ -271,7 +271,7 @@ namespace SOLVONIX
                 if (RtExtensions.MethodExists(StringTable.BCL()))
                 {
                     dynamic val = new ExpandoObject();
-                    val.position = item2;
+                    val.position = position;
                     val.data = order;
                     val.opis = opis;
                     opis = RtExtensions.Invoke<string>(StringTable.BCL(), val, opis);
@@ -284,7 +284,7 @@ namespace SOLVONIX
                 {
                     dynamic val2 = new ExpandoObject();
                     val2.data = order;
-                    val2.document = item2;
+                    val2.document = position;
                     val2.position = pozycjaDokumentu;
                     Dictionary<string, object> dictionary = RtExtensions.Invoke<Dictionary<string, object>>(StringTable.BCm(), val2, null);
                     if (dictionary != null && dictionary.Any())
@@ -382,16 +382,16 @@ namespace SOLVONIX
                 return;
             }
 
-            foreach (OrderPosition item3 in enumerable.Where((OrderPosition _) => _.type == OrderPosition.PositionType.RabatLiniowy))
+            foreach (OrderPosition discountPosition in enumerable.Where((OrderPosition _) => _.type == OrderPosition.PositionType.RabatLiniowy))
             {
-                item3.quantity = item3.quantity.Normalize();
-                StawkaVAT stawkaVAT2 = (IsVatRuleApplicable(regulaPodatkowa, item3) ? null : PobierzStawkeVat(item3, regulaPodatkowa, order.CustomerShipping?.country_iso_code ?? order.CustomerPayment.country_iso_code));
-                StawkaVat stawkaVat2 = (IsVatRuleApplicable(regulaPodatkowa, item3) ? null : MapToVatRateModel(stawkaVAT2));
+                discountPosition.quantity = discountPosition.quantity.Normalize();
+                StawkaVAT stawkaVAT2 = (IsVatRuleApplicable(regulaPodatkowa, discountPosition) ? null : PobierzStawkeVat(discountPosition, regulaPodatkowa, order.CustomerShipping?.country_iso_code ?? order.CustomerPayment.country_iso_code));
+                StawkaVat stawkaVat2 = (IsVatRuleApplicable(regulaPodatkowa, discountPosition) ? null : MapToVatRateModel(stawkaVAT2));
                 PozycjaDokumentu pozycjaDokumentu3 = lazyHandle.Value.PodajObiektTypu<PozycjaDokumentu>();
                 bool flag2 = Settings.GetBool(StringTable.aeS());
                 // A discount line without a symbol becomes a one-off service rather than a
                 // free-text line as in the main loop.
-                if (string.IsNullOrEmpty(item3.symbol))
+                if (string.IsNullOrEmpty(discountPosition.symbol))
                 {
                     flag2 = true;
                 }
@@ -400,15 +400,15 @@ namespace SOLVONIX
                 {
                     if (Settings.GetBool(StringTable.aip()))
                     {
-                        item3.name = item3.symbol + StringTable.ry() + item3.name;
+                        discountPosition.name = discountPosition.symbol + StringTable.ry() + discountPosition.name;
                     }
 
-                    pozycjaDokumentu3 = document.Pozycje.Dodaj(UtworzUslugeJednorazowa(item3, order), item3.quantity);
+                    pozycjaDokumentu3 = document.Pozycje.Dodaj(UtworzUslugeJednorazowa(discountPosition, order), discountPosition.quantity);
                 }
                 else
                 {
-                    string text = item3.symbol;
-                    using IAsortyment iAsortyment3 = FindItemByOrderPosition(item3, document.Dokument.MagazynId ?? 0);
+                    string text = discountPosition.symbol;
+                    using IAsortyment iAsortyment3 = FindItemByOrderPosition(discountPosition, document.Dokument.MagazynId ?? 0);
                     if (iAsortyment3 == null)
                     {
                         // Unlike the main loop, an unknown discount symbol has no fallback and
@@ -417,7 +417,7 @@ namespace SOLVONIX
                     }
 
                     Asortyment dane2 = ((IObiektBiznesowy<Asortyment>)(object)iAsortyment3).Dane;
-                    pozycjaDokumentu3 = document.Pozycje.Dodaj(dane2, item3.quantity, FindUnitOfMeasure(dane2, item3.symbol));
+                    pozycjaDokumentu3 = document.Pozycje.Dodaj(dane2, discountPosition.quantity, FindUnitOfMeasure(dane2, discountPosition.symbol));
                 }
 
                 if (stawkaVat2 != null)
@@ -427,20 +427,20 @@ namespace SOLVONIX
 
                 // Here the discount kind is always 1, and any non-null original price is used,
                 // even one of zero.
-                if (item3.OriginalPrice != null)
+                if (discountPosition.OriginalPrice != null)
                 {
                     pozycjaDokumentu3.Cena.RodzajRabatu = 1;
                     if (grossPrices)
                     {
                         if (!Settings.GetBool(StringTable.ajR()))
-                            pozycjaDokumentu3.Cena.BruttoPrzedRabatem = item3.OriginalPrice.price_gross;
-                        pozycjaDokumentu3.Cena.BruttoPoRabacie = item3.Price.price_gross;
+                            pozycjaDokumentu3.Cena.BruttoPrzedRabatem = discountPosition.OriginalPrice.price_gross;
+                        pozycjaDokumentu3.Cena.BruttoPoRabacie = discountPosition.Price.price_gross;
                     }
                     else
                     {
                         if (!Settings.GetBool(StringTable.ajR()))
-                            pozycjaDokumentu3.Cena.NettoPrzedRabatem = item3.OriginalPrice.price_net;
-                        pozycjaDokumentu3.Cena.NettoPoRabacie = item3.Price.price_net;
+                            pozycjaDokumentu3.Cena.NettoPrzedRabatem = discountPosition.OriginalPrice.price_net;
+                        pozycjaDokumentu3.Cena.NettoPoRabacie = discountPosition.Price.price_net;
                     }
                 }
                 else
@@ -448,27 +448,27 @@ namespace SOLVONIX
                     if (grossPrices)
                     {
                         if (!Settings.GetBool(StringTable.ajR()))
-                            pozycjaDokumentu3.Cena.BruttoPrzedRabatem = item3.Price.price_gross;
-                        pozycjaDokumentu3.Cena.BruttoPoRabacie = item3.Price.price_gross;
+                            pozycjaDokumentu3.Cena.BruttoPrzedRabatem = discountPosition.Price.price_gross;
+                        pozycjaDokumentu3.Cena.BruttoPoRabacie = discountPosition.Price.price_gross;
                     }
                     else
                     {
                         if (!Settings.GetBool(StringTable.ajR()))
-                            pozycjaDokumentu3.Cena.NettoPrzedRabatem = item3.Price.price_net;
-                        pozycjaDokumentu3.Cena.NettoPoRabacie = item3.Price.price_net;
+                            pozycjaDokumentu3.Cena.NettoPrzedRabatem = discountPosition.Price.price_net;
+                        pozycjaDokumentu3.Cena.NettoPoRabacie = discountPosition.Price.price_net;
                     }
                 }
 
                 string opis2 = StringTable.TextItem21();
-                if (item3.notes != null)
+                if (discountPosition.notes != null)
                 {
-                    opis2 = item3.notes;
+                    opis2 = discountPosition.notes;
                 }
 
                 if (RtExtensions.MethodExists(StringTable.BCL()))
                 {
                     dynamic val3 = new ExpandoObject();
-                    val3.position = item3;
+                    val3.position = discountPosition;
                     val3.data = order;
                     val3.opis = opis2;
                     opis2 = RtExtensions.Invoke<string>(StringTable.BCL(), val3, opis2);
