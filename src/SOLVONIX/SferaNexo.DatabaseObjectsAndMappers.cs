@@ -197,10 +197,10 @@ namespace SOLVONIX
         internal static JednostkaMiaryAsortymentu FindUnitOfMeasure(Asortyment item, string jm)
         {
             SferaNexo.UnitOfMeasureLookup lookup = new SferaNexo.UnitOfMeasureLookup();
-            lookup.cbs = jm;
-            if (!string.IsNullOrEmpty(lookup.cbs) && Settings.GetPrefixValue("sfera") == "Nexo Pro" && Settings.GetBool(StringTable.ResourceString6319()))
+            lookup.unitSymbol = jm;
+            if (!string.IsNullOrEmpty(lookup.unitSymbol) && Settings.GetPrefixValue("sfera") == "Nexo Pro" && Settings.GetBool(StringTable.ResourceString6319()))
             {
-                JednostkaMiaryAsortymentu miaryAsortymentu = item.JednostkiMiar.Where<JednostkaMiaryAsortymentu>(new Func<JednostkaMiaryAsortymentu, bool>(lookup.A)).FirstOrDefault<JednostkaMiaryAsortymentu>();
+                JednostkaMiaryAsortymentu miaryAsortymentu = item.JednostkiMiar.Where<JednostkaMiaryAsortymentu>(new Func<JednostkaMiaryAsortymentu, bool>(lookup.Matches)).FirstOrDefault<JednostkaMiaryAsortymentu>();
                 if (miaryAsortymentu != null)
                     return miaryAsortymentu;
             }

@@ -69,10 +69,10 @@ namespace SOLVONIX
 
         private sealed class UnitOfMeasureLookup
         {
-            internal string cbs;
+            internal string unitSymbol;
 
             /// <summary>The item's unit whose symbol is the name given on the order line.</summary>
-            internal bool A(JednostkaMiaryAsortymentu jednostka) => string.Equals(jednostka.Symbol(), cbs, StringComparison.OrdinalIgnoreCase);
+            internal bool Matches(JednostkaMiaryAsortymentu jednostka) => string.Equals(jednostka.Symbol(), unitSymbol, StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>
