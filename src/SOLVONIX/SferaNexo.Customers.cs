@@ -21,7 +21,7 @@ namespace SOLVONIX
 		public IPodmiot DodajAktualizujKontrahenta(Customer customer, bool vatin, TransakcjaHandlowa transakcja_handlowa, Order order)
 		{
 			SferaNexo.CustomerRequest request = new SferaNexo.CustomerRequest();
-			request.Customer2 = customer;
+			request.Customer = customer;
 			IPodmioty podmioty = this.lazyHandle.Value.PodajObiektTypu<IPodmioty>();
 			IPanstwa panstwa = this.lazyHandle.Value.PodajObiektTypu<IPanstwa>();
 			InsERT.Moria.Kasa.IFormyPlatnosci formyPlatnosci = this.lazyHandle.Value.PodajObiektTypu<InsERT.Moria.Kasa.IFormyPlatnosci>();
@@ -48,12 +48,12 @@ namespace SOLVONIX
 						throw new ArgumentOutOfRangeException("Nieobsługiwana waluta: " + request.CurrencySymbol, ex);
 					}
 				}
-				this.UtworzSymbolKontrahenta(request.Customer2);
+				this.UtworzSymbolKontrahenta(request.Customer);
 				if (waluta == null)
 					waluta = waluty.Dane.Wszystkie().Where(w => w.Symbol.ToUpper() == "PLN").FirstOrDefault();
-				bool isPerson = Sfera.JestOsoba(request.Customer2);
+				bool isPerson = Sfera.JestOsoba(request.Customer);
 				bool identifiedByVatin = false;
-				podmiot = this.FindCounterparty(request.Customer2, podmioty, isPerson, out identifiedByVatin, order);
+				podmiot = this.FindCounterparty(request.Customer, podmioty, isPerson, out identifiedByVatin, order);
 				bool exists = podmiot != null;
 				if (exists)
 					EventLog.Write($"Znaleziono kontrahenta: ID: {podmiot.Dane.Id} - {podmiot.Dane.NazwaSkrocona}", EventLog.EventType.Information);
@@ -78,12 +78,12 @@ namespace SOLVONIX
 				}
 				if (applyDefaultNaming)
 					this.AssignGroup(podmiot, defaultNaming, order);
-				if (!exists && !string.IsNullOrWhiteSpace(request.Customer2.symbol))
+				if (!exists && !string.IsNullOrWhiteSpace(request.Customer.symbol))
 				{
-					string symbol = StringExtension.Truncate(request.Customer2.symbol, 64);
+					string symbol = StringExtension.Truncate(request.Customer.symbol, 64);
 					if (this.identyfikacjaKh == Sfera.IdentyfikacjaKh.SYMBOL)
 					{
-						symbol = this.sqlSrv.GetValue("SELECT TOP 1 Symbol FROM MagazynKlienta WHERE Symbol = '" + SqlSrv.Escape(request.Customer2.symbol) + $"' AND BazaId = {this.textSecondary}" + " AND Symbol LIKE '" + SqlSrv.Escape(request.Customer2.symbol) + "%'");
+						symbol = this.sqlSrv.GetValue("SELECT TOP 1 Symbol FROM MagazynKlienta WHERE Symbol = '" + SqlSrv.Escape(request.Customer.symbol) + $"' AND BazaId = {this.textSecondary}" + " AND Symbol LIKE '" + SqlSrv.Escape(request.Customer.symbol) + "%'");
 					}
 					else if (this.khSymbole != 0)
 					{
@@ -138,33 +138,33 @@ namespace SOLVONIX
 				{
 					if (isPerson && podmiot.Dane.JestOsoba())
 					{
-						podmiot.Dane.Osoba.Imie = StringExtension.Truncate(request.Customer2.first_name, 32);
-						podmiot.Dane.Osoba.Nazwisko = StringExtension.Truncate(request.Customer2.last_name, 32);
+						podmiot.Dane.Osoba.Imie = StringExtension.Truncate(request.Customer.first_name, 32);
+						podmiot.Dane.Osoba.Nazwisko = StringExtension.Truncate(request.Customer.last_name, 32);
 					}
 					else
-						podmiot.Dane.Firma.Nazwa = request.Customer2.name == null ? null : StringExtension.Truncate(request.Customer2.name, 512);
+						podmiot.Dane.Firma.Nazwa = request.Customer.name == null ? null : StringExtension.Truncate(request.Customer.name, 512);
 					try
 					{
-						podmiot.Dane.NazwaSkrocona = request.Customer2.name == null ? null : StringExtension.Truncate(request.Customer2.name, 128);
+						podmiot.Dane.NazwaSkrocona = request.Customer.name == null ? null : StringExtension.Truncate(request.Customer.name, 128);
 					}
 					catch
 					{
 					}
 				}
-				if (!string.IsNullOrWhiteSpace(request.Customer2.vat_id))
+				if (!string.IsNullOrWhiteSpace(request.Customer.vat_id))
 				{
 					if (vatin)
 					{
-						string nipUe = request.Customer2.vat_id.Replace(" ", "");
+						string nipUe = request.Customer.vat_id.Replace(" ", "");
 						// The country prefix is added only when the number lacks it and isn't
 						// purely digits. For example, "123 456" stays "123456", but "B12" with
 						// "DE" becomes "DEB12".
-						if (!string.IsNullOrWhiteSpace(request.Customer2.country_iso_code) && !nipUe.StartsWith(request.Customer2.country_iso_code, StringComparison.CurrentCultureIgnoreCase) && !Regex.IsMatch(nipUe, "^[1-9]\\d*$"))
-							nipUe = request.Customer2.country_iso_code.ToUpper() + nipUe;
+						if (!string.IsNullOrWhiteSpace(request.Customer.country_iso_code) && !nipUe.StartsWith(request.Customer.country_iso_code, StringComparison.CurrentCultureIgnoreCase) && !Regex.IsMatch(nipUe, "^[1-9]\\d*$"))
+							nipUe = request.Customer.country_iso_code.ToUpper() + nipUe;
 						podmiot.Dane.NIPUE = nipUe;
 					}
 					else
-						podmiot.Dane.NIPSformatowany = request.Customer2.vat_id.Replace(" ", "");
+						podmiot.Dane.NIPSformatowany = request.Customer.vat_id.Replace(" ", "");
 				}
 				if (!exists && transakcja_handlowa != null)
 					podmiot.Dane.DomyslnaTransakcjaHandlowaSprzedaz = transakcja_handlowa;
@@ -205,19 +205,19 @@ namespace SOLVONIX
 					if (waluta != null)
 						podmiot.Dane.DomyslnaWalutaSprzedazy = waluta;
 				}
-				string addressName = StringExtension.Truncate(request.Customer2.GetFormattedName(), 128);
-				string street = StringExtension.Truncate(request.Customer2.address, 64);
+				string addressName = StringExtension.Truncate(request.Customer.GetFormattedName(), 128);
+				string street = StringExtension.Truncate(request.Customer.address, 64);
 				// Postcode falls back to an empty string, while street and city may stay null.
-				string postcode = StringExtension.Truncate(request.Customer2.postcode, 10) ?? "";
-				string city = StringExtension.Truncate(request.Customer2.city, 64);
+				string postcode = StringExtension.Truncate(request.Customer.postcode, 10) ?? "";
+				string city = StringExtension.Truncate(request.Customer.city, 64);
 				Panstwo country = this.lazyHandle.Value.PodajObiektTypu<IPanstwa>().DaneDomyslne.PL;
 				// A missing code or "PL" keeps the default Poland. Any other code must match an EU
 				// country code or the whole call fails.
-				if (!string.IsNullOrWhiteSpace(request.Customer2.country_iso_code) && request.Customer2.country_iso_code != "PL")
+				if (!string.IsNullOrWhiteSpace(request.Customer.country_iso_code) && request.Customer.country_iso_code != "PL")
 				{
-					country = panstwa.Dane.Wszystkie().Where(p => p.KodPanstwaUE == request.Customer2.country_iso_code.ToUpper()).FirstOrDefault();
+					country = panstwa.Dane.Wszystkie().Where(p => p.KodPanstwaUE == request.Customer.country_iso_code.ToUpper()).FirstOrDefault();
 					if (country == null)
-						throw new Exception(string.Format("Nieznany kod państwa: {0}", request.Customer2.country_iso_code));
+						throw new Exception(string.Format("Nieznany kod państwa: {0}", request.Customer.country_iso_code));
 				}
 				AdresPodmiotu adresPodmiotu = podmiot.Dane.AdresPodstawowy ?? podmiot.DodajAdres(typyAdresu.DaneDomyslne.Glowny);
 				adresPodmiotu.Nazwa = addressName;
@@ -231,7 +231,7 @@ namespace SOLVONIX
 				podmiot.Dane.PanstwoRejestracji = country;
 				podmiot.Dane.AdresPodstawowy = adresPodmiotu;
 				bool controlPrimary = Settings.GetBool("Nexo.Kontrahent.Kontakt.KontrolaPodstawowegoAdresu");
-				if (!string.IsNullOrWhiteSpace(request.Customer2.email))
+				if (!string.IsNullOrWhiteSpace(request.Customer.email))
 				{
 					SferaNexo.EmailContactContext emailContext = new SferaNexo.EmailContactContext();
 					emailContext.Request = request;
@@ -267,7 +267,7 @@ namespace SOLVONIX
 					else if (addEmail)
 					{
 						Kontakt newEmail = new Kontakt();
-						newEmail.Wartosc = StringExtension.Truncate(emailContext.Request.Customer2.email, 128);
+						newEmail.Wartosc = StringExtension.Truncate(emailContext.Request.Customer.email, 128);
 						podmiot.Dane.Kontakty.Add(newEmail);
 						newEmail.Rodzaj = emailContext.EmailContactKind;
 						if (!controlPrimary)
@@ -278,7 +278,7 @@ namespace SOLVONIX
 					else if (previousPrimary != null)
 						previousPrimary.Podstawowy = true;
 				}
-				if (!string.IsNullOrWhiteSpace(request.Customer2.phone))
+				if (!string.IsNullOrWhiteSpace(request.Customer.phone))
 				{
 					SferaNexo.PhoneContactContext phoneContext = new SferaNexo.PhoneContactContext();
 					phoneContext.Request = request;
@@ -299,7 +299,7 @@ namespace SOLVONIX
 					else
 					{
 						Kontakt newPhone = new Kontakt();
-						newPhone.Wartosc = StringExtension.Truncate(phoneContext.Request.Customer2.phone, 128);
+						newPhone.Wartosc = StringExtension.Truncate(phoneContext.Request.Customer.phone, 128);
 						podmiot.Dane.Kontakty.Add(newPhone);
 						newPhone.Rodzaj = phoneContext.PhoneContactKind;
 						if (!controlPrimary)
@@ -317,7 +317,7 @@ namespace SOLVONIX
 					extension.bxp = order;
 					extension.bxx = podmiot;
 					extension.bxy = this.sqlSrv;
-					extension.bxz = request.Customer2;
+					extension.bxz = request.Customer;
 					extension.bya = exists;
 					extension.byb = this.lazyHandle;
 					try

@@ -23,7 +23,7 @@ namespace SOLVONIX
         /// </summary>
         private sealed class CustomerRequest
         {
-            internal Customer Customer2;
+            internal Customer Customer;
             internal string CurrencySymbol;
 
             /// <summary>
@@ -31,7 +31,7 @@ namespace SOLVONIX
             /// e-mail address.
             /// </summary>
             internal bool MatchesContactMarker(string marker) =>
-                !string.IsNullOrEmpty(marker) && (Customer2?.email?.IndexOf(marker, StringComparison.OrdinalIgnoreCase) ?? -1) >= 0;
+                !string.IsNullOrEmpty(marker) && (Customer?.email?.IndexOf(marker, StringComparison.OrdinalIgnoreCase) ?? -1) >= 0;
         }
 
         private sealed class PriceListContext
@@ -47,7 +47,7 @@ namespace SOLVONIX
 
             internal bool MatchesKind(Kontakt kontakt) => kontakt.Rodzaj == EmailContactKind;
 
-            internal bool MatchesValue(Kontakt kontakt) => MatchesKind(kontakt) && string.Equals(kontakt.Wartosc?.Trim(), Request.Customer2.email?.Trim(), StringComparison.OrdinalIgnoreCase);
+            internal bool MatchesValue(Kontakt kontakt) => MatchesKind(kontakt) && string.Equals(kontakt.Wartosc?.Trim(), Request.Customer.email?.Trim(), StringComparison.OrdinalIgnoreCase);
 
             internal bool IsPrimaryOfKind(Kontakt kontakt) => MatchesKind(kontakt) && kontakt.Podstawowy;
         }
@@ -60,7 +60,7 @@ namespace SOLVONIX
             internal bool MatchesKind(Kontakt kontakt) => kontakt.Rodzaj == PhoneContactKind;
 
             /// <summary>Phones are compared by their digits only.</summary>
-            internal bool MatchesValue(Kontakt kontakt) => MatchesKind(kontakt) && Digits(kontakt.Wartosc) == Digits(Request.Customer2.phone);
+            internal bool MatchesValue(Kontakt kontakt) => MatchesKind(kontakt) && Digits(kontakt.Wartosc) == Digits(Request.Customer.phone);
 
             internal bool IsPrimaryOfKind(Kontakt kontakt) => MatchesKind(kontakt) && kontakt.Podstawowy;
 
