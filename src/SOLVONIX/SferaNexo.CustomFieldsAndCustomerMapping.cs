@@ -29,9 +29,9 @@ namespace SOLVONIX
 
             if (pom != null)
             {
-                for (int i = 0; i < btn.Value.Count(); i++)
+                for (int i = 0; i < ExtendedCustomFields.Value.Count(); i++)
                 {
-                    var pole = btn.Value.ElementAt(i);
+                    var pole = ExtendedCustomFields.Value.ElementAt(i);
 
                     // A database NULL and an empty string are both skipped, so fields without a
                     // value never produce a pair.

@@ -92,7 +92,7 @@ namespace SOLVONIX
         /// <summary>
         /// The extended custom fields, read on first use.
         /// </summary>
-        private Lazy<IEnumerable<CustomFieldDefinition>> btn => extendedCustomFields ?? (extendedCustomFields = new Lazy<IEnumerable<CustomFieldDefinition>>(LoadCustomFields));
+        private Lazy<IEnumerable<CustomFieldDefinition>> ExtendedCustomFields => extendedCustomFields ?? (extendedCustomFields = new Lazy<IEnumerable<CustomFieldDefinition>>(LoadCustomFields));
         private Lazy<IEnumerable<CustomFieldDefinition>> extendedCustomFields;
 
         private partial class CustomFieldDefinition

@@ -374,7 +374,7 @@ namespace SOLVONIX
             }
             if ((zrodloCech & ZrodloCech.ZRozszerzonychPolWlasnych) == ZrodloCech.ZRozszerzonychPolWlasnych)
             {
-                cechy.AddRange(btn.Value);
+                cechy.AddRange(ExtendedCustomFields.Value);
             }
 
             if (!cechy.Any())
