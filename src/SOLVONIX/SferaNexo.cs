@@ -205,7 +205,7 @@ namespace SOLVONIX
                             try
                             {
                                 // If the column is missing, this catch leaves the struct at its
-                                // default. ProsekcjaPelnaSygnatura is then null, and only the
+                                // default. Column1 is then null, and only the
                                 // built-in defaults are returned.
                                 dane = sqlSrv.ExecTableRow(StringTable.Bal(), new string[1] { StringTable.AA() });
                             }
@@ -213,13 +213,13 @@ namespace SOLVONIX
                             {
                                 dane = default(SqlSrv.DaneOWierszuTabeli);
                             }
-                            if (dane.ProsekcjaPelnaSygnatura != null)
+                            if (dane.Column1 != null)
                             {
                                 IEnumerable<CustomFieldDefinition> enumerable2 = new CustomFieldDefinition[3]
                                 {
-                                    new CustomFieldDefinition(transactionDocument_paymentStatusCzesciowy, (string)dane.ProsekcjaPelnaSygnatura),
-                                    new CustomFieldDefinition(transactionDocument_paymentStatusCalkowity, (string)dane.DodatkowyIndeksBledu),
-                                    new CustomFieldDefinition(transactionDocument_paymentStatusNieplacony, (string)dane.NazwaProdektow)
+                                    new CustomFieldDefinition(transactionDocument_paymentStatusCzesciowy, (string)dane.Column1),
+                                    new CustomFieldDefinition(transactionDocument_paymentStatusCalkowity, (string)dane.Column2),
+                                    new CustomFieldDefinition(transactionDocument_paymentStatusNieplacony, (string)dane.Column3)
                                 };
                                 // The configured definitions come before the built-in defaults, so
                                 // a lookup that takes the first match for a name gets the
@@ -256,14 +256,14 @@ namespace SOLVONIX
                             {
                                 dane = default(SqlSrv.DaneOWierszuTabeli);
                             }
-                            if (dane.ProsekcjaPelnaSygnatura != null)
+                            if (dane.Column1 != null)
                             {
                                 IEnumerable<CustomFieldDefinition> enumerable2 = new CustomFieldDefinition[4]
                                 {
-                                    new CustomFieldDefinition(componentLinesQuery, (string)dane.ProsekcjaPelnaSygnatura),
-                                    new CustomFieldDefinition(lookupSqlFormat, (string)dane.DodatkowyIndeksBledu),
-                                    new CustomFieldDefinition(findDocumentQuery, (string)dane.NazwaProdektow),
-                                    new CustomFieldDefinition(findAssortmentIdQuery, (string)dane.NowyOpisZPrefiksem)
+                                    new CustomFieldDefinition(componentLinesQuery, (string)dane.Column1),
+                                    new CustomFieldDefinition(lookupSqlFormat, (string)dane.Column2),
+                                    new CustomFieldDefinition(findDocumentQuery, (string)dane.Column3),
+                                    new CustomFieldDefinition(findAssortmentIdQuery, (string)dane.Column4)
                                 };
                                 enumerable = from t in enumerable2.Concat(enumerable)
                                              where t.Name != null && t.Index != null

@@ -19,10 +19,10 @@ namespace SOLVONIX
         /// </summary>
         public struct DaneOWierszuTabeli
         {
-            public object ProsekcjaPelnaSygnatura;
-            public object DodatkowyIndeksBledu;
-            public object NazwaProdektow;
-            public object NowyOpisZPrefiksem;
+            public object Column1;
+            public object Column2;
+            public object Column3;
+            public object Column4;
         }
 
         private SqlConnection connection;
@@ -227,7 +227,7 @@ namespace SOLVONIX
             {
                 values[i] = IsNull(row[i]) ? null : row[i];
             }
-            return new DaneOWierszuTabeli { ProsekcjaPelnaSygnatura = values[0], DodatkowyIndeksBledu = values[1], NazwaProdektow = values[2], NowyOpisZPrefiksem = values[3] };
+            return new DaneOWierszuTabeli { Column1 = values[0], Column2 = values[1], Column3 = values[2], Column4 = values[3] };
         }
 
         /// <summary>

@@ -85,7 +85,7 @@ namespace SubSync2.Tests
                 Assert.Equal(0, sqlSrv.GetValue<int>("SELECT dok_id FROM dok__Dokument WHERE dok_Nrpelny = 'FS 1/2024'"));
                 Assert.Null(sqlSrv.GetValue("SELECT kod FROM tw__Towar"));
                 Assert.False(sqlSrv.ObjectExists("dbo.BRK_TB_OrderRelation", SqlSrv.DbObjectType.U));
-                Assert.Null(sqlSrv.ExecTableRow("Konfiguracja", new[] { "A", "B" }).ProsekcjaPelnaSygnatura);
+                Assert.Null(sqlSrv.ExecTableRow("Konfiguracja", new[] { "A", "B" }).Column1);
             }
         }
     }
