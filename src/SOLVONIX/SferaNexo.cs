@@ -412,12 +412,12 @@ namespace SOLVONIX
             // symbol is not "APF". If there is none, the original document is printed.
             if (dokument.Symbol == StringTable.aav() || dokument.Symbol == StringTable.UB())
             {
-                Dokument dokument2 = (from item in dokument.PodajPowiazaneDokumenty(TypDokumentu.FZ)
+                Dokument relatedDocument = (from item in dokument.PodajPowiazaneDokumenty(TypDokumentu.FZ)
                                       where item.Symbol != "APF"
                                       select item).FirstOrDefault();
-                if (dokument2 != null)
+                if (relatedDocument != null)
                 {
-                    dokument = dokument2;
+                    dokument = relatedDocument;
                 }
             }
             var numer_dok = dokument.NumerWewnetrzny.PelnaSygnatura;
@@ -425,80 +425,80 @@ namespace SOLVONIX
             // Each character that is not allowed in a file name splits the number, and the pieces
             // are rejoined with the separator. This keeps the signature usable as a file name.
             numer_dok = string.Join(StringTable.Us(), numer_dok.Split(Path.GetInvalidFileNameChars()));
-            string text = Path.Combine(Path.GetTempPath(), StringTable.CachedString5458());
-            string text2 = Path.Combine(text, numer_dok) + StringTable.CachedString5459();
+            string exportDirectory = Path.Combine(Path.GetTempPath(), StringTable.CachedString5458());
+            string pdfPath = Path.Combine(exportDirectory, numer_dok) + StringTable.CachedString5459();
             // A stale file from an earlier export is removed, so that the existence check after
             // Eksport reflects only this run.
-            if (System.IO.File.Exists(text2))
+            if (System.IO.File.Exists(pdfPath))
             {
-                System.IO.File.Delete(text2);
+                System.IO.File.Delete(pdfPath);
             }
             if (dokument == null)
             {
                 throw new Exception(StringTable.CachedString5460());
             }
-            Directory.CreateDirectory(text);
-            IWydruki instancja2 = lazyHandle.Value.PodajObiektTypu<IWydruki>();
+            Directory.CreateDirectory(exportDirectory);
+            IWydruki printouts = lazyHandle.Value.PodajObiektTypu<IWydruki>();
 
             InsERT.Moria.Wydruki.Enums.TypWzorcaWydruku typWzorca;
-            GetPrintTemplate(dokument, out string text4, out typWzorca);
+            GetPrintTemplate(dokument, out string templateName, out typWzorca);
 
-            using (IWydruk obj = instancja2.Utworz(typWzorca))
+            using (IWydruk printout = printouts.Utworz(typWzorca))
             {
-                obj.ObiektDoWydruku = dokument;
+                printout.ObiektDoWydruku = dokument;
                 // The printer setting is optional. When it is set, its name must match one
                 // available printer exactly, otherwise the export fails.
                 if (!string.IsNullOrWhiteSpace(Settings.GetString(StringTable.ajG())))
                 {
-                    string text7 = Settings.GetString(StringTable.ajG());
-                    EventLog.Write(string.Concat(StringTable.CachedString5461(), text7, StringTable.TextItem20()), EventLog.EventType.Information);
-                    IDrukarka iDrukarka = obj.ParametryDrukowania.ListaDostepnychDrukarek.Where((IDrukarka t) => t.Nazwa == text7).FirstOrDefault();
+                    string printerName = Settings.GetString(StringTable.ajG());
+                    EventLog.Write(string.Concat(StringTable.CachedString5461(), printerName, StringTable.TextItem20()), EventLog.EventType.Information);
+                    IDrukarka iDrukarka = printout.ParametryDrukowania.ListaDostepnychDrukarek.Where((IDrukarka t) => t.Nazwa == printerName).FirstOrDefault();
                     if (iDrukarka == null)
                     {
-                        throw new Exception(string.Concat(StringTable.CachedString5462(), text7, StringTable.TextItem20()));
+                        throw new Exception(string.Concat(StringTable.CachedString5462(), printerName, StringTable.TextItem20()));
                     }
-                    obj.ParametryDrukowania.DrukarkaWybrana = iDrukarka;
+                    printout.ParametryDrukowania.DrukarkaWybrana = iDrukarka;
                 }
                 // The default template is the first available one that is generic, a label, a
                 // report, or of the document's own type. For ListaWartosciowa, any available
                 // template qualifies.
-                WzorzecWydruku wzorzecWydruku2 = obj.ParametryDrukowania.DostepneWzorce.Where((WzorzecWydruku t) => (t.Rodzaj == InsERT.Moria.Wydruki.Enums.TypWzorcaWydruku.DowolnyDokument || typWzorca == InsERT.Moria.Wydruki.Enums.TypWzorcaWydruku.ListaWartosciowa || t.Rodzaj == InsERT.Moria.Wydruki.Enums.TypWzorcaWydruku.Etykieta || t.Rodzaj == InsERT.Moria.Wydruki.Enums.TypWzorcaWydruku.Raport || t.Rodzaj == typWzorca) && t.Dostepny).FirstOrDefault();
-                if (!string.IsNullOrEmpty(text4))
+                WzorzecWydruku template = printout.ParametryDrukowania.DostepneWzorce.Where((WzorzecWydruku t) => (t.Rodzaj == InsERT.Moria.Wydruki.Enums.TypWzorcaWydruku.DowolnyDokument || typWzorca == InsERT.Moria.Wydruki.Enums.TypWzorcaWydruku.ListaWartosciowa || t.Rodzaj == InsERT.Moria.Wydruki.Enums.TypWzorcaWydruku.Etykieta || t.Rodzaj == InsERT.Moria.Wydruki.Enums.TypWzorcaWydruku.Raport || t.Rodzaj == typWzorca) && t.Dostepny).FirstOrDefault();
+                if (!string.IsNullOrEmpty(templateName))
                 {
-                    EventLog.Write(string.Concat(StringTable.CachedString5463(), text4, StringTable.TextItem20()), EventLog.EventType.Information);
+                    EventLog.Write(string.Concat(StringTable.CachedString5463(), templateName, StringTable.TextItem20()), EventLog.EventType.Information);
                     // A configured template name replaces the default and is matched without
                     // regard to case. If it is not found, this throws instead of falling back to
                     // the default.
-                    wzorzecWydruku2 = obj.ParametryDrukowania.DostepneWzorce.Where((WzorzecWydruku t) => t.Nazwa.ToUpper() == text4.ToUpper() && t.Dostepny).FirstOrDefault();
-                    if (wzorzecWydruku2 == null)
+                    template = printout.ParametryDrukowania.DostepneWzorce.Where((WzorzecWydruku t) => t.Nazwa.ToUpper() == templateName.ToUpper() && t.Dostepny).FirstOrDefault();
+                    if (template == null)
                     {
-                        throw new Exception(string.Concat(StringTable.CachedString5464(), text4, StringTable.CachedString5465(), typWzorca.ToString(StringTable.Se()), StringTable.ya(), ((int)typWzorca).ToString(), StringTable.CachedString5466()));
+                        throw new Exception(string.Concat(StringTable.CachedString5464(), templateName, StringTable.CachedString5465(), typWzorca.ToString(StringTable.Se()), StringTable.ya(), ((int)typWzorca).ToString(), StringTable.CachedString5466()));
                     }
                 }
-                if (wzorzecWydruku2 == null)
+                if (template == null)
                 {
                     throw new Exception(StringTable.CachedString5467());
                 }
-                obj.ParametryDrukowania.WybranyWzorzec = wzorzecWydruku2;
-                obj.ParametryDrukowania.NazwaDokumentuUzytkownika = numer_dok;
-                obj.ParametryDrukowania.SciezkaEksportu = text;
-                obj.ParametryDrukowania.FormatEksportu = StringTable.CachedString5468();
-                obj.ParametryDrukowania.DrukujWszystkie = true;
-                obj.Eksport();
+                printout.ParametryDrukowania.WybranyWzorzec = template;
+                printout.ParametryDrukowania.NazwaDokumentuUzytkownika = numer_dok;
+                printout.ParametryDrukowania.SciezkaEksportu = exportDirectory;
+                printout.ParametryDrukowania.FormatEksportu = StringTable.CachedString5468();
+                printout.ParametryDrukowania.DrukujWszystkie = true;
+                printout.Eksport();
                 // Eksport can finish without throwing and still produce no file. The missing file
                 // is treated as the failure, and the printer's error list is added to the message.
-                if (!System.IO.File.Exists(text2))
+                if (!System.IO.File.Exists(pdfPath))
                 {
-                    throw new Exception(string.Format(StringTable.CachedString5469(), dokument.NumerWewnetrzny.PelnaSygnatura, string.Join(StringTable.yJ(), obj?.PobierzListeBledow())));
+                    throw new Exception(string.Format(StringTable.CachedString5469(), dokument.NumerWewnetrzny.PelnaSygnatura, string.Join(StringTable.yJ(), printout?.PobierzListeBledow())));
                 }
                 // The file is moved to a name with a random 4-character suffix. Two exports of the
                 // same document then do not overwrite each other, and the fixed name is free for
                 // the next export.
-                string text9 = Path.Combine(text, string.Concat(numer_dok, StringTable.Us(), Helper.CreateRandomString(4))) + StringTable.CachedString5459();
-                System.IO.File.Move(text2, text9);
-                text2 = text9;
+                string uniquePdfPath = Path.Combine(exportDirectory, string.Concat(numer_dok, StringTable.Us(), Helper.CreateRandomString(4))) + StringTable.CachedString5459();
+                System.IO.File.Move(pdfPath, uniquePdfPath);
+                pdfPath = uniquePdfPath;
             }
-            return text2;
+            return pdfPath;
         }
 
         #region DrukowanieDokumentowObslugi
