@@ -43,22 +43,22 @@ namespace SOLVONIX
 			// only a bounded batch.
 			var list = sqlSrv.Query("select top 100 * from dbo.sl_enovaxReplicatorKontrahentWysylka where czy_zrobione = 0 order by id");
 
-			var num = 0;
+			var customerNumber = 0;
 
-			var num2 = 0;
+			var removedTotal = 0;
 
 			{
 				var iPodmioty = lazyHandle.Value.PodajObiektTypu<InsERT.Moria.Klienci.IPodmioty>();
 
 				foreach(var item in list)
 				{
-					num++;
+					customerNumber++;
 
-					var num3 = 0;
+					var removedForCustomer = 0;
 
 					var id_k = Convert.ToInt32(item["RET_Id"]);
 
-					EventLog.Write($"Pobieram podmiot nr {id_k} ({item["Nazwa"]}) z Nexo, Synchronizacja kontrahenta {num}/{list.Count()}", EventLog.EventType.Information);
+					EventLog.Write($"Pobieram podmiot nr {id_k} ({item["Nazwa"]}) z Nexo, Synchronizacja kontrahenta {customerNumber}/{list.Count()}", EventLog.EventType.Information);
 
 					var podmiot = iPodmioty.Dane.Wszystkie().FirstOrDefault(x => x.Id == id_k);
 
@@ -69,36 +69,36 @@ namespace SOLVONIX
 						continue;
 					}
 
-					using(var p = iPodmioty.Znajdz(podmiot))
+					using(var entity = iPodmioty.Znajdz(podmiot))
 					{
-						var num4 = 0;
+						var removalCount = 0;
 
-						var adresPodmiotus = from x in sqlSrv.Query("select * from [dbo].sl_enovaxReplicatorKontrahentAdresWysylkaView where PodmiotId = " + p.Dane.Id + ";")
+						var adresPodmiotus = from x in sqlSrv.Query("select * from [dbo].sl_enovaxReplicatorKontrahentAdresWysylkaView where PodmiotId = " + entity.Dane.Id + ";")
 						                     select Convert.ToInt32(x["Id"]);
 
 						// An address is kept only if its Id appears in the view for this customer;
 						// every other address of the customer is removed.
-						var array = p.Dane.Adresy.Where(d => !adresPodmiotus.Contains(d.Id)).ToArray();
+						var array = entity.Dane.Adresy.Where(d => !adresPodmiotus.Contains(d.Id)).ToArray();
 
-						EventLog.Write($"Przystępuję do usunięcia {adresPodmiotus.Count()}/{p.Dane.Adresy.Count()} adresów podmiotu", EventLog.EventType.Information);
+						EventLog.Write($"Przystępuję do usunięcia {adresPodmiotus.Count()}/{entity.Dane.Adresy.Count()} adresów podmiotu", EventLog.EventType.Information);
 
-						foreach(var item3 in array)
+						foreach(var address in array)
 						{
-							p.UsunAdres(item3);
+							entity.UsunAdres(address);
 
-							num3++;
-							num4++;
+							removedForCustomer++;
+							removalCount++;
 
 							// Saves after every 50 removals as well as once at the end. With 120
 							// removals, saves run at 50 and 100, then the final save covers the
 							// last 20.
-							if(num4 % 50 == 0)
+							if(removalCount % 50 == 0)
 							{
 								EventLog.Write("Zapisuję zmiany z kontrahentem", EventLog.EventType.Information);
 
-								if(p.Zapisz())
+								if(entity.Zapisz())
 								{
-									num2 += num3;
+									removedTotal += removedForCustomer;
 								}
 								else
 								{
@@ -109,18 +109,18 @@ namespace SOLVONIX
 
 						//
 						//	Ustawienie pierwszego adresu jako podstawowego kiedy nie ma adresu podstawowego
-						if(p.Dane.AdresPodstawowy == null && p.Dane.Adresy.Any())
+						if(entity.Dane.AdresPodstawowy == null && entity.Dane.Adresy.Any())
 						{
-							p.Dane.AdresPodstawowy = p.Dane.Adresy.First();
+							entity.Dane.AdresPodstawowy = entity.Dane.Adresy.First();
 						}
 
 						EventLog.Write("Zapisuję zmiany z kontrahentem", EventLog.EventType.Information);
 
-						if(p.Zapisz())
+						if(entity.Zapisz())
 						{
 							EventLog.Write("Zapisano", EventLog.EventType.Information);
 
-							num2 += num3;
+							removedTotal += removedForCustomer;
 						}
 						else
 						{
@@ -133,7 +133,7 @@ namespace SOLVONIX
 			EventLog.Write("Kończę ustalanie adresów kontrahentów", EventLog.EventType.Information);
 
 			// Counts only removals from saves that returned true.
-			return num2;
+			return removedTotal;
 		}
 
 		internal static int EnsureSchema(SqlSrv sql)
