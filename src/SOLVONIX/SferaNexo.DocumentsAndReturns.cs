@@ -28,21 +28,21 @@ namespace SOLVONIX
         {
             var order = new Order();
             var q = StringTable.ResourceString6206() + dok_id.ToString();
-            var resultSet1 = sqlSrv.Query(q);
+            var rows = sqlSrv.Query(q);
 
             // The query must match exactly one document; no row and several rows are both reported
             // as failures rather than picking one.
-            if (resultSet1.Count == 0)
+            if (rows.Count == 0)
             {
                 throw new Exception(StringTable.ResourceString6207() + dok_id);
             }
 
-            if (resultSet1.Count > 1)
+            if (rows.Count > 1)
             {
                 throw new Exception(StringTable.ResourceString5977() + dok_id + StringTable.ResourceString6208());
             }
 
-            var row = resultSet1.First();
+            var row = rows.First();
 
             order.id               = dok_id;
             order.full_order_number = SqlSrv.Coalesce<string>(row[StringTable.ResourceString6134()], StringTable.TextItem21());
