@@ -145,7 +145,7 @@ namespace SOLVONIX
                 // result is copied into customer.symbol and null is returned, so no search runs
                 // here. Any other type falls through to the normal search.
                 dynamic B2BCustomerId = RtExtensions.Invoke<object>("GetCustomB2BFieldValue", extraField, null);
-                if ((dynamic)B2BCustomerId != null)
+                if (B2BCustomerId != null)
                 {
                     if (B2BCustomerId is int)
                     {

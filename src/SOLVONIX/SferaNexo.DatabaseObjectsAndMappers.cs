@@ -45,7 +45,7 @@ namespace SOLVONIX
             {
                 using (IWydruk wydruk = UchwytRozszerzenia.Wydruki(this.lazyHandle.Value).Utworz(TypWzorcaWydruku.DokumentKDS))
                 {
-                    wydruk.ObiektDoWydruku = (object) correction.Dane;
+                    wydruk.ObiektDoWydruku = correction.Dane;
                     wydruk.ParametryDrukowania.NazwaDokumentuUzytkownika = nazwaDokumentu;
                     wydruk.ParametryDrukowania.SciezkaEksportu = exportDirectory;
                     wydruk.ParametryDrukowania.FormatEksportu = WydrukParametryDrukowania.FormatyEksportu.Pdf;
@@ -85,7 +85,7 @@ namespace SOLVONIX
             }
             catch
             {
-                return (IEnumerable<global::IdNamePair>) new global::IdNamePair[0];
+                return new global::IdNamePair[0];
             }
         }));
 
@@ -219,7 +219,7 @@ namespace SOLVONIX
                 customer.address = adr;
                 // Splitting on spaces and dropping empty parts turns "00-950  Big Town" into
                 // postcode "00-950" and city "Big Town".
-                IEnumerable<string> list = (IEnumerable<string>) p.Split(' ').Where<string>((Func<string, bool>) (part => !string.IsNullOrWhiteSpace(part))).Select<string, string>((Func<string, string>) (part => part.Trim())).ToList<string>();
+                IEnumerable<string> list = p.Split(' ').Where<string>(part => !string.IsNullOrWhiteSpace(part)).Select<string, string>(part => part.Trim()).ToList<string>();
                 if (list.Count<string>() < 1)
                     return;
                 customer.postcode = list.First<string>();
@@ -231,7 +231,7 @@ namespace SOLVONIX
                     return;
                 customer.name = adr;
                 customer.address = p;
-                IEnumerable<string> list = (IEnumerable<string>) cntry.Split(' ').Where<string>((Func<string, bool>) (part => !string.IsNullOrWhiteSpace(part))).Select<string, string>((Func<string, string>) (part => part.Trim())).ToList<string>();
+                IEnumerable<string> list = cntry.Split(' ').Where<string>(part => !string.IsNullOrWhiteSpace(part)).Select<string, string>(part => part.Trim()).ToList<string>();
                 if (list.Count<string>() < 1)
                     return;
                 customer.postcode = list.First<string>();
@@ -298,9 +298,9 @@ namespace SOLVONIX
             return customer;
         }
 
-        private RemoteOrSubId ReadRemoteId(OrderedDictionary row) => new RemoteOrSubId(Convert.ToInt64(row[(object) this.remoteIdColumn]));
+        private RemoteOrSubId ReadRemoteId(OrderedDictionary row) => new RemoteOrSubId(Convert.ToInt64(row[this.remoteIdColumn]));
 
-        private RemoteOrSubId ReadSubId(OrderedDictionary row) => new RemoteOrSubId(Convert.ToString(row[(object) this.settingKeyOne]));
+        private RemoteOrSubId ReadSubId(OrderedDictionary row) => new RemoteOrSubId(Convert.ToString(row[this.settingKeyOne]));
 
         private partial class CustomFieldDefinition
         {

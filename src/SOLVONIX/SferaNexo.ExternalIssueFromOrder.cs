@@ -33,7 +33,7 @@ namespace SOLVONIX
                 // empty, so a configured default is kept.
                 if (doc.Dane.MiejsceWprowadzenia == null)
                 {
-                    var jednostka = this.FindDefaultUnit((Order)null);
+                    var jednostka = this.FindDefaultUnit(null);
                     doc.Dane.MiejsceWprowadzenia = jednostka;
                 }
                 doc.Dane.Magazyn = source_doc_typed.Dane.Magazyn;

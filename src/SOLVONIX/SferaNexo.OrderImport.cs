@@ -277,7 +277,7 @@ namespace SOLVONIX
                 }
                 #endregion
 
-                ((Sfera)this).ProcessOrder(idDokumenty, order, regulaPodatkowa);
+                ProcessOrder(idDokumenty, order, regulaPodatkowa);
 
                 try
                 {
@@ -373,7 +373,7 @@ namespace SOLVONIX
                                 PrintDocument(ds.Dane);
                             }
                         }
-                        ((Sfera)this).ProcessOrder(idFaktury, order, regulaPodatkowa);
+                        ProcessOrder(idFaktury, order, regulaPodatkowa);
                     }
                     catch (Exception ex)
                     {

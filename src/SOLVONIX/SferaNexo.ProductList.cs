@@ -145,7 +145,7 @@ namespace SOLVONIX
                     symbol = Helper.Coalesce(item["katalog"], null).ToString(),
                     name = Helper.Coalesce(item["nazwa"], null).ToString(),
                     is_pack = Helper.Coalesce(item["Zestaw"], null).ToString() == "1",
-                    changes_mask = Convert.ToInt64(Helper.Coalesce(item["where_mask"] ?? (object)0, null))
+                    changes_mask = Convert.ToInt64(Helper.Coalesce(item["where_mask"] ?? 0, null))
                 };
                 // Bit 262144 (2^18, mask 0x40000) of the change mask is what gets compared with
                 // Nowe. When Nowe is set, only rows whose bit state matches it are kept. A null

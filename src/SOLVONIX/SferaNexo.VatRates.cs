@@ -46,11 +46,11 @@ namespace SOLVONIX
 			}
 			else if (position.Price.vat_rate == 0 && !string.IsNullOrEmpty(regulaPodatkowa?.ZerowaStawkaVAT?.id))
 			{
-				stawke = ResolveVatRate(regulaPodatkowa.ZerowaStawkaVAT.id, (decimal?)0, kraj_vat, krajeVat);
+				stawke = ResolveVatRate(regulaPodatkowa.ZerowaStawkaVAT.id, 0, kraj_vat, krajeVat);
 			}
 			else if (position.Price.vat_rate == 0 && !string.IsNullOrEmpty(position.vat_code))
 			{
-				stawke = ResolveVatRate(position.vat_code, (decimal?)0, kraj_vat, krajeVat);
+				stawke = ResolveVatRate(position.vat_code, 0, kraj_vat, krajeVat);
 			}
 			else if (position.Price.vat_rate == 0)
 			{
