@@ -30,9 +30,7 @@ namespace SOLVONIX
 
 		public override IEnumerable<OrderedDictionary> PobierzKolejkeZmianTowarow()
 		{
-			var rs = sqlSrv.Query("select * from " + Sfera.ChangesTrackerPrefix + "_ZMIANY" + Sfera.ChangesTrackerSuffix + " order by id");
-
-			return rs;
+			return sqlSrv.Query("select * from " + Sfera.ChangesTrackerPrefix + "_ZMIANY" + Sfera.ChangesTrackerSuffix + " order by id");
 		}
 
 		internal int SyncCustomerAddresses()

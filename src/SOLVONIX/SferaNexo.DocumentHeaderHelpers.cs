@@ -219,8 +219,7 @@ namespace SOLVONIX
                 if (oddzialId > 0)
                 {
                     IOddzialy ioddzialy = this.lazyHandle.Value.PodajObiektTypu<IOddzialy>();
-                    Oddzial oddzial = ioddzialy.Dane.Wszystkie().FirstOrDefault(ielem => ielem.Id == oddzialId);
-                    return oddzial;
+                    return ioddzialy.Dane.Wszystkie().FirstOrDefault(ielem => ielem.Id == oddzialId);
                 }
             }
             // The user is matched by comparing the login to the data source name, ignoring case.
@@ -232,8 +231,7 @@ namespace SOLVONIX
                 return uzytkownik.DomyslnyOddzial;
             }
             ICentrale icentrale = this.lazyHandle.Value.PodajObiektTypu<ICentrale>();
-            Centrala centrala = icentrale.Dane.Wszystkie().FirstOrDefault<Centrala>();
-            return centrala;
+            return icentrale.Dane.Wszystkie().FirstOrDefault<Centrala>();
         }
     }
 }

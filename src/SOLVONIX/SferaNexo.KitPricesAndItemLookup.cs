@@ -140,8 +140,7 @@ namespace SOLVONIX
             {
                 return orderPosition.Price.price_net * orderPosition.quantity - netTotal;
             }
-            decimal difference = default(decimal);
-            return difference;
+            return 0m;
         }
 
         private void AssignCustomFlag(Dokument document)
@@ -198,8 +197,7 @@ namespace SOLVONIX
         /// </summary>
         private bool IsSqlOptionEnabled(int deviceNumber)
         {
-            bool enabled = sqlSrv.GetValue<bool>($"SELECT [_pozegna_sie_z_optima] from [bd_fin].dbo.[fk_pozegnanie_sie_z_optima] WHERE [_numer_urzadzenia] = {deviceNumber}");
-            return enabled;
+            return sqlSrv.GetValue<bool>($"SELECT [_pozegna_sie_z_optima] from [bd_fin].dbo.[fk_pozegnanie_sie_z_optima] WHERE [_numer_urzadzenia] = {deviceNumber}");
         }
     }
 }

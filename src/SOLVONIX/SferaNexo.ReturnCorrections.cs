@@ -411,8 +411,7 @@ namespace SOLVONIX
                 // The tuples are built only when the function is invoked, so they reflect the
                 // document's positions at that moment. A line with no AsortymentAktualny throws
                 // here.
-                var coresspondingsInNotPromoForm = orginalDocument.Pozycje.Select(pd => (pd.AsortymentWybrany.Id, pd.AsortymentAktualny.Symbol)).ToArray();
-                return coresspondingsInNotPromoForm;
+                return orginalDocument.Pozycje.Select(pd => (pd.AsortymentWybrany.Id, pd.AsortymentAktualny.Symbol)).ToArray();
             };
         }
 

@@ -39,8 +39,7 @@ namespace SOLVONIX
                 configuration = (Konfiguracja)invokeMethod.Invoke(null, new object[] { StringTable.ResourceString6261(), extensionArguments, configuration });
             }
 
-            var document = salesDocuments.Utworz(configuration);
-            return document;
+            return salesDocuments.Utworz(configuration);
         }
 
         private void ApplyOrderConfiguration(Order order, TypDokumentuZamowienia documentKind, IZamowienieOdKlienta customerOrder)
