@@ -127,28 +127,28 @@ namespace LorbeTor.KSeF {
             // -- PRZYGOTOWANIE FAKTURY DO WYSŁANIA -- /
             //Sprzedawca
             faktura.Podmiot1.DaneIdentyfikacyjne.Nip = PaddedNIP(faktura.Podmiot1.DaneIdentyfikacyjne.Nip);
-            faktura.Podmiot1.DaneIdentyfikacyjne.Nazwa = ScramblusLittlebus(faktura.Podmiot1.DaneIdentyfikacyjne.Nazwa);
-            faktura.Naglowek.SystemInfo = ScramblusLittlebus(faktura.Naglowek.SystemInfo);
+            faktura.Podmiot1.DaneIdentyfikacyjne.Nazwa = MaskWords(faktura.Podmiot1.DaneIdentyfikacyjne.Nazwa);
+            faktura.Naglowek.SystemInfo = MaskWords(faktura.Naglowek.SystemInfo);
             if (faktura.Podmiot1.Adres != null) {
 
-                faktura.Podmiot1.Adres.AdresL1 = ScramblusLittlebus(faktura.Podmiot1.Adres.AdresL1);
-                faktura.Podmiot1.Adres.AdresL2 = ScramblusLittlebus(faktura.Podmiot1.Adres.AdresL2);
+                faktura.Podmiot1.Adres.AdresL1 = MaskWords(faktura.Podmiot1.Adres.AdresL1);
+                faktura.Podmiot1.Adres.AdresL2 = MaskWords(faktura.Podmiot1.Adres.AdresL2);
             }
 
             if (faktura.Podmiot1.AdresKoresp != null) {
-                faktura.Podmiot1.AdresKoresp.AdresL1 = ScramblusLittlebus(faktura.Podmiot1.AdresKoresp.AdresL1);
-                faktura.Podmiot1.AdresKoresp.AdresL2 = ScramblusLittlebus(faktura.Podmiot1.AdresKoresp.AdresL2);
+                faktura.Podmiot1.AdresKoresp.AdresL1 = MaskWords(faktura.Podmiot1.AdresKoresp.AdresL1);
+                faktura.Podmiot1.AdresKoresp.AdresL2 = MaskWords(faktura.Podmiot1.AdresKoresp.AdresL2);
                 if (faktura.Podmiot1.AdresKoresp.AdresPol != null) {
-                    faktura.Podmiot1.AdresKoresp.AdresPol.Ulica = ScramblusLittlebus(faktura.Podmiot1.AdresKoresp.AdresPol.Ulica);
+                    faktura.Podmiot1.AdresKoresp.AdresPol.Ulica = MaskWords(faktura.Podmiot1.AdresKoresp.AdresPol.Ulica);
                 }
                 if (faktura.Podmiot1.AdresKoresp.AdresZagr != null) {
-                    faktura.Podmiot1.AdresKoresp.AdresZagr.Ulica = ScramblusLittlebus(faktura.Podmiot1.AdresKoresp.AdresZagr.Ulica);
+                    faktura.Podmiot1.AdresKoresp.AdresZagr.Ulica = MaskWords(faktura.Podmiot1.AdresKoresp.AdresZagr.Ulica);
                 }
             }
             if (faktura.Podmiot1.DaneKontaktowe != null) {
                 foreach (var dk in faktura.Podmiot1.DaneKontaktowe) {
-                    dk.Email = Emailizer(dk.Email);
-                    dk.Telefon = Phonezerizer(dk.Telefon);
+                    dk.Email = MaskEmail(dk.Email);
+                    dk.Telefon = MaskPhone(dk.Telefon);
                 }
             }
 
@@ -156,25 +156,25 @@ namespace LorbeTor.KSeF {
             //Nabywca
             faktura.Podmiot2.DaneIdentyfikacyjne.Nip = PaddedNIP(faktura.Podmiot2.DaneIdentyfikacyjne.Nip);
             faktura.Podmiot2.DaneIdentyfikacyjne.NrVatUe = PaddedNIP(faktura.Podmiot2.DaneIdentyfikacyjne.NrVatUe);
-            faktura.Podmiot2.DaneIdentyfikacyjne.Nazwa = ScramblusLittlebus(faktura.Podmiot2.DaneIdentyfikacyjne.Nazwa);
+            faktura.Podmiot2.DaneIdentyfikacyjne.Nazwa = MaskWords(faktura.Podmiot2.DaneIdentyfikacyjne.Nazwa);
             if (faktura.Podmiot2.Adres != null) {
-                faktura.Podmiot2.Adres.AdresL1 = ScramblusLittlebus(faktura.Podmiot2.Adres.AdresL1);
-                faktura.Podmiot2.Adres.AdresL2 = ScramblusLittlebus(faktura.Podmiot2.Adres.AdresL2);
+                faktura.Podmiot2.Adres.AdresL1 = MaskWords(faktura.Podmiot2.Adres.AdresL1);
+                faktura.Podmiot2.Adres.AdresL2 = MaskWords(faktura.Podmiot2.Adres.AdresL2);
             }
             if (faktura.Podmiot2.AdresKoresp != null) {
-                faktura.Podmiot2.AdresKoresp.AdresL1 = ScramblusLittlebus(faktura.Podmiot2.AdresKoresp.AdresL1);
-                faktura.Podmiot2.AdresKoresp.AdresL2 = ScramblusLittlebus(faktura.Podmiot2.AdresKoresp.AdresL2);
+                faktura.Podmiot2.AdresKoresp.AdresL1 = MaskWords(faktura.Podmiot2.AdresKoresp.AdresL1);
+                faktura.Podmiot2.AdresKoresp.AdresL2 = MaskWords(faktura.Podmiot2.AdresKoresp.AdresL2);
                 if (faktura.Podmiot2.AdresKoresp.AdresPol != null) {
-                    faktura.Podmiot2.AdresKoresp.AdresPol.Ulica = ScramblusLittlebus(faktura.Podmiot2.AdresKoresp.AdresPol.Ulica);
+                    faktura.Podmiot2.AdresKoresp.AdresPol.Ulica = MaskWords(faktura.Podmiot2.AdresKoresp.AdresPol.Ulica);
                 }
                 if (faktura.Podmiot2.AdresKoresp.AdresZagr != null) {
-                    faktura.Podmiot2.AdresKoresp.AdresZagr.Ulica = ScramblusLittlebus(faktura.Podmiot2.AdresKoresp.AdresZagr.Ulica);
+                    faktura.Podmiot2.AdresKoresp.AdresZagr.Ulica = MaskWords(faktura.Podmiot2.AdresKoresp.AdresZagr.Ulica);
                 }
             }
             if (faktura.Podmiot2.DaneKontaktowe != null) {
                 foreach(var dk in faktura.Podmiot2.DaneKontaktowe) {
-                    dk.Email = Emailizer(dk.Email);
-                    dk.Telefon = Phonezerizer(dk.Telefon);
+                    dk.Email = MaskEmail(dk.Email);
+                    dk.Telefon = MaskPhone(dk.Telefon);
                 }
             }
 
@@ -184,25 +184,25 @@ namespace LorbeTor.KSeF {
 
                     pm.DaneIdentyfikacyjne.Nip = PaddedNIP(pm.DaneIdentyfikacyjne.Nip);
                     pm.DaneIdentyfikacyjne.NrVatUe = PaddedNIP(pm.DaneIdentyfikacyjne.NrVatUe);
-                    pm.DaneIdentyfikacyjne.Nazwa = ScramblusLittlebus(pm.DaneIdentyfikacyjne.Nazwa);
+                    pm.DaneIdentyfikacyjne.Nazwa = MaskWords(pm.DaneIdentyfikacyjne.Nazwa);
                     if (pm.Adres != null) {
-                        pm.Adres.AdresL1 = ScramblusLittlebus(pm.Adres.AdresL1);
-                        pm.Adres.AdresL2 = ScramblusLittlebus(pm.Adres.AdresL2);
+                        pm.Adres.AdresL1 = MaskWords(pm.Adres.AdresL1);
+                        pm.Adres.AdresL2 = MaskWords(pm.Adres.AdresL2);
                     }
                     if (pm.AdresKoresp != null) {
-                        pm.AdresKoresp.AdresL1 = ScramblusLittlebus(pm.AdresKoresp.AdresL1);
-                        pm.AdresKoresp.AdresL2 = ScramblusLittlebus(pm.AdresKoresp.AdresL2);
+                        pm.AdresKoresp.AdresL1 = MaskWords(pm.AdresKoresp.AdresL1);
+                        pm.AdresKoresp.AdresL2 = MaskWords(pm.AdresKoresp.AdresL2);
                         if (pm.AdresKoresp.AdresPol != null) {
-                            pm.AdresKoresp.AdresPol.Ulica = ScramblusLittlebus(pm.AdresKoresp.AdresPol.Ulica);
+                            pm.AdresKoresp.AdresPol.Ulica = MaskWords(pm.AdresKoresp.AdresPol.Ulica);
                         }
                         if (pm.AdresKoresp.AdresZagr != null) {
-                            pm.AdresKoresp.AdresZagr.Ulica = ScramblusLittlebus(pm.AdresKoresp.AdresZagr.Ulica);
+                            pm.AdresKoresp.AdresZagr.Ulica = MaskWords(pm.AdresKoresp.AdresZagr.Ulica);
                         }
                     }
                     if (pm.DaneKontaktowe != null) {
                         foreach (var dk in pm.DaneKontaktowe) {
-                            dk.Email = Emailizer(dk.Email);
-                            dk.Telefon = Phonezerizer(dk.Telefon);
+                            dk.Email = MaskEmail(dk.Email);
+                            dk.Telefon = MaskPhone(dk.Telefon);
                         }
                     }
                     // Writing pm back has no effect when FakturaPodmiot3 is a class, because the
@@ -224,7 +224,7 @@ namespace LorbeTor.KSeF {
             }
             // FaWiersz must be non-null. Only Indeks is masked on each line.
             for (int i = 0; i < faktura.Fa.FaWiersz.Count; ++i) {
-                faktura.Fa.FaWiersz[i].Indeks = ScramblusLittlebus(faktura.Fa.FaWiersz[i].Indeks);
+                faktura.Fa.FaWiersz[i].Indeks = MaskWords(faktura.Fa.FaWiersz[i].Indeks);
             }
 
 
@@ -258,9 +258,9 @@ namespace LorbeTor.KSeF {
         /// <summary>
         /// Zamienia znaki wyrazów na gwiazdki; w wyrazach od 4 znaków zachowuje pierwszy i ostatni znak.
         /// </summary>
-        internal static string ScramblusLittlebus(string lou) {
-            if (lou == null) return null;
-            string[] words = lou.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        internal static string MaskWords(string text) {
+            if (text == null) return null;
+            string[] words = text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             for(int i = 0; i < words.Length; ++i) {
                 string word = words[i];
                 if (word.Length >= 4) {
@@ -276,55 +276,53 @@ namespace LorbeTor.KSeF {
                 }
                 words[i] = word;
             }
-            lou = String.Join(" ", words);
-            return lou;
+            text = String.Join(" ", words);
+            return text;
         }
         /// <summary>
-        /// Phonezerizer:
         /// Pozostawia w numerze telefonu tylko cyfry i znak '+', a wszystkie cyfry zamienia na pierwszą cyfrę numeru.
         /// </summary>
-        internal static string Phonezerizer(string placki) {
-            if (placki == null) return null;
-            System.Text.StringBuilder zbuilder = new System.Text.StringBuilder();
-            foreach (char sobótka in placki) {
-                if (Char.IsDigit(sobótka) || sobótka == '+') {
-                    zbuilder.Append(sobótka);
+        internal static string MaskPhone(string phone) {
+            if (phone == null) return null;
+            System.Text.StringBuilder builder = new System.Text.StringBuilder();
+            foreach (char c in phone) {
+                if (Char.IsDigit(c) || c == '+') {
+                    builder.Append(c);
                 }
             }
-            placki = zbuilder.ToString();
+            phone = builder.ToString();
             // The first digit found is used for every digit in the number, e.g. "+48 600-100-200"
             // becomes "+44444444444". When there are no digits, only the filtered '+' signs
             // remain.
-            char? doigger = null;
-            foreach (char znak in placki) {
+            char? firstDigit = null;
+            foreach (char znak in phone) {
                 if (Char.IsDigit(znak)) {
-                    doigger = znak;
+                    firstDigit = znak;
                     break;
                 }
             }
 
-            if (doigger != null) {
-                zbuilder.Clear();
-                foreach (char raTaTaTa in placki) {
-                    if (Char.IsDigit(raTaTaTa))
-                        zbuilder.Append(doigger.Value);
+            if (firstDigit != null) {
+                builder.Clear();
+                foreach (char c in phone) {
+                    if (Char.IsDigit(c))
+                        builder.Append(firstDigit.Value);
                     else
-                        zbuilder.Append(raTaTaTa);
+                        builder.Append(c);
                 }
-                placki = zbuilder.ToString();
+                phone = builder.ToString();
             }
-            return placki;
+            return phone;
         }
         /// <summary>
-        /// Emailizer:
         /// Sprawdza wszystkie znaki emaila, przepuszczając jedynie @ i .(kropki), podmieniając każdą inna literę na 'a'.
         /// </summary>
-        internal static string Emailizer(string zapacik) {
-            if (zapacik == null) return null;
+        internal static string MaskEmail(string email) {
+            if (email == null) return null;
             var builder = new System.Text.StringBuilder();
-            foreach (char paluty in zapacik) {
-                if (paluty == '@' || paluty == '.')
-                    builder.Append(paluty);
+            foreach (char c in email) {
+                if (c == '@' || c == '.')
+                    builder.Append(c);
                 else
                     builder.Append('a');
             }
@@ -336,13 +334,13 @@ namespace LorbeTor.KSeF {
         #region Generateing URL
 
         public static string GenerateURL(string nip, DateTime data_wystawienia, string skrot_dokumentu, bool is_sandbox = false) {
-            string wzoske = skrot_dokumentu;
+            string urlSafeHash = skrot_dokumentu;
             // Converts standard Base64 to the URL-safe form by swapping '+' and '/' and dropping
             // '=' padding. A null hash throws.
-            wzoske = wzoske.Replace('+', '-').Replace('/', '_').TrimEnd('=');
+            urlSafeHash = urlSafeHash.Replace('+', '-').Replace('/', '_').TrimEnd('=');
             // The date is formatted as dd-MM-yyyy with the current culture's calendar. The nip is
             // inserted without escaping.
-            return $"https://qr{(is_sandbox ? "-test" : "")}.ksef.mf.gov.pl/invoice/{nip}/{data_wystawienia:dd-MM-yyyy}/{wzoske}";
+            return $"https://qr{(is_sandbox ? "-test" : "")}.ksef.mf.gov.pl/invoice/{nip}/{data_wystawienia:dd-MM-yyyy}/{urlSafeHash}";
         }
         #endregion
     }
