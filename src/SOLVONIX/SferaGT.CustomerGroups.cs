@@ -24,38 +24,38 @@ namespace SOLVONIX
 {
     public partial class SferaGT : Sfera
     {
-        private void ResolveGroupId(InsERT.Kontrahent ak, string al, Broker.BrokerTypes.Order am)
+        private void ResolveGroupId(InsERT.Kontrahent customer, string classificationCode, Broker.BrokerTypes.Order order)
         {
-            int an;
-            // A failed parse leaves an at 0, so a non-numeric setting falls through to the
+            int groupId;
+            // A failed parse leaves groupId at 0, so a non-numeric setting falls through to the
             // template branch below; a negative value is never assigned.
-            int.TryParse(Settings.ParsePrefixValue(al), out an);
-            if (al.StartsWith(StringTable.tA()) && al.EndsWith(StringTable.zb()) && an < 1) {
+            int.TryParse(Settings.ParsePrefixValue(classificationCode), out groupId);
+            if (classificationCode.StartsWith(StringTable.tA()) && classificationCode.EndsWith(StringTable.zb()) && groupId < 1) {
                 // The filled-in name is cut to 50 characters before trimming, so the stored group
                 // name can be shorter than 50.
-                var ap = StringExtension.Truncate(al.PodstawWartosciPola(am, true), 50).Trim();
-                if (!string.IsNullOrEmpty(ap)) {
-                    an = sqlSrv.GetValue<int>(StringTable.BkB() + SqlSrv.Escape(ap) + StringTable.TextItem20());
-                    if (an < 1) {
+                var groupName = StringExtension.Truncate(classificationCode.PodstawWartosciPola(order, true), 50).Trim();
+                if (!string.IsNullOrEmpty(groupName)) {
+                    groupId = sqlSrv.GetValue<int>(StringTable.BkB() + SqlSrv.Escape(groupName) + StringTable.TextItem20());
+                    if (groupId < 1) {
                         // Creation runs in its own transaction so a failed insert leaves no
                         // partial group; the failure is rethrown with the group name and inner
                         // message.
-                        var @as = sqlSrv.BeginTransaction();
+                        var transaction = sqlSrv.BeginTransaction();
                         try {
-                            an = sqlSrv.GetValue<int>($"{StringTable.Bkb()}{StringTable.BkC()}{StringTable.Bkc()}{SqlSrv.Escape(ap)}{StringTable.vK()}{StringTable.BkD()}{StringTable.Bkd()}");
-                            @as.Commit();
+                            groupId = sqlSrv.GetValue<int>($"{StringTable.Bkb()}{StringTable.BkC()}{StringTable.Bkc()}{SqlSrv.Escape(groupName)}{StringTable.vK()}{StringTable.BkD()}{StringTable.Bkd()}");
+                            transaction.Commit();
                         }
-                        catch (Exception au) {
-                            @as.Rollback();
-                            throw new Exception(StringTable.BkE() + ap + StringTable.zx() + au.Message, au);
+                        catch (Exception ex) {
+                            transaction.Rollback();
+                            throw new Exception(StringTable.BkE() + groupName + StringTable.zx() + ex.Message, ex);
                         }
                     }
                 }
             }
             // Zero or below means no group was found or created, and the customer's existing
             // GrupaId stays unchanged.
-            if (an > 0)
-                ak.GrupaId = an;
+            if (groupId > 0)
+                customer.GrupaId = groupId;
         }
 
         private void EnsureFeatureEnabled()
