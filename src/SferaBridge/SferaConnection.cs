@@ -16,16 +16,16 @@ internal partial class SferaConnection:SferaGT{
  private bool credentialsSet;
  public SferaConnection(License ak):base(ak){
  credentialsSet=false;
-}public void SetCredentials(bool ak,string al,string am){
- roleWindowsAuth=ak;
- roleName=al;
- rolePassword=am;
+}public void SetCredentials(bool windowsAuth,string roleName,string rolePassword){
+ roleWindowsAuth=windowsAuth;
+ this.roleName=roleName;
+ this.rolePassword=rolePassword;
  credentialsSet=true;
-}private int GetOperatorId(string ak){
-int al=sqlSrv.GetValue<int>(string.Format(k.BRs(),SqlSrv.Escape(ak)));
- if(al<1){
- throw new ArgumentException(string.Format(k.BRT(),ak));
-}return al;
+}private int GetOperatorId(string operatorName){
+int operatorId=sqlSrv.GetValue<int>(string.Format(k.BRs(),SqlSrv.Escape(operatorName)));
+ if(operatorId<1){
+ throw new ArgumentException(string.Format(k.BRT(),operatorName));
+}return operatorId;
 }
  private Lazy<Navireo>navireo;
  public override void Init(string sfera_server=null,string sfera_baza=null,string sfera_dbuser=null,string sfera_dbpass=null,string sfera_operator=null,string sfera_operator_haslo=null) {
@@ -44,12 +44,12 @@ int al=sqlSrv.GetValue<int>(string.Format(k.BRs(),SqlSrv.Escape(ak)));
   if(!this.credentialsSet)throw new Exception(k.BRW());
   // Integrated SQL auth is assumed when no SQL user and password are given; with server and
   // database both null, the setting read below overrides this.
-  bool al=(sqlUser==null&&sqlPassword==null);
+  bool integratedSecurity=(sqlUser==null&&sqlPassword==null);
   if(serverName==null&&databaseName==null){
    serverName=Settings.GetString(k.TB());
    databaseName=Settings.GetString(k.TA());
-   al=Settings.GetInt(k.Ss())==1;
-   if(!al){
+   integratedSecurity=Settings.GetInt(k.Ss())==1;
+   if(!integratedSecurity){
     sqlUser=Settings.GetString(k.Ut());
     sqlPassword=Settings.GetStringMasked(k.UU());
    }else{
@@ -58,7 +58,7 @@ int al=sqlSrv.GetValue<int>(string.Format(k.BRs(),SqlSrv.Escape(ak)));
    operatorName=Settings.GetString(k.Ta());
    operatorPassword=Settings.GetStringMasked(k.CachedString5446());
   }
-  sqlSrv=new SqlSrv(al,sqlUser,sqlPassword,serverName,databaseName);
+  sqlSrv=new SqlSrv(integratedSecurity,sqlUser,sqlPassword,serverName,databaseName);
   // Both the COM object and the login are deferred, so nothing touches the ERP until Subiekt.Value
   // or Wersja is first used.
   navireo=new Lazy<Navireo>(
@@ -111,32 +111,32 @@ int al=sqlSrv.GetValue<int>(string.Format(k.BRs(),SqlSrv.Escape(ak)));
  /// Starts a separate COM instance for one lookup and always ends it; passwords are never read back
  /// and stay null.
  /// </summary>
- public static Sfera.ParametrySerwera ReadServerParameters(string ak){
-  Sfera.ParametrySerwera al=new Sfera.ParametrySerwera();
-  Navireo am=null;
+ public static Sfera.ParametrySerwera ReadServerParameters(string databaseName){
+  Sfera.ParametrySerwera parameters=new Sfera.ParametrySerwera();
+  Navireo navireo=null;
   try{
-   am=(Navireo)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid(k.BRX())));
-   am.Uruchom(ak);
-   al.serwer=am.Baza.Serwer;
-   al.baza=am.Baza.Nazwa;
-   al.win_auth=(am.Baza.Autentykacja==AutentykacjaEnum.gtaAutentykacjaWindows);
-   al.sql_user=am.Baza.Uzytkownik;
-   al.sql_password=null;
-   al.pracownik=am.OperatorNazwa;
-   al.pracownik_haslo=null;
-   al.rola=k.TextItem21();
-   al.rola_haslo=k.TextItem21();
-  }catch(Exception an){
-   throw new Exception(an.Message,an);
+   navireo=(Navireo)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid(k.BRX())));
+   navireo.Uruchom(databaseName);
+   parameters.serwer=navireo.Baza.Serwer;
+   parameters.baza=navireo.Baza.Nazwa;
+   parameters.win_auth=(navireo.Baza.Autentykacja==AutentykacjaEnum.gtaAutentykacjaWindows);
+   parameters.sql_user=navireo.Baza.Uzytkownik;
+   parameters.sql_password=null;
+   parameters.pracownik=navireo.OperatorNazwa;
+   parameters.pracownik_haslo=null;
+   parameters.rola=k.TextItem21();
+   parameters.rola_haslo=k.TextItem21();
+  }catch(Exception ex){
+   throw new Exception(ex.Message,ex);
   }finally{
-   if(am != null){
+   if(navireo != null){
     try{
      // A failure while ending the instance is ignored so it cannot hide the original exception.
-     am.Zakoncz();
+     navireo.Zakoncz();
     }catch{}
    }
   }
-  return al;
+  return parameters;
  }
 }
 }
