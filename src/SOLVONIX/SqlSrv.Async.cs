@@ -6,7 +6,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using k=App.Resources2.StringTable;
+using StringTable = App.Resources2.StringTable;
 namespace SOLVONIX {
 public class SqlSrvAsync:IDisposable{
  internal static bool DebugLogging;
@@ -16,29 +16,29 @@ public class SqlSrvAsync:IDisposable{
  private SqlConnection connection=null;
  internal async Task ConnectFromSettingsAsync(CancellationToken cancelToken){
   bool? optionalFlag=null;
-  if(Settings.GetString(k.aAh()).Length>0)optionalFlag = Settings.GetBool(k.aAh());
-  await this.OpenConnectionAsync(cancelToken,Settings.GetBool(k.Ss()),Settings.GetString(k.Ut()),Settings.GetStringMasked(k.UU()),Settings.GetString(k.TB()),Settings.GetString(k.TA()),optionalFlag);
+  if(Settings.GetString(StringTable.aAh()).Length>0)optionalFlag = Settings.GetBool(StringTable.aAh());
+  await this.OpenConnectionAsync(cancelToken,Settings.GetBool(StringTable.Ss()),Settings.GetString(StringTable.Ut()),Settings.GetStringMasked(StringTable.UU()),Settings.GetString(StringTable.TB()),Settings.GetString(StringTable.TA()),optionalFlag);
  }
  /// <summary>
  /// A configured command timeout below 1 falls back to 60 seconds.
  /// </summary>
  private async Task OpenConnectionAsync(CancellationToken cancelToken,bool windowsAuth,string user,string password,string server,string database=null,bool? optionalFlag=null){
-  if(Settings.Exists(k.aAk())){
-   commandTimeout=Settings.GetInt(k.aAk());
+  if(Settings.Exists(StringTable.aAk())){
+   commandTimeout=Settings.GetInt(StringTable.aAk());
    if(commandTimeout < 1)commandTimeout=60;
   }
   var parts=new Dictionary<string,string>();
-  parts[k.aAL()]=user;
-  parts[k.aAl()]=password;
-  parts[k.aAM()]=server;
-  parts[k.aAm()]=connectTimeout.ToString();
+  parts[StringTable.aAL()]=user;
+  parts[StringTable.aAl()]=password;
+  parts[StringTable.aAM()]=server;
+  parts[StringTable.aAm()]=connectTimeout.ToString();
   // The database entry is left out when empty, so the server's default database applies.
-  if(!string.IsNullOrEmpty(database))parts[k.aAN()]=database;
-  if(windowsAuth)parts[k.aAn()]=k.aAO();
+  if(!string.IsNullOrEmpty(database))parts[StringTable.aAN()]=database;
+  if(windowsAuth)parts[StringTable.aAn()]=StringTable.aAO();
   if(optionalFlag.HasValue){
-   parts[k.aAo()]=optionalFlag.Value ? k.aAO() : k.aAP();
+   parts[StringTable.aAo()]=optionalFlag.Value ? StringTable.aAO() : StringTable.aAP();
   }
-  parts[k.aAp()]=k.aAO();
+  parts[StringTable.aAp()]=StringTable.aAO();
   var connectionString=BuildConnectionString(parts);
   connection=new SqlConnection(connectionString);
   await connection.OpenAsync(cancelToken);
@@ -53,16 +53,16 @@ public class SqlSrvAsync:IDisposable{
    var g=f.Key;
    var h=f.Value;
    if(h==null){
-    h=k.TextItem21();
-   }else if(h.Contains(k.ux())){
-    h=k.ZN()+h+k.ZN();
-   }else if(h.StartsWith(k.ZN())){
-    h=k.TextItem20()+h+k.TextItem20();
-   }else if(h.StartsWith(k.TextItem20())||h.StartsWith(k.ry())||h.EndsWith(k.ry())){
-    h=k.ZN()+h+k.ZN();
+    h=StringTable.TextItem21();
+   }else if(h.Contains(StringTable.ux())){
+    h=StringTable.ZN()+h+StringTable.ZN();
+   }else if(h.StartsWith(StringTable.ZN())){
+    h=StringTable.TextItem20()+h+StringTable.TextItem20();
+   }else if(h.StartsWith(StringTable.TextItem20())||h.StartsWith(StringTable.ry())||h.EndsWith(StringTable.ry())){
+    h=StringTable.ZN()+h+StringTable.ZN();
    }
    d.Append(
-    $"{g}{k.Zn()}{h}{k.ux()}"
+    $"{g}{StringTable.Zn()}{h}{StringTable.ux()}"
    );
   }
   return d.ToString();
@@ -106,12 +106,12 @@ public class SqlSrvAsync:IDisposable{
    }
   }catch(Exception ex){
    // The message includes the failing query text to help with diagnosis.
-   throw new Exception(k.BpN()+ex.Message+k.Bpn()+query,ex);
+   throw new Exception(StringTable.BpN()+ex.Message+StringTable.Bpn()+query,ex);
   }
   return result;
  }
  private static void LogQuery(string query){
-  if(DebugLogging) EventLog.Write(query + k.TextItem9(),EventLog.EventType.SqlDebug);
+  if(DebugLogging) EventLog.Write(query + StringTable.TextItem9(),EventLog.EventType.SqlDebug);
  }
  internal async Task<OrderedDictionary>QueryFirstAsync(string query,CancellationToken cancelToken){
   var rows=await this.QueryAsync(query,cancelToken);
