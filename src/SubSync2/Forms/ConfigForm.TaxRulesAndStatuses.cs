@@ -29,8 +29,8 @@ namespace SubSync2.Forms
         {
             try
             {
-                NexoTools nt = new NexoTools(NexoTools.DefaultAction.KatalogBinariow);
-                nt.ShowDialog(this);
+                NexoTools nexoTools = new NexoTools(NexoTools.DefaultAction.KatalogBinariow);
+                nexoTools.ShowDialog(this);
             }
             catch (Exception ex)
             {
@@ -65,12 +65,12 @@ namespace SubSync2.Forms
             // them null, and the stored mapping is then unchanged.
             if (payments != null && paymentMethods != null)
             {
-                IdNamePairMappingForm form2 = new IdNamePairMappingForm(paymentMethods, payments, paymentMapping, StringTable.WskazMapowaniaMiedzy() + (entity_grp ? StringTable.ArtykulamiIGrupamiSfery() : StringTable.TextItem21()), StringTable.WszystkieSferyGrupyImporty(), StringTable.StatusMappingColumns(), true);
-                DialogResult res = form2.ShowDialog(this);
+                IdNamePairMappingForm mappingForm = new IdNamePairMappingForm(paymentMethods, payments, paymentMapping, StringTable.WskazMapowaniaMiedzy() + (entity_grp ? StringTable.ArtykulamiIGrupamiSfery() : StringTable.TextItem21()), StringTable.WszystkieSferyGrupyImporty(), StringTable.StatusMappingColumns(), true);
+                DialogResult res = mappingForm.ShowDialog(this);
                 if (res == DialogResult.OK)
                 {
-                    if (entity_grp) SecondaryMapping = form2.mapowanie;
-                    else PrimaryMapping = form2.mapowanie;
+                    if (entity_grp) SecondaryMapping = mappingForm.mapowanie;
+                    else PrimaryMapping = mappingForm.mapowanie;
                 }
             }
         }
@@ -101,18 +101,18 @@ namespace SubSync2.Forms
         {
             try
             {
-                List<IdNamePair> okay = new List<IdNamePair>();
+                List<IdNamePair> priceGroups = new List<IdNamePair>();
                 // Both lists are loaded before the dialog opens, and the mapping is read and
                 // written under the same "mapowanieOmijanieGT" key.
                 IEnumerable<IdNamePair> ignore = LoadStockList(true);
                 using (BrokerProxy client = GetBroker())
-                    okay = client.GetPriceGroups().Stores;
+                    priceGroups = client.GetPriceGroups().Stores;
                 IdNamePairMapping map = SOLVONIX.Settings.GetObject<IdNamePairMapping>("mapowanieOmijanieGT");
-                IdNamePairMappingForm form2 = new IdNamePairMappingForm(okay, ignore, map, StringTable.TytulOMIJANIEGT(), StringTable.PustaListaXBrakPolaczenia(), StringTable.PrawaLewa());
-                DialogResult res = form2.ShowDialog(this);
+                IdNamePairMappingForm mappingForm = new IdNamePairMappingForm(priceGroups, ignore, map, StringTable.TytulOMIJANIEGT(), StringTable.PustaListaXBrakPolaczenia(), StringTable.PrawaLewa());
+                DialogResult res = mappingForm.ShowDialog(this);
                 if (res == DialogResult.OK)
                 {
-                    SOLVONIX.Settings.Set("mapowanieOmijanieGT", form2.mapowanie);
+                    SOLVONIX.Settings.Set("mapowanieOmijanieGT", mappingForm.mapowanie);
                 }
             }
             catch (Exception err)
@@ -380,10 +380,10 @@ namespace SubSync2.Forms
                 }
                 else if (target.Tag is IdNamePair)
                 {
-                    IdNamePair walue = (IdNamePair)target.Tag;
-                    if (!string.IsNullOrEmpty(walue.id))
+                    IdNamePair pair = (IdNamePair)target.Tag;
+                    if (!string.IsNullOrEmpty(pair.id))
                     {
-                        return new IdNamePair[] { walue };
+                        return new IdNamePair[] { pair };
                     }
                 }
             }
@@ -557,18 +557,18 @@ namespace SubSync2.Forms
             try
             {
                 IEnumerable<IdNamePair> istniejace = GetServices();
-                IdNamePair? trt = null;
+                IdNamePair? selected = null;
                 // An empty box means no preselected item in the dialog.
                 if (!string.IsNullOrWhiteSpace(target.Text))
                 {
-                    trt = IdNamePair.Parse(target.Text);
+                    selected = IdNamePair.Parse(target.Text);
                 }
-                ItemSelectForm ufrom = new ItemSelectForm(istniejace, trt, false);
-                DialogResult res = ufrom.ShowDialog(this);
+                ItemSelectForm selectForm = new ItemSelectForm(istniejace, selected, false);
+                DialogResult res = selectForm.ShowDialog(this);
                 if (res == DialogResult.OK)
                 {
                     // When the dialog returns no item, the fixed placeholder text is written.
-                    target.Text = ufrom.selected_item?.ToString() ?? StringTable.TextItem21();
+                    target.Text = selectForm.selected_item?.ToString() ?? StringTable.TextItem21();
                 }
             }
             catch (Exception err)
