@@ -25,9 +25,9 @@ namespace SOLVONIX
         {
             var response = new List<IdNamePair>();
 
-            var pom = sqlSrv.GetRow($"select {CommonStrings.wlasne_id_typu_dokumentu + (konfiguracja_pol_wlasnych_v2 ? CommonStrings.v2 : CommonStrings.empty)}, {CommonStrings.wlasne_kod_dokumentu}, {CommonStrings.wlasne_origin_system} from {CommonStrings.dok__Dokument} where {CommonStrings.dok_Id} = {documentId}");
+            var row = sqlSrv.GetRow($"select {CommonStrings.wlasne_id_typu_dokumentu + (konfiguracja_pol_wlasnych_v2 ? CommonStrings.v2 : CommonStrings.empty)}, {CommonStrings.wlasne_kod_dokumentu}, {CommonStrings.wlasne_origin_system} from {CommonStrings.dok__Dokument} where {CommonStrings.dok_Id} = {documentId}");
 
-            if (pom != null)
+            if (row != null)
             {
                 for (int i = 0; i < ExtendedCustomFields.Value.Count(); i++)
                 {
@@ -35,7 +35,7 @@ namespace SOLVONIX
 
                     // A database NULL and an empty string are both skipped, so fields without a
                     // value never produce a pair.
-                    var wartosc = SqlSrv.IsNull(pom[pole.Index]) ? null : pom[pole.Index].ToString();
+                    var wartosc = SqlSrv.IsNull(row[pole.Index]) ? null : row[pole.Index].ToString();
 
                     if (!string.IsNullOrEmpty(wartosc))
                     {
@@ -88,21 +88,21 @@ namespace SOLVONIX
 
             // Looks for an existing counterparty first; a new one is created only when none is
             // found. A found one also gets the order's address added if it is missing.
-            var piaf = FindCounterparty((Broker.BrokerTypes.Customer)customer, repoPodmiotow, JestOsoba(customer), out nastapilaAutomatycznaAktualizacjaAdresu, order);
-            if (piaf == null)
-                piaf = DodajAktualizujKontrahenta(customer, false, null, order);
+            var counterparty = FindCounterparty((Broker.BrokerTypes.Customer)customer, repoPodmiotow, JestOsoba(customer), out nastapilaAutomatycznaAktualizacjaAdresu, order);
+            if (counterparty == null)
+                counterparty = DodajAktualizujKontrahenta(customer, false, null, order);
             else
             {
-                PatchCustomerAddress(piaf, customer);
+                PatchCustomerAddress(counterparty, customer);
             }
 
             // Creation may return null; in that case 0 is returned as the identifier.
-            if (piaf != null)
+            if (counterparty != null)
             {
-                kontrahent = piaf.Dane.Id;
+                kontrahent = counterparty.Dane.Id;
                 // The business object is disposed here once its Id has been read, so callers only
                 // receive the number.
-                piaf.Dispose();
+                counterparty.Dispose();
             }
             return kontrahent;
         }

@@ -349,8 +349,8 @@ ON a.S_Id= atlnk.SId
 			// missing items is thrown. Any other failure throws with the save error details.
 			if (!document.Zapisz()) {
 				if (document.Braki.PosiadaBraki) {
-					var ns = DescribeMissingItems(document);
-					throw new BrakiMagazynoweException("Braki towaru na magazynie " + ((Dokument)document.Dane).Magazyn.Symbol + ": " + String.Join(";", ns));
+					var missingItems = DescribeMissingItems(document);
+					throw new BrakiMagazynoweException("Braki towaru na magazynie " + ((Dokument)document.Dane).Magazyn.Symbol + ": " + String.Join(";", missingItems));
 				}
 				throw new Exception(document.SzczegolyBledowZPowodemNieudanejOperacji());
 			}
@@ -373,8 +373,8 @@ ON a.S_Id= atlnk.SId
 			if (!document.Zapisz()) {
 				// Braki may be null here, which counts as no shortage.
 				if (document.Braki?.PosiadaBraki ?? false) {
-					var ns = DescribeMissingItems(document.Braki);
-					throw new BrakiMagazynoweException("Braki towaru na magazynie " + ((Dokument)document.Dane).Magazyn.Symbol + ": " + String.Join(";", ns));
+					var missingItems = DescribeMissingItems(document.Braki);
+					throw new BrakiMagazynoweException("Braki towaru na magazynie " + ((Dokument)document.Dane).Magazyn.Symbol + ": " + String.Join(";", missingItems));
 				}
 				throw new Exception(document.SzczegolyBledowZPowodemNieudanejOperacji());
 			}
@@ -399,8 +399,8 @@ ON a.S_Id= atlnk.SId
 				// When DS_ZezwalajGdyBrakTowaru is set, a shortage is not reported separately and
 				// the generic save error is thrown instead.
 				if (document.Braki.PosiadaBraki && !Settings.GetBool("DS_ZezwalajGdyBrakTowaru")) {
-					var ns = DescribeMissingItems(document.Braki);
-					throw new BrakiMagazynoweException("Braki towaru na magazynie " + ((Dokument)document.Dane).Magazyn.Symbol + ": " + String.Join(";", ns));
+					var missingItems = DescribeMissingItems(document.Braki);
+					throw new BrakiMagazynoweException("Braki towaru na magazynie " + ((Dokument)document.Dane).Magazyn.Symbol + ": " + String.Join(";", missingItems));
 				}
 				throw new Exception(document.SzczegolyBledowZPowodemNieudanejOperacji());
 			}
@@ -422,8 +422,8 @@ ON a.S_Id= atlnk.SId
 		} else {
 			if (!document.Zapisz()) {
 				if (document.Braki.PosiadaBraki && !Settings.GetBool("DS_ZezwalajGdyBrakTowaru")) {
-					var ns = DescribeMissingItems(document.Braki);
-					throw new BrakiMagazynoweException("Braki towaru na magazynie " + ((Dokument)document.Dane).Magazyn.Symbol + ": " + String.Join(";", ns));
+					var missingItems = DescribeMissingItems(document.Braki);
+					throw new BrakiMagazynoweException("Braki towaru na magazynie " + ((Dokument)document.Dane).Magazyn.Symbol + ": " + String.Join(";", missingItems));
 				}
 				throw new Exception(document.SzczegolyBledowZPowodemNieudanejOperacji());
 			}

@@ -71,15 +71,15 @@ public partial class SferaNexo : Sfera {
         // state through sqlSrv.
         if( RtExtensions.MethodExists( StringTable.BCX() ) )
         {
-            var duko = new ExpandoObject();
-            var fields = (IDictionary<string, object>)duko;
+            var scriptArgs = new ExpandoObject();
+            var fields = (IDictionary<string, object>)scriptArgs;
             fields[ StringTable.Ux() ] = order;
             fields[ StringTable.uW() ] = orderId;
             fields[ StringTable.YG() ] = sqlSrv;
             fields[ StringTable.aFo() ] = lazyHandle;
             fields[ StringTable.BCx() ] = wyroznikMapowaniaKategorii;
             // The script's return value is not used.
-            RtExtensions.Invoke<int>( StringTable.BCX(), (dynamic)duko, 0 );
+            RtExtensions.Invoke<int>( StringTable.BCX(), (dynamic)scriptArgs, 0 );
         }
     }    
 
@@ -122,18 +122,18 @@ public partial class SferaNexo : Sfera {
         {
             q += StringTable.BcA();
         }
-        var pi = sqlSrv.Query( q );
-        if (pi.Count == 0)
+        var rows = sqlSrv.Query( q );
+        if (rows.Count == 0)
         {
             throw new ProblemZSymbolemTowaruException(string.Format(StringTable.Bca(), symbol));
         }
 
-        if (pi.Count > 1)
+        if (rows.Count > 1)
         {
-            throw new ProblemZSymbolemTowaruException(string.Format(StringTable.BcB(), symbol, pi.Count));
+            throw new ProblemZSymbolemTowaruException(string.Format(StringTable.BcB(), symbol, rows.Count));
         }
 
-        return pi[0][0].ToString();
+        return rows[0][0].ToString();
     }
     public override int PobierzIdTowaru( string symbol )
     {
@@ -150,12 +150,12 @@ public partial class SferaNexo : Sfera {
 
         if( RtExtensions.MethodExists( StringTable.BcC() ) )
         {
-            var duko = new ExpandoObject();
-            var fields = (IDictionary<string, object>)duko;
+            var scriptArgs = new ExpandoObject();
+            var fields = (IDictionary<string, object>)scriptArgs;
             fields[ StringTable.Bcc() ] = symbol;
             fields[ StringTable.BcD() ] = option;
 
-            var result = RtExtensions.Invoke<int>( StringTable.BcC(), (dynamic)duko , 0 );
+            var result = RtExtensions.Invoke<int>( StringTable.BcC(), (dynamic)scriptArgs , 0 );
 
             // A script result of 0 or less counts as failure, so 0 can never be returned from this
             // path.
@@ -194,12 +194,12 @@ public partial class SferaNexo : Sfera {
     /// </summary>
     private int ResolveOrderPositionId( Broker.BrokerTypes.OrderPosition position, int option = 0 )
     {
-        var pi = GetProductIdBySymbol( position.symbol, option ); 
+        var productId = GetProductIdBySymbol( position.symbol, option ); 
 
         if( Settings.GetBool( StringTable.Bcg() ) && ( position.type == Broker.BrokerTypes.OrderPosition.PositionType.Vat || position.type == Broker.BrokerTypes.OrderPosition.PositionType.Shipping ) )
         {
             // vat_rate is a percentage and is divided by 100 for the query, so 23 becomes 0.23.
-            var r = sqlSrv.GetRow( $"{StringTable.BcH()}{Guid.Empty}{StringTable.Bch()}{StringTable.BcI()}{StringTable.Bci()}{StringTable.BcJ()}{StringTable.Bcj()}{Helper.DecimalToString(position.Price.vat_rate / 100)}{StringTable.TextItem20()}{StringTable.BcK()}{pi}{StringTable.TextItem20()}{StringTable.Bck()}{Guid.Empty}{StringTable.BcL()}" );
+            var r = sqlSrv.GetRow( $"{StringTable.BcH()}{Guid.Empty}{StringTable.Bch()}{StringTable.BcI()}{StringTable.Bci()}{StringTable.BcJ()}{StringTable.Bcj()}{Helper.DecimalToString(position.Price.vat_rate / 100)}{StringTable.TextItem20()}{StringTable.BcK()}{productId}{StringTable.TextItem20()}{StringTable.Bck()}{Guid.Empty}{StringTable.BcL()}" );
             var gt = SqlSrv.Coalesce<string>( r[ StringTable.vW() ], null );
             var lnZ = SqlSrv.Coalesce( r[ StringTable.Bcl() ], 0 );
             // An empty or all-zero link id counts as "no variant" and gives 0.
@@ -216,12 +216,12 @@ public partial class SferaNexo : Sfera {
                 if( lnZ != lnL )
                 {
                     EventLog.Write( $"{StringTable.BcQ()}{gn}{StringTable.Tf()}{code}{StringTable.yX()}{gt}{StringTable.Bcq()}{position.Price.vat_rate.Normalize()}{StringTable.BcR()}", EventLog.EventType.Information );
-                    pi = lnL;
+                    productId = lnL;
                 }
             }
         }
 
-        return pi;
+        return productId;
     }
 
     /// <summary>
