@@ -93,7 +93,7 @@ namespace LorbeTor
 
         private bool _mute_update;
         private bool _mute_interface;
-        private SearchTbForm me;
+        private SearchTbForm searchForm;
 
         private IContainer components;
         private ListBox listBoxRequests;
@@ -810,20 +810,20 @@ namespace LorbeTor
         {
             var ownerfield = this._get_sender_control(sender);
             if (ownerfield != null && ownerfield is TextBoxBase) {
-                if (me != null) {
-                    if (!me.IsHandleCreated) {
-                        me = new LorbeTor.SearchTbForm();
+                if (searchForm != null) {
+                    if (!searchForm.IsHandleCreated) {
+                        searchForm = new LorbeTor.SearchTbForm();
                     }
                 }
                 else {
-                    me = new LorbeTor.SearchTbForm();
+                    searchForm = new LorbeTor.SearchTbForm();
                 }
-                me.searchTextBox = ownerfield as TextBoxBase;
-                if (!me.Visible) {
-                    me.Show();
+                searchForm.searchTextBox = ownerfield as TextBoxBase;
+                if (!searchForm.Visible) {
+                    searchForm.Show();
                 }
                 else {
-                    me.BringToFront();
+                    searchForm.BringToFront();
                 }
             }
         }

@@ -248,9 +248,9 @@ namespace SubSync2.Forms
 
                         // The Overwrite and SendEmails flags come from the mode the user picked.
                         // The same subject is used for every page.
-                        var cc = storePlatform.CreateCustomersCommand(custPage, sendEmails, emailSubject, tryb.HasFlag(CustomerExportModeForm.TrybEksportuKontrahentow.Overwrite));
+                        var commandResult = storePlatform.CreateCustomersCommand(custPage, sendEmails, emailSubject, tryb.HasFlag(CustomerExportModeForm.TrybEksportuKontrahentow.Overwrite));
 
-                        foreach (var result in cc.Results)
+                        foreach (var result in commandResult.Results)
                         {
                             // Each result is matched back to its row by ID, and the row's Status
                             // is set from the result message. First throws if no row has that ID,
@@ -298,12 +298,12 @@ namespace SubSync2.Forms
             for (var i = searchStartIndex; i < inportowaneKontrahenciTabela.Rows.Count; i++)
             {
                 var row = inportowaneKontrahenciTabela.Rows[i];
-                var en = (SblCustomer)row.DataBoundItem;
-                if (en != null)
+                var customer = (SblCustomer)row.DataBoundItem;
+                if (customer != null)
                 {
                     // The match is case-insensitive because both sides are lower-cased, and it can
                     // match part of any field.
-                    if (en.Index.Contains(lastSearchText))
+                    if (customer.Index.Contains(lastSearchText))
                     {
                         searchStartIndex = i + 1;
                         // The grid scrolls so the matching row is the first one displayed.
