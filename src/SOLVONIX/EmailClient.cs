@@ -27,9 +27,9 @@ namespace SOLVONIX
                 {
                     // Example: with 10 s throttling and 3 s since the last send, the call sleeps 7
                     // s on the caller's thread.
-                    TimeSpan jump = DateTime.Now - last;
+                    TimeSpan elapsed = DateTime.Now - last;
 
-                    int i = (int)jump.TotalMilliseconds;
+                    int i = (int)elapsed.TotalMilliseconds;
 
                     if (i < ms)
                     {

@@ -27,7 +27,7 @@ namespace SOLVONIX.Helpers
         /// </summary>
         static void Validate(string input)
         {
-            var trap = "";
+            var placeholder = "";
             var detect = false;
             var length = input.Length;
             for (var i = 0; i < length; i++)
@@ -43,7 +43,7 @@ namespace SOLVONIX.Helpers
                     else
                     {
                         detect = true;
-                        trap = "";
+                        placeholder = "";
                         continue;
                     }
                 }
@@ -52,11 +52,11 @@ namespace SOLVONIX.Helpers
                     if (input[i] == '}')
                     {
                         detect = false;
-                        throw new Exception("Wykryto niewypełniony parametr: {" + trap + "}");
+                        throw new Exception("Wykryto niewypełniony parametr: {" + placeholder + "}");
                     }
                     else
                     {
-                        trap += input[i];
+                        placeholder += input[i];
                     }
                 }
 

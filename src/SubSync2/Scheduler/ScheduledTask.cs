@@ -231,8 +231,8 @@ namespace SubSync2.Scheduler
 		public string GetCmdLineArgs()
 		{
 			string ret = string.Empty;
-			IEnumerable<string> qe = aciton.ToString().Split(' ').Where(i => !string.IsNullOrEmpty(i));
-			ret = string.Join(" ", qe.Select(i => string.Format("/{0}", i)));
+			IEnumerable<string> words = aciton.ToString().Split(' ').Where(i => !string.IsNullOrEmpty(i));
+			ret = string.Join(" ", words.Select(i => string.Format("/{0}", i)));
 			if (ret == string.Empty) 
 			{
 				throw new Exception("Nie wykryto triggerów");
