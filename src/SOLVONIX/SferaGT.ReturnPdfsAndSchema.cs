@@ -208,7 +208,7 @@ namespace SOLVONIX
                 File.Delete(path);
             }
             WinFormsUserInterfaceThreadInvokeEx.Invoke(() => {
-                XL_WorkbookExtensions.PrintToPdf(() => kontroler.WczytajDokument(invoiceId), NazwaSzablonuWydrukuBazowego, path);
+                SuDokumentPdfPrinter.PrintToPdf(() => kontroler.WczytajDokument(invoiceId), NazwaSzablonuWydrukuBazowego, path);
             });
             return path;
         }

@@ -93,7 +93,7 @@ namespace SOLVONIX
         }
     }
 
-    internal static class XL_WorkbookExtensions
+    internal static class SuDokumentPdfPrinter
     {
         /// <summary>
         /// Loads the document, prints it with the template to a PDF file and closes it.
