@@ -56,9 +56,9 @@ namespace SOLVONIX
             }
 
 
-            var gielda = (String)SqlSrv.Coalesce(dokDane["ORDER_NO"], "");
+            var orderNumber = (String)SqlSrv.Coalesce(dokDane["ORDER_NO"], "");
 
-            EventLog.Write("realizuj_zamowienie [" + gielda + "]", EventLog.EventType.Information);
+            EventLog.Write("realizuj_zamowienie [" + orderNumber + "]", EventLog.EventType.Information);
 
             var magazyn = Convert.ToInt32(dokDane["magazyn_id"]);
             // kategoria_id comes from a LEFT JOIN and is empty when no category matches the
@@ -67,21 +67,21 @@ namespace SOLVONIX
             var uwagi = SqlSrv.Coalesce(dokDane["ADDITIONAL_INFO"], "");
             // Only the first three characters of the trimmed BarCode are kept. They are used as
             // the number extension when PobierzKodPrzewoznikaJakoRejestracja is on.
-            var straty = ((String)SqlSrv.Coalesce(dokDane["BarCode"], "")).Trim().Truncate(3);
+            var carrierCode = ((String)SqlSrv.Coalesce(dokDane["BarCode"], "")).Trim().Truncate(3);
             // The branch flag holds only when RW equals exactly 7. Any other value means assembled
             // kits are not given a quantity to allocate.
             var posiada_filie = Convert.ToInt32(dokDane["RW"]) == 7;
-            var recznaKsiegowoscStr = ((String)SqlSrv.Coalesce(dokDane["doc_type"], null));
+            var docTypeText = ((String)SqlSrv.Coalesce(dokDane["doc_type"], null));
             // An empty or unknown doc_type falls back to Invoice here, but the block below
             // replaces that value when doc_type is empty.
-            var typDokumentu = recznaKsiegowoscStr.ParseEnum(Order.DocType.Invoice, true);
+            var typDokumentu = docTypeText.ParseEnum(Order.DocType.Invoice, true);
             var proforma = Convert.ToBoolean(dokDane["proforma"]);
             RegulaPodatkowa regulaWewnatrz = null;
             if (!String.IsNullOrEmpty(SqlSrv.Coalesce(dokDane["reg_pod_wewn"], null)))
             {
                 regulaWewnatrz = Newtonsoft.Json.JsonConvert.DeserializeObject<RegulaPodatkowa>(dokDane["reg_pod_wewn"].ToString());
             }
-            if (String.IsNullOrEmpty(recznaKsiegowoscStr)) //brak okreslonego typu dokumentu - wykrywamy go
+            if (String.IsNullOrEmpty(docTypeText)) //brak okreslonego typu dokumentu - wykrywamy go
             {
                 if (wykrywanieTypuDokumentu == WykrywanieTypuDokumentu.Auto)
                 {
@@ -160,9 +160,9 @@ namespace SOLVONIX
                 dokRealizacyjny.NaPodstawie(dokId);
             }
 
-            if (!String.IsNullOrWhiteSpace(straty) && Settings.GetBool(ConfigEnums.PobierzKodPrzewoznikaJakoRejestracja))
+            if (!String.IsNullOrWhiteSpace(carrierCode) && Settings.GetBool(ConfigEnums.PobierzKodPrzewoznikaJakoRejestracja))
             {
-                dokRealizacyjny.NumerRozszerzenie = straty.Trim();
+                dokRealizacyjny.NumerRozszerzenie = carrierCode.Trim();
             }
 
             //oznaczenia JPK_VAT na podstawie krajow wybranych w ustawieniach
@@ -216,13 +216,13 @@ namespace SOLVONIX
                             {
                                 doObsady = komplet.Value.Item2;
                             }
-                            dynamic miejscePrzeniesienia = MontujKomplet(komplet.Key, komplet.Value.Item2, dokRealizacyjny.MagazynNadawczyId, dokRealizacyjny.DataMagazynowa, doObsady);
+                            dynamic assembledQuantity = MontujKomplet(komplet.Key, komplet.Value.Item2, dokRealizacyjny.MagazynNadawczyId, dokRealizacyjny.DataMagazynowa, doObsady);
                             // The assembly result is dynamic. Only values above 0 are logged and
                             // posted as an RW, so 0 or less means nothing was moved.
-                            if (miejscePrzeniesienia > 0)
+                            if (assembledQuantity > 0)
                             {
-                                EventLog.Write(String.Format("Dla dokumentu zmontowano \"{0}\" (id: {1}), wynik montażu: {2}", komplet.Value.Item1, komplet.Key, miejscePrzeniesienia), EventLog.EventType.Information);
-                                MontujKompletJakoRw(komplet.Key, miejscePrzeniesienia, dokRealizacyjny.DataMagazynowa);
+                                EventLog.Write(String.Format("Dla dokumentu zmontowano \"{0}\" (id: {1}), wynik montażu: {2}", komplet.Value.Item1, komplet.Key, assembledQuantity), EventLog.EventType.Information);
+                                MontujKompletJakoRw(komplet.Key, assembledQuantity, dokRealizacyjny.DataMagazynowa);
                             }
                         }
                     }
@@ -319,7 +319,7 @@ namespace SOLVONIX
                 bool czyWalutaPln = dokRealizacyjny.WalutaSymbol == "PLN";
                 int identyfikator = dokRealizacyjny.Identyfikator;
 
-                EventLog.Write(String.Format("Utworzony dokument realizacyjny dla \"{0}\" ({1})", gielda, dokRealizacyjny.NumerPelny), EventLog.EventType.Information);
+                EventLog.Write(String.Format("Utworzony dokument realizacyjny dla \"{0}\" ({1})", orderNumber, dokRealizacyjny.NumerPelny), EventLog.EventType.Information);
 
                 //jesli RW, to zmieniamy flage realizacji na true
 
@@ -392,9 +392,9 @@ namespace SOLVONIX
 
                         dokument_fsk_z_para = sudokMan.DodajFSd();
                         dokument_fsk_z_para.NaPodstawie(identyfikator);
-                        if (Settings.GetBool(ConfigEnums.PobierzKodPrzewoznikaJakoRejestracja) && !String.IsNullOrWhiteSpace(straty))
+                        if (Settings.GetBool(ConfigEnums.PobierzKodPrzewoznikaJakoRejestracja) && !String.IsNullOrWhiteSpace(carrierCode))
                         {
-                            dokument_fsk_z_para.NumerRozszerzenie = straty.Trim();
+                            dokument_fsk_z_para.NumerRozszerzenie = carrierCode.Trim();
                         }
 
                         //przepisanie kategorii i podtytulu
