@@ -16,7 +16,7 @@ namespace SubSync2.Forms
 		SortableBindingList<SessionInfo> sessions;
 		Timer refreshTimer;
 		const int RefreshInterval = 30;
-		int secondsLeft = 30;
+		int secondsLeft = RefreshInterval;
 		int processId = Process.GetCurrentProcess().Id;
 		DataGridView dgv;
 		StatusStrip statusStrip;
