@@ -10,7 +10,8 @@ using InsERT;
 
 namespace SOLVONIX
 {
-    // The helpers SferaGT's files call but no file held, written from their callers.
+    // Helpers shared by SferaGT's files: the after-realisation hook, saving before the fiscal
+    // print, kit assembly, a document party's address and the change-tracker trigger SQL.
     public partial class SferaGT
     {
         /// <summary>

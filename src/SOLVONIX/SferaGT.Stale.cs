@@ -4,7 +4,7 @@ using InsERT;
 
 namespace SOLVONIX
 {
-    // The constants and keys SferaGT's files use but no file held.
+    // Constants, hidden column names and print-template keys shared by SferaGT's files.
     public partial class SferaGT
     {
         // JPK_VAT codes as the shop's tagged assortments carry them (the same codes SferaNexo

@@ -11,7 +11,8 @@ using InsERT;
 
 namespace SOLVONIX
 {
-    // The jobs GT had no code for, written after what SferaNexo does for the same job.
+    // Order import, the invoice and tracking numbers to send back for imported orders, and
+    // deleting customers by name.
     public partial class SferaGT : Sfera
     {
         /// <summary>

@@ -18,7 +18,8 @@ using InsERT.Moria.Urzadzenia;
 
 namespace SOLVONIX
 {
-    // The jobs nexo had no code for, written after what SferaGT does for the same job.
+    // Documents, warehouses, statuses, fiscal printing, customer export, kits, KSeF, order
+    // realisation and the change tracker.
     public partial class SferaNexo : Sfera
     {
         public override string UsunDokument(int dokId)

@@ -15,7 +15,7 @@ using InsERT.Moria.Uzytkownicy;
 
 namespace SOLVONIX
 {
-    // The small state holders and helpers SferaNexo's files use but no file held.
+    // Small state holders and helpers shared by SferaNexo's files.
     public partial class SferaNexo
     {
         /// <summary>
