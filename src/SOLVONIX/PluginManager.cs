@@ -67,15 +67,15 @@ namespace SOLVONIX
                 try
                 {
                     string[] files = System.IO.Directory.GetFiles(this.pluginsPath, "*.dll");
-                    foreach (string text in files)
+                    foreach (string dllPath in files)
                     {
-                        EventLog.Write(string.Format("Znaleziono DLL-kę {0}", text), EventLog.EventType.Information);
+                        EventLog.Write(string.Format("Znaleziono DLL-kę {0}", dllPath), EventLog.EventType.Information);
                         try
                         {
                             // Assembly.LoadFrom keeps each file loaded for the life of the
                             // process, so a plugin DLL cannot be replaced while the program runs.
                             // If one file fails to load, only that file is skipped.
-                            Assembly assembly = Assembly.LoadFrom(text);
+                            Assembly assembly = Assembly.LoadFrom(dllPath);
                             Type[] types = assembly.GetTypes();
                             Type[] array = types;
                             foreach (Type type in array)
@@ -87,7 +87,7 @@ namespace SOLVONIX
                                     // types after it in the file still load.
                                     if (list.Contains(type))
                                     {
-                                        throw new Exception(string.Format("W plugin folder znajduje się co najmniej jedna klasa o takiej samej nazwie ({0}) w pliku {1}", type.ToString(), text));
+                                        throw new Exception(string.Format("W plugin folder znajduje się co najmniej jedna klasa o takiej samej nazwie ({0}) w pliku {1}", type.ToString(), dllPath));
                                     }
                                     list.Add(type);
                                     // This needs a public parameterless constructor. Types without
@@ -99,56 +99,56 @@ namespace SOLVONIX
                                     // so fields set during one hook call stay visible to the
                                     // others.
                                     MethodInfo methodInfo = null;
-                                    string text2 = "ExportAttributesFromPW";
+                                    string methodName = "ExportAttributesFromPW";
                                     try
                                     {
                                         // GetMethod matches only public methods with exactly these
                                         // parameter types. A method with the right name but a
                                         // different signature is ignored without any log entry.
-                                        methodInfo = type.GetMethod(text2, new System.Type[] { typeof(Broker.BrokerTypes.Product), typeof(SqlSrv) });
+                                        methodInfo = type.GetMethod(methodName, new System.Type[] { typeof(Broker.BrokerTypes.Product), typeof(SqlSrv) });
                                         if (methodInfo != null)
                                         {
-                                            this.PluginsMethods.Add(new PluginMethod(text2, methodInfo, classInstance, text));
-                                            EventLog.Write(string.Format("Załadowano metodę pluginu {0}", text2), EventLog.EventType.Information);
+                                            this.PluginsMethods.Add(new PluginMethod(methodName, methodInfo, classInstance, dllPath));
+                                            EventLog.Write(string.Format("Załadowano metodę pluginu {0}", methodName), EventLog.EventType.Information);
                                         }
                                     }
                                     catch { }
 
-                                    text2 = "SetProductStatus";
+                                    methodName = "SetProductStatus";
                                     try
                                     {
-                                        methodInfo = type.GetMethod(text2, new System.Type[] { typeof(Broker.BrokerTypes.Product), typeof(SqlSrv) });
+                                        methodInfo = type.GetMethod(methodName, new System.Type[] { typeof(Broker.BrokerTypes.Product), typeof(SqlSrv) });
                                         if (methodInfo != null)
                                         {
-                                            this.PluginsMethods.Add(new PluginMethod(text2, methodInfo, classInstance, text));
-                                            EventLog.Write(string.Format("Załadowano metodę pluginu {0}", text2), EventLog.EventType.Information);
+                                            this.PluginsMethods.Add(new PluginMethod(methodName, methodInfo, classInstance, dllPath));
+                                            EventLog.Write(string.Format("Załadowano metodę pluginu {0}", methodName), EventLog.EventType.Information);
                                         }
                                     }
                                     catch { }
 
-                                    text2 = "ParseOrderShippingInfo";
+                                    methodName = "ParseOrderShippingInfo";
                                     try
                                     {
-                                        methodInfo = type.GetMethod(text2, new System.Type[] { typeof(Broker.BrokerTypes.Order[]) });
+                                        methodInfo = type.GetMethod(methodName, new System.Type[] { typeof(Broker.BrokerTypes.Order[]) });
                                         if (methodInfo != null)
                                         {
-                                            this.PluginsMethods.Add(new PluginMethod(text2, methodInfo, classInstance, text));
-                                            EventLog.Write(string.Format("Załadowano metodę pluginu {0}", text2), EventLog.EventType.Information);
+                                            this.PluginsMethods.Add(new PluginMethod(methodName, methodInfo, classInstance, dllPath));
+                                            EventLog.Write(string.Format("Załadowano metodę pluginu {0}", methodName), EventLog.EventType.Information);
                                         }
                                     }
                                     catch { }
 
-                                    text2 = "AktualizacjaZwrotnaBefore";
+                                    methodName = "AktualizacjaZwrotnaBefore";
                                     try
                                     {
                                         // Form is the parent window passed to the plugin, so this
                                         // hook expects to run on the UI thread and may show
                                         // dialogs.
-                                        methodInfo = type.GetMethod(text2, new System.Type[] { typeof(Sfera), typeof(Form) });
+                                        methodInfo = type.GetMethod(methodName, new System.Type[] { typeof(Sfera), typeof(Form) });
                                         if (methodInfo != null)
                                         {
-                                            this.PluginsMethods.Add(new PluginMethod(text2, methodInfo, classInstance, text));
-                                            EventLog.Write(string.Format("Załadowano metodę pluginu {0}", text2), EventLog.EventType.Information);
+                                            this.PluginsMethods.Add(new PluginMethod(methodName, methodInfo, classInstance, dllPath));
+                                            EventLog.Write(string.Format("Załadowano metodę pluginu {0}", methodName), EventLog.EventType.Information);
                                         }
                                     }
                                     catch { }
