@@ -227,27 +227,27 @@ namespace SOLVONIX
             string text = "";
             if ((groups != null && groups.Any()) || (features != null && features.Any()))
             {
-                string text2 = "";
-                string text3 = "";
+                string groupsText = "";
+                string featuresText = "";
                 if (groups != null && groups.Any())
                 {
-                    text2 = "grup: " + string.Join(", ", groups.Select((IdNamePair c) => c.name));
+                    groupsText = "grup: " + string.Join(", ", groups.Select((IdNamePair c) => c.name));
                 }
 
                 if (features != null && features.Any())
                 {
-                    text3 = "cech: " + string.Join(", ", features.Select((IdNamePair c) => c.name));
+                    featuresText = "cech: " + string.Join(", ", features.Select((IdNamePair c) => c.name));
                 }
 
-                text = text2;
+                text = groupsText;
                 // The "; " separator is added only when features are present, so groups alone
                 // produce no dangling separator.
-                if (!string.IsNullOrWhiteSpace(text3))
+                if (!string.IsNullOrWhiteSpace(featuresText))
                 {
                     text += "; ";
                 }
 
-                text += text3;
+                text += featuresText;
                 text += ")";
             }
 
