@@ -1250,50 +1250,51 @@ namespace SOLVONIX
         }
 
         /// <summary>
-        /// Builds one rule for country v1, keyed by receiver or payer according to v3. v3 and v4
-        /// are passed by ref but never changed here. The JPK array is shared with rp, not copied.
+        /// Builds one rule for the given country, keyed by receiver or payer according to
+        /// foreignOrderMode. foreignOrderMode and moreThanOne are passed by ref but never changed
+        /// here. The JPK array is shared with sourceRule, not copied.
         /// </summary>
-        static RegulaPodatkowa getReg(string v1, IdNamePair pair1, IdNamePair pair2, 
-                                      ref Sfera.TrybZamowienZagranicznych v3,ref bool v4, RegulaPodatkowa rp)
+        static RegulaPodatkowa getReg(string country, IdNamePair normalRate, IdNamePair zeroRate, 
+                                      ref Sfera.TrybZamowienZagranicznych foreignOrderMode,ref bool moreThanOne, RegulaPodatkowa sourceRule)
         {
-            RegulaPodatkowa v = new RegulaPodatkowa();
-            if (v3 == Sfera.TrybZamowienZagranicznych.Odbiorca)
-                v.KrajOdbiorcy = new[] { v1 };
-            if (v3 == Sfera.TrybZamowienZagranicznych.Platnik)
-                v.KrajPlatnika = new[] { v1 };
-            if (pair2 is not null)
+            RegulaPodatkowa rule = new RegulaPodatkowa();
+            if (foreignOrderMode == Sfera.TrybZamowienZagranicznych.Odbiorca)
+                rule.KrajOdbiorcy = new[] { country };
+            if (foreignOrderMode == Sfera.TrybZamowienZagranicznych.Platnik)
+                rule.KrajPlatnika = new[] { country };
+            if (zeroRate is not null)
             {
                 // A zero-rate entry whose id matches one of these ids becomes the zero VAT rate;
                 // any other id replaces the VAT rate. The first id compares exactly, the rest
                 // ignore case.
-                var zerowyStakWat = pair2.id == StringTable.StringAt1872() ||
-                                    string.Compare(pair2.id, StringTable.StringAt2039(), true) == 0 ||
-                                    string.Compare(pair2.id, StringTable.StringAt2040(), true) == 0 ||
-                                    string.Compare(pair2.id, StringTable.StringAt2041(), true) == 0 ||
-                                    string.Compare(pair2.id, StringTable.StringAt2042(), true) == 0 ||
-                                    string.Compare(pair2.id, StringTable.StringAt2043(), true) == 0 ||
-                                    string.Compare(pair2.id, StringTable.StringAt2044(), true) == 0 ||
-                                    string.Compare(pair2.id, StringTable.CachedString2045(), true) == 0 ||
-                                    string.Compare(pair2.id, StringTable.CachedString2046(), true) == 0;
+                var zerowyStakWat = zeroRate.id == StringTable.StringAt1872() ||
+                                    string.Compare(zeroRate.id, StringTable.StringAt2039(), true) == 0 ||
+                                    string.Compare(zeroRate.id, StringTable.StringAt2040(), true) == 0 ||
+                                    string.Compare(zeroRate.id, StringTable.StringAt2041(), true) == 0 ||
+                                    string.Compare(zeroRate.id, StringTable.StringAt2042(), true) == 0 ||
+                                    string.Compare(zeroRate.id, StringTable.StringAt2043(), true) == 0 ||
+                                    string.Compare(zeroRate.id, StringTable.StringAt2044(), true) == 0 ||
+                                    string.Compare(zeroRate.id, StringTable.CachedString2045(), true) == 0 ||
+                                    string.Compare(zeroRate.id, StringTable.CachedString2046(), true) == 0;
                 if (zerowyStakWat)
                 {
-                    v.ZerowaStawkaVAT = pair2;
+                    rule.ZerowaStawkaVAT = zeroRate;
                 }
                 else
                 {
-                    v.ZamienStawkeVAT = pair2;
+                    rule.ZamienStawkeVAT = zeroRate;
                 }
             }
-            if (pair1 is not null)
+            if (normalRate is not null)
             {
-                v.RodzajTransakcjiVat= pair1.id;
+                rule.RodzajTransakcjiVat= normalRate.id;
             }
-            if (v4)
+            if (moreThanOne)
             {
-                v.RodzajNabywcy = Sfera.TypKontrahenta.Firma;
+                rule.RodzajNabywcy = Sfera.TypKontrahenta.Firma;
             }
-            v.OznaczenieJPK = rp.OznaczenieJPK;
-            return v;
+            rule.OznaczenieJPK = sourceRule.OznaczenieJPK;
+            return rule;
         }
 
         /// <summary>
