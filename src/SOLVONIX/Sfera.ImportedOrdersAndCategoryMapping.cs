@@ -126,8 +126,8 @@ namespace SOLVONIX
 
             // Grouping makes the names distinct; null and empty dbKonfig values and the server
             // configuration row are excluded.
-            string dbs_11 = "select dbKonfig from konfiguracja where nazwaFirmy <> 'KONFIGURACJA SERWERA' and dbKonfig is not null and dbKonfig !='' group by dbKonfig";
-            List<OrderedDictionary> dbsReader = sqlSrv.Query(dbs_11);
+            string query = "select dbKonfig from konfiguracja where nazwaFirmy <> 'KONFIGURACJA SERWERA' and dbKonfig is not null and dbKonfig !='' group by dbKonfig";
+            List<OrderedDictionary> dbsReader = sqlSrv.Query(query);
 
             foreach (OrderedDictionary row in dbsReader)
             {

@@ -31,7 +31,7 @@ namespace SOLVONIX
 			var orginalOrderIdsPages = Helper.GetPagesCount(ids.Length, pageSize);
 
 			var orderInvoicesIdsTask = SqlSrvAsync.CreateAsync(token);
-			using (var sqlSrvAsync1 = await orderInvoicesIdsTask)
+			using (var sqlSrvAsync = await orderInvoicesIdsTask)
 			{
 				for (int i = 0; i < orginalOrderIdsPages; i++)
 				{
@@ -47,7 +47,7 @@ namespace SOLVONIX
 					// pages at 200 bounds the length of each IN-style list.
 					var sqlQuery = String.Format(format, orderIdsStr);
 
-					var invoiceData = await sqlSrvAsync1.QueryAsync(sqlQuery, token);
+					var invoiceData = await sqlSrvAsync.QueryAsync(sqlQuery, token);
 
 					// Only the document_uploaded column is read. Zero and negative ids are
 					// dropped, so orders without an uploaded document add nothing to the result.
