@@ -223,32 +223,32 @@ namespace SubSync2.Forms
       cbAllegroWebHookSecret_CheckedChanged(null, null);
       chkSubSync2WebHookSecret_CheckedChanged(null, null);
 
-      IdNamePair[] array2 = Settings.GetObject<IdNamePair[]>("SfSettingIdToBankMapping") ?? new IdNamePair[0];
+      IdNamePair[] bankMapping = Settings.GetObject<IdNamePair[]>("SfSettingIdToBankMapping") ?? new IdNamePair[0];
 
-      ((Control)LinkLabel322).Tag = (object)array2;
+      ((Control)LinkLabel322).Tag = (object)bankMapping;
       RefreshStatusLinkText(LinkLabel322);
 
       if (HasExtendedScope)
       {
-        IdNamePair[] array3 = Settings.GetObject<IdNamePair[]>("magentoPaymentToBankMapping") ?? new IdNamePair[0];
+        IdNamePair[] magentoMapping = Settings.GetObject<IdNamePair[]>("magentoPaymentToBankMapping") ?? new IdNamePair[0];
 
-        ((Control)LinkLabel387).Tag = (object)array3;
+        ((Control)LinkLabel387).Tag = (object)magentoMapping;
         RefreshStatusLinkText(LinkLabel387);
-        array3 = (Settings.GetObject<IdNamePair[]>("SubSyncMagentoPaymentCurrencyToBankMapping") ?? new IdNamePair[0]);
-        ((Control)LinkLabel396).Tag = array3;
+        magentoMapping = (Settings.GetObject<IdNamePair[]>("SubSyncMagentoPaymentCurrencyToBankMapping") ?? new IdNamePair[0]);
+        ((Control)LinkLabel396).Tag = magentoMapping;
         RefreshStatusLinkText(LinkLabel396);
-        array3 = Settings.GetObject<IdNamePair[]>("SubSyncMagentoShippingtToTransporterMapping") ?? new IdNamePair[0];
-        ((Control)LinkLabel424).Tag = array3;
+        magentoMapping = Settings.GetObject<IdNamePair[]>("SubSyncMagentoShippingtToTransporterMapping") ?? new IdNamePair[0];
+        ((Control)LinkLabel424).Tag = magentoMapping;
         RefreshStatusLinkText(LinkLabel424);
       }
 
-      IdNamePair[] array4 = Settings.GetObject<IdNamePair[]>("SubSyncBankToPaymentMapping") ?? new IdNamePair[0];
+      IdNamePair[] paymentMapping = Settings.GetObject<IdNamePair[]>("SubSyncBankToPaymentMapping") ?? new IdNamePair[0];
 
-      ((Control)LinkLabel323).Tag = array4;
+      ((Control)LinkLabel323).Tag = paymentMapping;
       RefreshStatusLinkText(LinkLabel323);
 
-      array4 = Settings.GetObject<IdNamePair[]>("SubSyncCashboxToPaymentMapping") ?? new IdNamePair[0];
-      ((Control)LinkLabel324).Tag = (object)array4;
+      paymentMapping = Settings.GetObject<IdNamePair[]>("SubSyncCashboxToPaymentMapping") ?? new IdNamePair[0];
+      ((Control)LinkLabel324).Tag = (object)paymentMapping;
       RefreshStatusLinkText(LinkLabel324);
       IdNamePair value = IdNamePair.Parse(Settings.GetString("SubSyncBankToPaymentCardMapping"));
       ((Control)LinkLabel341).Tag = (object)value;
