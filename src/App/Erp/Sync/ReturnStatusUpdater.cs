@@ -59,12 +59,12 @@ internal class ReturnStatusUpdater
 			{
 				return;
 			}
-			string text = string.Join(StringTable.GetString3541(), returnIds.Select(id => id.ToString()));
+			string idList = string.Join(StringTable.GetString3541(), returnIds.Select(id => id.ToString()));
 			// The log text holds the whole status object, while the failed-status step logs only
 			// the parsed number.
-			string text2 = StringTable.GetString3542() + StringTable.GetString3543() + status + StringTable.GetString3544() + text;
-			EventLog.Write(text2, EventLog.EventType.Information);
-			activity.Details.Append(text2, true);
+			string message = StringTable.GetString3542() + StringTable.GetString3543() + status + StringTable.GetString3544() + idList;
+			EventLog.Write(message, EventLog.EventType.Information);
+			activity.Details.Append(message, true);
 			CommandResults commandResults = brokerProxy.SetOrderReturnStatusCommand(returnIds, result);
 			commandResults.ThrowIfErrors();
 		}
@@ -88,10 +88,10 @@ internal class ReturnStatusUpdater
 			{
 				return;
 			}
-			string text = string.Join(StringTable.GetString3541(), returnIds.Select(id => id.ToString()));
-			string text2 = StringTable.GetString3546() + StringTable.GetString3543() + result + StringTable.GetString3544() + text;
-			EventLog.Write(text2, EventLog.EventType.Information);
-			activity.Details.Append(text2, true);
+			string idList = string.Join(StringTable.GetString3541(), returnIds.Select(id => id.ToString()));
+			string message = StringTable.GetString3546() + StringTable.GetString3543() + result + StringTable.GetString3544() + idList;
+			EventLog.Write(message, EventLog.EventType.Information);
+			activity.Details.Append(message, true);
 			CommandResults commandResults = brokerProxy.SetOrderReturnStatusCommand(returnIds.ToArray(), result);
 			commandResults.ThrowIfErrors();
 		}
@@ -113,10 +113,10 @@ internal class ReturnStatusUpdater
 		{
 			if (documentNumbers != null && documentNumbers.Count > 0)
 			{
-				string text = string.Join(StringTable.GetString3541(), documentNumbers.Keys.Select(id => id.ToString()));
-				string text2 = StringTable.GetString3548() + text;
-				EventLog.Write(text2, EventLog.EventType.Information);
-				activity.Details.Append(text2, true);
+				string idList = string.Join(StringTable.GetString3541(), documentNumbers.Keys.Select(id => id.ToString()));
+				string message = StringTable.GetString3548() + idList;
+				EventLog.Write(message, EventLog.EventType.Information);
+				activity.Details.Append(message, true);
 				CommandResults commandResults = brokerProxy.SetOrderReturnFieldsCommand(documentNumbers);
 				commandResults.ThrowIfErrors();
 			}
