@@ -369,7 +369,7 @@ where gd.gidtypzrodla = 2033 and grupadokid is not null and fd.id is not null an
             if (relation.DS_Id.HasValue)
             {
                 string nr;
-                return this.GenerujPdf((long)relation.DS_Id.Value, out nr);
+                return this.GenerujPdf(relation.DS_Id.Value, out nr);
             }
             else
             {

@@ -158,15 +158,15 @@ namespace SOLVONIX
             var z_id = sqlSrv.Query($"SELECT dok.[dok_Id], dok.dok_NrPelny, dok.[dok_SubiektGT] FROM [PSUbiektTest].[dbo].[dok__Dokument] dok WHERE dok_id_zrodlowy = {order_id}");
             foreach (var il in z_id)
             {
-                var subiekt_gt = Convert.ToInt32(il[(object)"dok_SubiektGT"]);
+                var subiekt_gt = Convert.ToInt32(il["dok_SubiektGT"]);
                 // Derived documents with dok_SubiektGT 0 or 2 are left as they are.
                 if (subiekt_gt == 0 || subiekt_gt == 2)
                 {
                 }
                 else
                 {
-                    EventLog.Write($"Rozpoczęto anulowanie WZ/FS/PA '{il[(object)"dok_NrPelny"]}' wystawionego w oparciu o to zamówienie, ID: '{il[(object)"dok_Id"]}'.", EventLog.EventType.Information);
-                    var doc_to_cancel = sdm.WczytajDokument(Convert.ToInt32(il[(object)"dok_Id"]));
+                    EventLog.Write($"Rozpoczęto anulowanie WZ/FS/PA '{il["dok_NrPelny"]}' wystawionego w oparciu o to zamówienie, ID: '{il["dok_Id"]}'.", EventLog.EventType.Information);
+                    var doc_to_cancel = sdm.WczytajDokument(Convert.ToInt32(il["dok_Id"]));
                     if (doc_to_cancel != null)
                     {
                         try

@@ -56,7 +56,7 @@ namespace SOLVONIX
             }
 
 
-            var orderNumber = (String)SqlSrv.Coalesce(dokDane["ORDER_NO"], "");
+            var orderNumber = SqlSrv.Coalesce(dokDane["ORDER_NO"], "");
 
             EventLog.Write("realizuj_zamowienie [" + orderNumber + "]", EventLog.EventType.Information);
 
@@ -67,11 +67,11 @@ namespace SOLVONIX
             var uwagi = SqlSrv.Coalesce(dokDane["ADDITIONAL_INFO"], "");
             // Only the first three characters of the trimmed BarCode are kept. They are used as
             // the number extension when PobierzKodPrzewoznikaJakoRejestracja is on.
-            var carrierCode = ((String)SqlSrv.Coalesce(dokDane["BarCode"], "")).Trim().Truncate(3);
+            var carrierCode = SqlSrv.Coalesce(dokDane["BarCode"], "").Trim().Truncate(3);
             // The branch flag holds only when RW equals exactly 7. Any other value means assembled
             // kits are not given a quantity to allocate.
             var posiada_filie = Convert.ToInt32(dokDane["RW"]) == 7;
-            var docTypeText = ((String)SqlSrv.Coalesce(dokDane["doc_type"], null));
+            var docTypeText = SqlSrv.Coalesce(dokDane["doc_type"], null);
             // An empty or unknown doc_type falls back to Invoice here, but the block below
             // replaces that value when doc_type is empty.
             var typDokumentu = docTypeText.ParseEnum(Order.DocType.Invoice, true);

@@ -493,9 +493,7 @@ namespace SOLVONIX
                         }
 
                         string sourcePositionsText = string.Join(Environment.NewLine, sourceLines);
-                        // The cast to object makes Numer and the joined text bind as two separate
-                        // format arguments.
-                        documentLines.Add(string.Format(StringTable.SourceDocumentLogFormat(), sourceDocument.Numer, (object)sourcePositionsText));
+                        documentLines.Add(string.Format(StringTable.SourceDocumentLogFormat(), sourceDocument.Numer, sourcePositionsText));
                     }
                 }
                 else
@@ -525,7 +523,7 @@ namespace SOLVONIX
                         }
 
                         string correctionPositionsText = string.Join(Environment.NewLine, correctionLines);
-                        documentLines.Add(string.Format(StringTable.CorrectionDocumentLogFormat(), correctionDocument.Numer, (object)correctionPositionsText));
+                        documentLines.Add(string.Format(StringTable.CorrectionDocumentLogFormat(), correctionDocument.Numer, correctionPositionsText));
                     }
                 }
                 string documentsText = string.Join(Environment.NewLine, documentLines);
