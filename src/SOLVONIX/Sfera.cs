@@ -744,7 +744,7 @@ namespace SOLVONIX {
                     new IdNamePair("{subiekt_pdf}", "Subiekt Pdf")
                 };
 
-                return ((IEnumerable<IdNamePair>)DostepnePolaUwag).Concat(available).ToArray();
+                return DostepnePolaUwag.Concat(available).ToArray();
             }
         }
 

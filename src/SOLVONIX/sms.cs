@@ -166,8 +166,8 @@ namespace SOLVONIX
                 // Characters above 255 become numeric entities; Latin-1 characters and each half
                 // of a surrogate pair are handled one char at a time, so a character outside the
                 // BMP becomes two entities.
-                if ((int)ch > (int)byte.MaxValue)
-                    builder.AppendFormat(StringTable.HtmlEntityFormat(), (object)(int)ch);
+                if (ch > byte.MaxValue)
+                    builder.AppendFormat(StringTable.HtmlEntityFormat(), (int)ch);
                 else
                     builder.Append(ch);
             }
