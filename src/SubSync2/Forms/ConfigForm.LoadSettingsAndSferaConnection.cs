@@ -107,13 +107,13 @@ namespace SubSync2.Forms
           // The setting name is the control name with every occurrence of the prefix removed, so
           // "numTimeout" reads the setting "Timeout". The same rule applies to "chk", "cb", "txt"
           // and "rb" below.
-          setting_name = ((Control)item).Name.Replace("num", "");
+          setting_name = item.Name.Replace("num", "");
           if (!string.IsNullOrEmpty(setting_name))
           {
             decimal @decimal = Settings.GetDecimal(setting_name);
             // A stored value outside Minimum..Maximum is ignored, because assigning it to Value
             // would throw.
-            if ((decimal)((NumericUpDown)item).Minimum <= @decimal && (decimal)((NumericUpDown)item).Maximum >= @decimal)
+            if (((NumericUpDown)item).Minimum <= @decimal && ((NumericUpDown)item).Maximum >= @decimal)
             {
               ((NumericUpDown)item).Value = @decimal;
             }
@@ -121,7 +121,7 @@ namespace SubSync2.Forms
         }
         else if (item is CheckBox)
         {
-          setting_name = ((Control)item).Name.Replace("chk", "");
+          setting_name = item.Name.Replace("chk", "");
           if (!string.IsNullOrEmpty(setting_name))
           {
             ((CheckBox)item).Checked = Settings.GetBool(setting_name);
@@ -129,7 +129,7 @@ namespace SubSync2.Forms
         }
         else if (item is ComboBox)
         {
-          setting_name = ((Control)item).Name.Replace("cb", "");
+          setting_name = item.Name.Replace("cb", "");
           ComboBox comboBox = (ComboBox)item;
           if (!string.IsNullOrEmpty(setting_name))
           {
@@ -157,12 +157,12 @@ namespace SubSync2.Forms
               continue;
             }
 
-            ((Control)(item as ComboBox)).Text = Settings.GetString(setting_name);
+            (item as ComboBox).Text = Settings.GetString(setting_name);
           }
         }
         else if (item is TextBox || item is MaskedTextBox)
         {
-          setting_name = ((Control)item).Name.Replace("txt", "");
+          setting_name = item.Name.Replace("txt", "");
           if (!string.IsNullOrEmpty(setting_name))
           {
             // Password fields are read through the masked getter rather than the plain string.
@@ -178,7 +178,7 @@ namespace SubSync2.Forms
         }
         else if (item is RadioButton)
         {
-          setting_name = ((Control)item).Name.Replace("rb", "");
+          setting_name = item.Name.Replace("rb", "");
           if (!string.IsNullOrEmpty(setting_name))
           {
             // The name carries the setting and the option value, separated by "sep". For example,
@@ -187,9 +187,9 @@ namespace SubSync2.Forms
             {
               "sep"
             }, StringSplitOptions.RemoveEmptyEntries);
-            if (array.Length == 2 && Settings.GetInt((string)array[0]).ToString() == array[1])
+            if (array.Length == 2 && Settings.GetInt(array[0]).ToString() == array[1])
             {
-              ((RadioButton)(item as RadioButton)).Checked = true;
+              (item as RadioButton).Checked = true;
             }
           }
         }
@@ -205,59 +205,59 @@ namespace SubSync2.Forms
       }
       PrimaryMapping = Settings.GetObject<IdNamePairMapping>("SfSettingIdToKontrahentaMapping");
       SecondaryMapping = Settings.GetObject<IdNamePairMapping>("SfSettingIdToPlatnikMapping");
-      if (!((Enum)scope).HasFlag((Enum)Scope.REVERSE_ORDERS))
+      if (!scope.HasFlag(Scope.REVERSE_ORDERS))
       {
         CheckBox189.Checked = Settings.GetBool("SfSettingAlwaysReverse");
       }
       if (Program.StorePlatform == StorePlatform.Amazon)
       {
         CheckBox178.Checked = true;
-        ((Control)CheckBox178).Visible = false;
+        CheckBox178.Visible = false;
       }
 
       // A saved secret switches on its checkbox. The handlers called next then align the dependent
       // controls.
-      if (!string.IsNullOrEmpty(((Control)TextBox346).Text)) CheckBox144.Checked = true;
-      if (!string.IsNullOrEmpty(((Control)TextBox347).Text)) CheckBox143.Checked = true;
+      if (!string.IsNullOrEmpty(TextBox346.Text)) CheckBox144.Checked = true;
+      if (!string.IsNullOrEmpty(TextBox347.Text)) CheckBox143.Checked = true;
 
       cbAllegroWebHookSecret_CheckedChanged(null, null);
       chkSubSync2WebHookSecret_CheckedChanged(null, null);
 
       IdNamePair[] bankMapping = Settings.GetObject<IdNamePair[]>("SfSettingIdToBankMapping") ?? new IdNamePair[0];
 
-      ((Control)LinkLabel322).Tag = (object)bankMapping;
+      LinkLabel322.Tag = bankMapping;
       RefreshStatusLinkText(LinkLabel322);
 
       if (HasExtendedScope)
       {
         IdNamePair[] magentoMapping = Settings.GetObject<IdNamePair[]>("magentoPaymentToBankMapping") ?? new IdNamePair[0];
 
-        ((Control)LinkLabel387).Tag = (object)magentoMapping;
+        LinkLabel387.Tag = magentoMapping;
         RefreshStatusLinkText(LinkLabel387);
         magentoMapping = (Settings.GetObject<IdNamePair[]>("SubSyncMagentoPaymentCurrencyToBankMapping") ?? new IdNamePair[0]);
-        ((Control)LinkLabel396).Tag = magentoMapping;
+        LinkLabel396.Tag = magentoMapping;
         RefreshStatusLinkText(LinkLabel396);
         magentoMapping = Settings.GetObject<IdNamePair[]>("SubSyncMagentoShippingtToTransporterMapping") ?? new IdNamePair[0];
-        ((Control)LinkLabel424).Tag = magentoMapping;
+        LinkLabel424.Tag = magentoMapping;
         RefreshStatusLinkText(LinkLabel424);
       }
 
       IdNamePair[] paymentMapping = Settings.GetObject<IdNamePair[]>("SubSyncBankToPaymentMapping") ?? new IdNamePair[0];
 
-      ((Control)LinkLabel323).Tag = paymentMapping;
+      LinkLabel323.Tag = paymentMapping;
       RefreshStatusLinkText(LinkLabel323);
 
       paymentMapping = Settings.GetObject<IdNamePair[]>("SubSyncCashboxToPaymentMapping") ?? new IdNamePair[0];
-      ((Control)LinkLabel324).Tag = (object)paymentMapping;
+      LinkLabel324.Tag = paymentMapping;
       RefreshStatusLinkText(LinkLabel324);
       IdNamePair value = IdNamePair.Parse(Settings.GetString("SubSyncBankToPaymentCardMapping"));
-      ((Control)LinkLabel341).Tag = (object)value;
+      LinkLabel341.Tag = value;
       RefreshStatusLinkText(LinkLabel341);
       value = IdNamePair.Parse(Settings.GetString("SubSyncCashboxToPaymentCardMapping"));
-      ((Control)LinkLabel342).Tag = (object)value;
+      LinkLabel342.Tag = value;
       RefreshStatusLinkText(LinkLabel342);
       value = IdNamePair.Parse(Settings.GetString("SubSyncDefaultCardPaymentMapping"));
-      ((Control)LinkLabel354).Tag = (object)value;
+      LinkLabel354.Tag = value;
       RefreshStatusLinkText(LinkLabel354);
       value = IdNamePair.Parse(Settings.GetString("SubSyncDefaultCardPaymentSubiektXL"));
 
@@ -265,7 +265,7 @@ namespace SubSync2.Forms
       // Tag.
       if (!string.IsNullOrEmpty(value?.id))
       {
-        ((Control)LinkLabel357).Tag = (object)value;
+        LinkLabel357.Tag = value;
         RefreshStatusLinkText(LinkLabel357);
         CheckBox358.Checked = true;
       }
@@ -275,10 +275,10 @@ namespace SubSync2.Forms
       }
 
       value = IdNamePair.Parse(Settings.GetString("SubSySyncPaymentCardSpecialMapping"));
-      ((Control)LinkLabel404).Tag = (object)value;
+      LinkLabel404.Tag = value;
       RefreshStatusLinkText(LinkLabel404);
       value = IdNamePair.Parse(Settings.GetString("SubSySyncPaymentCardSpecialMappingEBAY"));
-      ((Control)LinkLabel405).Tag = (object)value;
+      LinkLabel405.Tag = value;
       RefreshStatusLinkText(LinkLabel405);
       // Handlers are called directly with null arguments so that enabled and visible states match
       // the values just loaded.
@@ -311,14 +311,14 @@ namespace SubSync2.Forms
           StockMap = new StockMapping();
         }
 
-        if (!((Enum)scope).HasFlag((Enum)Scope.REVERSE_ORDERS))
+        if (!scope.HasFlag(Scope.REVERSE_ORDERS))
         {
           StockMappingItem obj = StockMap.Items.FirstOrDefault();
           // Entries with id "0" are left out of the summary text.
           IEnumerable<string> enumerable = obj != null ? obj.stocks?.Where(it => it.id != "0").Select(it => it.name) : null;
           if (enumerable != null && enumerable.Any())
           {
-            ((Control)TextBox185).Text = "[" + string.Join(", ", enumerable) + "]";
+            TextBox185.Text = "[" + string.Join(", ", enumerable) + "]";
           }
         }
         else
@@ -369,7 +369,7 @@ namespace SubSync2.Forms
         ProductFilterValue = new ProductFilter();
       }
 
-      ((Control)LinkLabel287).Text = ProductFilterValue.ToString();
+      LinkLabel287.Text = ProductFilterValue.ToString();
       if (Program.Licensing.HasFeature(Features.SubiektGT) || ((Enum)scope).HasFlag((Enum)Scope.PRICES))
       {
         PriceGroupsMapping priceGroupsMapping = Settings.GetObject<PriceGroupsMapping>("SubSyncStoreToPriceGroupMapping");
@@ -470,8 +470,8 @@ namespace SubSync2.Forms
 
     private void UpdateStoreControls(object sender, EventArgs e)
     {
-      ((Control)Panel210).Enabled = RadioButton209.Checked;
-      ((Control)Label365).Visible = RadioButton208.Checked;
+      Panel210.Enabled = RadioButton209.Checked;
+      Label365.Visible = RadioButton208.Checked;
       OnSettingsChanged(null, null);
     }
 
@@ -526,7 +526,7 @@ namespace SubSync2.Forms
 
     private void SaveInBackground(object sender, DoWorkEventArgs e)
     {
-      NameValueCollection config = ((object)e.Argument) as NameValueCollection;
+      NameValueCollection config = e.Argument as NameValueCollection;
 
       // The version is parsed before the try, so a parse failure skips the NEXO handling below.
       WersjaSubiekta wgtTestSett = Sfera.ParsujWersje(config["SfSettingVersion"]);
