@@ -73,7 +73,7 @@ namespace SubSync2.Forms
 
             // Every tagged row starts disabled; only rows whose Tag names a flag in the chosen
             // mask are re-enabled below.
-            var disabledControls = base.Controls.Cast<Control>().Where(c => (c is Label || c is ComboBox) && (c as Control).Tag != null);
+            var disabledControls = base.Controls.Cast<Control>().Where(c => (c is Label || c is ComboBox) && c.Tag != null);
             foreach (var disabledControl in disabledControls)
             {
                 disabledControl.Enabled = false;
@@ -83,7 +83,7 @@ namespace SubSync2.Forms
             {
                 if (enabledConfigurableFields.HasFlag(documentShowValue))
                 {
-                    var settingsControls = base.Controls.Cast<Control>().Where(c => (c is Label || c is ComboBox) && (c as Control).Tag as string == documentShowValue.ToString("G"));
+                    var settingsControls = base.Controls.Cast<Control>().Where(c => (c is Label || c is ComboBox) && c.Tag as string == documentShowValue.ToString("G"));
 
                     foreach (var settingControl in settingsControls)
                     {

@@ -247,7 +247,7 @@ public partial class ProductFilterForm : System.Windows.Forms.Form
         // stored entries and the new filter equal to the 4th, 9 remain and the new one goes to
         // slot 0.
         src = new List<ProductFilter>(src.Except(src.Where(g => g.ToString() == prodFilter.ToString())).Take(9));
-        (src as List<ProductFilter>).Insert(0, prodFilter);
+        src.Insert(0, prodFilter);
 
         using (RegistryKey mainKey = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Default))
             if (mainKey != null)
@@ -281,7 +281,7 @@ public partial class ProductFilterForm : System.Windows.Forms.Form
 
                         // Slot names are the element prefix plus 0..9, the same names
                         // RefreshHistoryLog reads.
-                        for (int i = 0; i < 10 && i < (src as List<ProductFilter>).Count; i++)
+                        for (int i = 0; i < 10 && i < src.Count; i++)
                             key.SetValue(string.Concat(Resources.ProductFilterForm_AddHistoryEntry_Element, i), Settings.Serialize(src[i]));
                     }
             }
