@@ -486,8 +486,7 @@ namespace AllegroClient
 
             var endpoint = "sale/shipping-rates";
             var res = GetCommand(endpoint);
-            var result = JsonConvert.DeserializeObject<GetShippingRatesResult>(res);
-            return result;
+            return JsonConvert.DeserializeObject<GetShippingRatesResult>(res);
         }
 
         internal GetReturnPoliciesResult GetReturnPolicies()
@@ -496,8 +495,7 @@ namespace AllegroClient
 
             var endpoint = "after-sales-service-conditions/return-policies";
             var res = GetCommand(endpoint);
-            var result = JsonConvert.DeserializeObject<GetReturnPoliciesResult>(res);
-            return result;
+            return JsonConvert.DeserializeObject<GetReturnPoliciesResult>(res);
         }
 
         internal GetImpliedWarrantiesResult GetImpliedWarranties()
@@ -506,8 +504,7 @@ namespace AllegroClient
 
             var endpoint = "after-sales-service-conditions/implied-warranties";
             var res = GetCommand(endpoint);
-            var result = JsonConvert.DeserializeObject<GetImpliedWarrantiesResult>(res);
-            return result;
+            return JsonConvert.DeserializeObject<GetImpliedWarrantiesResult>(res);
         }
 
         internal GetWarrantiesResult GetWarranties()
@@ -516,8 +513,7 @@ namespace AllegroClient
 
             var endpoint = "after-sales-service-conditions/warranties";
             var res = GetCommand(endpoint);
-            var result = JsonConvert.DeserializeObject<GetWarrantiesResult>(res);
-            return result;
+            return JsonConvert.DeserializeObject<GetWarrantiesResult>(res);
         }
 
         public DeviceFlowAuthResult GetDeviceFlowVerificationUrl()
@@ -986,9 +982,7 @@ namespace AllegroClient
             }
 
             var offer_result = JsonConvert.DeserializeObject<UpdateOfferResult>(result_json_offer);
-            long item_id = offer_result.id;
-
-            return item_id;
+            return offer_result.id;
         }
 
         /// <summary>
@@ -1149,8 +1143,7 @@ namespace AllegroClient
                 var endpoint = "/sale/categories/" + category_id + "/parameters";
                 var res = GetCommand(endpoint);
 
-                var result = JsonConvert.DeserializeObject<GetCategoryParametersResult>(res);
-                return result;
+                return JsonConvert.DeserializeObject<GetCategoryParametersResult>(res);
             }
             catch (Exception ex)
             {
@@ -1410,9 +1403,7 @@ namespace AllegroClient
 
                         var page_res = GetCommand(page_endpoint);
 
-                        var page_result = JsonConvert.DeserializeObject<GetSaleOffersResult>(page_res);
-
-                        return page_result;
+                        return JsonConvert.DeserializeObject<GetSaleOffersResult>(page_res);
                     }, call_endpoint);
                 }
 
@@ -1476,15 +1467,13 @@ namespace AllegroClient
 
         public GetSaleOffersResult.Offer GetOffer(string item_id) {
             var res = GetCommand("/sale/offers/" + item_id);
-            var offer = JsonConvert.DeserializeObject<GetSaleOffersResult.Offer>(res);
-            return offer;
+            return JsonConvert.DeserializeObject<GetSaleOffersResult.Offer>(res);
         }
 
         public GetSaleProductOffersResult GetProductOffer(string item_id)
         {
             var res = GetCommand("/sale/product-offers/" + item_id);
-            var offer = JsonConvert.DeserializeObject<GetSaleProductOffersResult>(res);
-            return offer;
+            return JsonConvert.DeserializeObject<GetSaleProductOffersResult>(res);
         }
 
         public IEnumerable<string> GetProductOfferValidationErrors(string item_id)
@@ -1511,8 +1500,7 @@ namespace AllegroClient
         public dynamic GetOffer_Dynamic(string item_id)
         {
             var res = GetCommand("/sale/offers/" + item_id);
-            var offer = JsonConvert.DeserializeObject(res);
-            return offer;
+            return JsonConvert.DeserializeObject(res);
         }
 
         public string CreateOfferUrl(long item_id)
