@@ -100,8 +100,7 @@ namespace LorbeTor
                 {
                     return Enumerable.Empty< update_item >();
                 }
-                var res = JsonConvert.DeserializeObject< update_item[] >( content );
-                return res;
+                return JsonConvert.DeserializeObject< update_item[] >( content );
             }
         }
 

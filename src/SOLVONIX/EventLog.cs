@@ -103,8 +103,7 @@ namespace SOLVONIX
         static string LogPattern(string s, EventType type)
         {
             int proc_id = Process.GetCurrentProcess().Id;
-            string message = $"{DateTime.Now} {proc_id} {type:G} {s}{Environment.NewLine}";
-            return message;
+            return $"{DateTime.Now} {proc_id} {type:G} {s}{Environment.NewLine}";
         }
 
         public static void Write(Exception e, string prependText = null)

@@ -55,8 +55,7 @@ namespace SOLVONIX
 				}
 			}
 
-			var arr = allInvoices.ToArray();
-			return arr;
+			return allInvoices.ToArray();
 		}
 
 		private enum TypFormyPlatnosciDokumentuGT : int

@@ -64,8 +64,7 @@ int operatorId=sqlSrv.GetValue<int>(string.Format(k.BRs(),SqlSrv.Escape(operator
   navireo=new Lazy<Navireo>(
    () => {
     try{
-     Navireo instance=(Navireo)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid(k.BRX())));
-     return instance;
+     return (Navireo)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid(k.BRX())));
     }catch(Exception d){
      throw new Exception(k.UW(),d);
     }

@@ -931,9 +931,7 @@ namespace Temu.Client
                 new Tuple<string, object>("pageSize", page_limit),
             };
 
-            var response = ExecuteOpenApiRequest<Temu.Model.Product.GetProductAndVariantResponse.Result>("bg.local.goods.sku.list.query", productsListPayload.ToArray());
-
-            return response;
+            return ExecuteOpenApiRequest<Temu.Model.Product.GetProductAndVariantResponse.Result>("bg.local.goods.sku.list.query", productsListPayload.ToArray());
         }
 
         private GetProductDetailsResponse.Result GetStoreGoodsDetails(long goodsId)
