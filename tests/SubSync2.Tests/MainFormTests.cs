@@ -66,6 +66,11 @@ namespace SubSync2.Tests
             return typeof(MainForm).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
         }
 
+        private static T Field<T>(MainForm form, string name)
+        {
+            return (T)typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
         private static DataGridView OrdersGrid(MainForm form)
         {
             return (DataGridView)form.Controls.Find("ZamówieniaControl", true).Single().Controls.Find("_dataGridView", true).Single();
@@ -105,7 +110,7 @@ namespace SubSync2.Tests
             {
                 Call(form, "LadujListeZamowien");
                 var grid = OrdersGrid(form);
-                var filter = (ToolStripTextBox)typeof(MainForm).GetField("filterTextBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                var filter = Field<ToolStripTextBox>(form, "filterTextBox");
                 // the text is lower-cased and its spaces dropped before it is looked up in each row
                 filter.Text = " NOWAK ";
 
@@ -145,7 +150,7 @@ namespace SubSync2.Tests
                 // No mode: only what every run without the window does first.
                 form.RunOperatingMode(0);
 
-                Assert.True((bool)typeof(MainForm).GetField("_isOrderReturnsEnabledByBrokerScope", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form));
+                Assert.True(Field<bool>(form, "_isOrderReturnsEnabledByBrokerScope"));
             }
         }
 
@@ -155,8 +160,8 @@ namespace SubSync2.Tests
             Program.StorePlatform = StorePlatform.PrestaShop;
             using (var form = new MainForm())
             {
-                var tabs = (TabControl)typeof(MainForm).GetField("tabControl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-                var returnsTab = (TabPage)typeof(MainForm).GetField("returnsTabPage", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                var tabs = Field<TabControl>(form, "tabControl");
+                var returnsTab = Field<TabPage>(form, "returnsTabPage");
                 // As MainForm_Load each time: the scope has returns, then not, then again.
                 foreach (var scope in new[] { Scope.OrderReturns, Scope.Products_Export, Scope.OrderReturns })
                 {
@@ -184,7 +189,7 @@ namespace SubSync2.Tests
 
                 Call(form, "StartImportOrderReturns", true);
 
-                var activities = (System.ComponentModel.BindingList<Binding_Activity>)typeof(MainForm).GetField("activities", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                var activities = Field<System.ComponentModel.BindingList<Binding_Activity>>(form, "activities");
                 Assert.Equal("Wybrano 0 pozycji do importu", activities[0].Text);
                 Assert.True(activities[0].IsDone);
             }
@@ -206,7 +211,7 @@ namespace SubSync2.Tests
                 // The ERP connection cannot start here (no ERP is configured), inside the send task.
                 typeof(OrderReturns.OrderReturnsForm).GetMethod("SendPdfToShop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(returns, new object[] { null, EventArgs.Empty });
 
-                var activities = (System.ComponentModel.BindingList<Binding_Activity>)typeof(MainForm).GetField("activities", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                var activities = Field<System.ComponentModel.BindingList<Binding_Activity>>(form, "activities");
                 // The activity is marked done just before the window is unlocked, on the send task's thread.
                 Assert.True(System.Threading.SpinWait.SpinUntil(() => activities[0].IsDone && !form.UseWaitCursor, 10000));
                 Assert.True(activities[0].HasError);
