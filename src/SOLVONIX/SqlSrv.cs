@@ -86,38 +86,47 @@ namespace SOLVONIX
             query_st.Parameters.AddRange(parameters);
             //Execute the query
             reader = query_st.ExecuteReader();
-            // loop throw the result
-            if (reader.HasRows == true)
+            try
             {
-                i = 0;
-                while (i < reader.FieldCount)
+                // loop throw the result
+                if (reader.HasRows == true)
                 {
-                    coloumnslist.Add(reader.GetName(i));
-                    i += 1;
-                }
-                while (reader.Read())
-                {
-                    foreach (string cellName in coloumnslist)
+                    i = 0;
+                    while (i < reader.FieldCount)
                     {
-                        if (toString == true)
-                        {
-                            // With toString, DBNull becomes an empty string; without it, DBNull is
-                            // kept as the value.
-                            dic.Add(cellName, reader[cellName].ToString());
-                        }
-                        else
-                        {
-                            dic.Add(cellName, reader[cellName]);
-                        }
+                        coloumnslist.Add(reader.GetName(i));
+                        i += 1;
                     }
-                    //add the result OrderedDictionary to list of result dict
-                    dics.Add(dic);
-                    //initilaixe new OrderedDictionary to dmpty format to read the next result
-                    dic = new OrderedDictionary();
+                    while (reader.Read())
+                    {
+                        // A name given to two columns, e.g. id from two joined tables, keeps one
+                        // entry, with the first such column's value, as reader[name] gives it.
+                        foreach (string cellName in coloumnslist)
+                        {
+                            if (toString == true)
+                            {
+                                // With toString, DBNull becomes an empty string; without it, DBNull is
+                                // kept as the value.
+                                dic[cellName] = reader[cellName].ToString();
+                            }
+                            else
+                            {
+                                dic[cellName] = reader[cellName];
+                            }
+                        }
+                        //add the result OrderedDictionary to list of result dict
+                        dics.Add(dic);
+                        //initilaixe new OrderedDictionary to dmpty format to read the next result
+                        dic = new OrderedDictionary();
+                    }
                 }
             }
-            //close the reader
-            reader.Close();
+            finally
+            {
+                //close the reader, also when reading a row fails, so the shared connection
+                //stays usable
+                reader.Close();
+            }
             return dics;
         }
 
@@ -138,14 +147,11 @@ namespace SOLVONIX
             // loop throw the result
             if (reader.HasRows == true)
             {
-                // Every row reopens the same file, so each row's bytes overwrite the previous
-                // row's from the start.
+                // Every row recreates the same file, so the last row's bytes are what it holds.
                 while (reader.Read())
                 {
-                    // Create a file to hold the output.
-                    FileStream fs = new FileStream(file, FileMode.OpenOrCreate, FileAccess.Write);
-                    // OpenOrCreate does not truncate, so an older longer file keeps its trailing
-                    // bytes past the newly written length.
+                    // Create a file to hold the output; an existing file is truncated first.
+                    FileStream fs = new FileStream(file, FileMode.Create, FileAccess.Write);
                     BinaryWriter bw = new BinaryWriter(fs);
 
                     // Reset the starting byte for the new row.
