@@ -82,9 +82,9 @@ namespace SOLVONIX
             }
             else
             {
-                // This branch emits only an IN subquery, so the returned text starts with "IN" and
-                // the "AND dok." filters that follow refer to an alias this branch never defines.
-                sql += $"IN (SELECT TrN_Id AS Id FROM TraNa WHERE TrN_DMg_TypEwidencjiDokumentu = 21 AND TrN_DMg_RodzajDokumentu = 13) ";
+                // Cash receipts alone: the documents come from the IN subquery, under the same
+                // alias dok that the "AND dok." filters below use.
+                sql += $"SELECT dok.* FROM TraNa AS dok WHERE dok.TrN_Id IN (SELECT TrN_Id AS Id FROM TraNa WHERE TrN_DMg_TypEwidencjiDokumentu = 21 AND TrN_DMg_RodzajDokumentu = 13) ";
             }
 
             // A null or non-positive MaxAge adds no date condition. Fractional days are truncated,

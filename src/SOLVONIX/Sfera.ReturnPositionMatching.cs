@@ -117,7 +117,7 @@ namespace SOLVONIX
                 return remainingQuantity;
             }
 
-            bool isPositionNameDuplicated = HasMultipleMatchingSetParts(salePositions, symbol);
+            bool isPositionNameDuplicated = HasMultipleMatchingSetParts(salePositions, positionName);
 
             foreach (OrderReturnPosition returnedPosition in returnOrder.ReturnedPositions)
             {

@@ -86,7 +86,7 @@ namespace SOLVONIX
                 if (!sqlSrv.ObjectExists("fn_GetArticlesMask" + ChangesTrackerSuffix, SqlSrv.DbObjectType.FN))
                     sqlSrv.Execute($"CREATE FUNCTION fn_GetArticlesMask{ChangesTrackerSuffix}" +
                                    $"(@twr_idTable part TABLE READONLY)" +
-                                   @"
+                                   $@"
 RETURNS BIGINT 
 AS
 BEGIN
@@ -94,11 +94,11 @@ BEGIN
 	
 	SELECT @mask = MAX(mask) 
 	FROM ( 
-		SELECT twr_id,gtm_TwrId,twg_TwrId,twl_TwrId,we_TowId,wl_TowId,mag_TowId,an_Id,cv.rowguid, 256 AS mask  FROM CDN.TraWersje (NOLOCK) tr INNER JOIN dbo.[changes_visible] cv(NOLOCK) ON cv.wersja=tr.tw_Wersja
+		SELECT twr_id,gtm_TwrId,twg_TwrId,twl_TwrId,we_TowId,wl_TowId,mag_TowId,an_Id,cv.rowguid, 256 AS mask  FROM CDN.TraWersje (NOLOCK) tr INNER JOIN dbo.[changes_visible{ChangesTrackerSuffix}] cv(NOLOCK) ON cv.wersja=tr.tw_Wersja
 		CROSS APPLY (SELECT twr_Id FROM @twr_idTable twr_idTable WHERE tr.tw_Id=twr_idTable.twr_Id) AS MATCH
 		WHERE cdn.TraSprawdzRwers(tr.tw_Id)=1
 		UNION ALL
-		SELECT twr_id,gtm_TwrId,twg_TwrId,twl_TwrId,we_TowId,wl_TowId,mag_TowId,an_Id,cv.rowguid, 128 AS mask  FROM CDN.TraWersje (NOLOCK) tr INNER JOIN  dbo.[changes_invisible] cv (NOLOCK) ON cv.wersja=tr.tw_Wersja
+		SELECT twr_id,gtm_TwrId,twg_TwrId,twl_TwrId,we_TowId,wl_TowId,mag_TowId,an_Id,cv.rowguid, 128 AS mask  FROM CDN.TraWersje (NOLOCK) tr INNER JOIN  dbo.[changes_invisible{ChangesTrackerSuffix}] cv (NOLOCK) ON cv.wersja=tr.tw_Wersja
 		CROSS APPLY (SELECT twr_Id FROM @twr_idTable twr_idTable WHERE tr.tw_Id=twr_idTable.twr_Id) AS MATCH
 		WHERE cdn.TraSprawdzRwers(tr.tw_Id)=1
 		) t 
@@ -109,7 +109,7 @@ END" );
                 // this order must be kept.
                 if (!sqlSrv.ObjectExists("usp_changes_articles" + ChangesTrackerSuffix, SqlSrv.DbObjectType.P))
                     sqlSrv.Execute($"CREATE PROCEDURE usp_changes_articles{ChangesTrackerSuffix} AS " +
-                                   $"SELECT r.mask, p.rowguid FROM dbo.[changes_articles] p(NOLOCK) CROSS APPLY dbo.fn_GetArticlesMask{ChangesTrackerSuffix}(p.twr_idTable) r WHERE r.mask IS NOT NULL;");
+                                   $"SELECT r.mask, p.rowguid FROM dbo.[changes_articles{ChangesTrackerSuffix}] p(NOLOCK) CROSS APPLY dbo.fn_GetArticlesMask{ChangesTrackerSuffix}(p.twr_idTable) r WHERE r.mask IS NOT NULL;");
 
                 if (!sqlSrv.ObjectExists("TI_AUD_TraWersje" + ChangesTrackerSuffix, SqlSrv.DbObjectType.TR))
                     sqlSrv.Execute($"CREATE TRIGGER TI_AUD_TraWersje{ChangesTrackerSuffix} ON CDN.TraWersje AFTER INSERT,UPDATE,DELETE AS " +

@@ -10,9 +10,9 @@ namespace SOLVONIX
         public override void UstawStatusWiadomosciEmail(long order_id)
         {
             sqlSrv.Execute(
-                $"DECLARE @ERR INT; EXEC [PSUbiektTest].[dbo].[nsp_UstawWiadomoscEmailStatusWysylke] @doc_id = {order_id} " +
-                $"and gt_name = 'PSUbiektTest' " +
-                (!wyroznikMapowaniaKategorii.HasValue ? $"and gt_operator IS NULL" : $"and gt_operator = {wyroznikMapowaniaKategorii.ToString()}") +
+                $"DECLARE @ERR INT; EXEC [PSUbiektTest].[dbo].[nsp_UstawWiadomoscEmailStatusWysylke] @doc_id = {order_id}" +
+                $", @gt_name = 'PSUbiektTest'" +
+                (!wyroznikMapowaniaKategorii.HasValue ? $", @gt_operator = NULL" : $", @gt_operator = {wyroznikMapowaniaKategorii.ToString()}") +
                 ", @ERR = @ERR OUTPUT; SELECT @ERR");
         }
 

@@ -241,9 +241,9 @@ namespace SOLVONIX
 
         private void ApplyCustomFields(InsERT.Towar tw, System.Collections.Generic.List<IdNamePair> attributes)
         {
-            // Every attribute name must match a known custom field key; otherwise nothing is
+            // Every attribute id must match a known custom field key; otherwise nothing is
             // written and the whole creation fails.
-            var obcePolaWlasne = attributes.Select(x => x.name).Except(polaWlasne.Select(x => x.Key));
+            var obcePolaWlasne = attributes.Select(x => x.id).Except(polaWlasne.Select(x => x.Key));
 
             if (obcePolaWlasne.Any())
                 throw new Exception("Nie znaleziono następujących pól własnych w kartotece towaru: " + string.Join(", ", obcePolaWlasne));
@@ -263,8 +263,7 @@ namespace SOLVONIX
 
                 foreach (var polWlasn in polaWlasne)
                 {
-                    // Matching here is by href against the field key, unlike the check above,
-                    // which uses the name.
+                    // Matching here is by href against the field key, as in the check above.
                     var foundAtr = attributes.Where(atrybut => atrybut.id == polWlasn.Key).FirstOrDefault();
 
                     // Every known custom field is written, and a field with no matching attribute
@@ -408,9 +407,9 @@ namespace SOLVONIX
             }
             catch (Exception ex)
             {
-                // When the setting is on, any error while mapping categories is swallowed and the
+                // When the setting is off, any error while mapping categories is swallowed and the
                 // product is created without the missing categories.
-                if (!Settings.GetBool(Constants.SET_SYNCHRONIZUJ_NIEDODANIE_KATEGORI_JAKO_BLAD))
+                if (Settings.GetBool(Constants.SET_SYNCHRONIZUJ_NIEDODANIE_KATEGORI_JAKO_BLAD))
                     throw new Exception(String.Format("Wykryłem błąd w mapowaniu kategorii dokonanym w pluginie! Nie udało mi się odnaleźć kategorii o wskazanym w regule identyfikatorze. Treść błędu:\n{0} \n\nPonowne próby synchronizacji bez zmiany parametrów nie mają sensu dopóki nie zmienisz reguł mapowania! Podczas pracy pluginu w pamięci wystąpył bład - dla jego usunięcia naciśnij Zatrzymaj -> Uruchom na karcie ustawień w celu przeinicjalizowania pluginu.", ex.GetExceptionDetails(false)), ex);
             }
         }
