@@ -1059,7 +1059,9 @@ namespace SOLVONIX
 
         private static void MigrateDiscoutOrderLinesToErpUnit()
         {
-            if (Exists(StringTable.StringAt2005()) && !Exists(StringTable.StringAt1880()))
+            // The new key has a default, so Exists always finds it; only the file tells whether it
+            // is set.
+            if (Exists(StringTable.StringAt2005()) && !ExistsOrEmpty(StringTable.StringAt1880()))
             {
                 var v = GetString(StringTable.StringAt2005());
                 if (v == StringTable.StringAt1878())
@@ -1188,7 +1190,7 @@ namespace SOLVONIX
                             {
 
                                 var v = getReg(s, regStawkaNormalna, regStawkaZerowa, ref typOrderLinie, ref more_than_one, rp);
-                                v.RodzajNabywcy = Sfera.TypKontrahenta.Osoba;
+                                v.RodzajNabywcy = Sfera.TypKontrahenta.Firma;
                                 companies.Add(v);
                             }
                         }
@@ -1291,7 +1293,7 @@ namespace SOLVONIX
             }
             if (moreThanOne)
             {
-                rule.RodzajNabywcy = Sfera.TypKontrahenta.Firma;
+                rule.RodzajNabywcy = Sfera.TypKontrahenta.Osoba;
             }
             rule.OznaczenieJPK = sourceRule.OznaczenieJPK;
             return rule;
