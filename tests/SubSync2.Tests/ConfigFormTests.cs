@@ -130,6 +130,27 @@ namespace SubSync2.Tests
         }
 
         [Fact]
+        public void Save_AfterAnUncheckedConnectionChange_YesGoesBackToTheConnectionPage()
+        {
+            using (AnswerMessageBoxes(DialogResult.Yes))
+            using (var form = new ConfigForm())
+            {
+                form.Show();
+                Application.DoEvents();
+                var tabs = Field<TabControl>(form, "TablessControl397");
+                tabs.SelectedIndex = 1;
+                // A connection field the window watches: saving now asks whether to go back and check it.
+                Field<TextBox>(form, "TextBox199").Text = "inny";
+                messages.Clear();
+                typeof(ConfigForm).GetMethod("OnSaveClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+
+                Assert.Contains(messages, m => m.Contains("wrócić do łączności"));
+                Assert.Equal(0, tabs.SelectedIndex);
+                Assert.NotEqual(DialogResult.OK, form.DialogResult);
+            }
+        }
+
+        [Fact]
         public void TaxRulesSavedInTheWindow_AreLoadedBackAndPickedForAnOrderByItsViesAnswer()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);

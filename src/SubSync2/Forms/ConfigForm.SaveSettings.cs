@@ -201,10 +201,10 @@ namespace SubSync2.Forms
 
             // OnSettingsChanged sets sqlModified and clears FlagYly. This prompt therefore appears
             // only after a connection setting changed and has not been validated since. Answering
-            // No returns to the first tab without saving; Yes carries on.
+            // Yes returns to the first tab without saving; No carries on.
             if (sqlModified && !FlagYly) // Tylko po zmianie wartości
             {
-                if (MessageBox.Show(this, "Walidacja sql niepoprawna - wrócić do łączności, naprawić i sprawdzić?", "Błąd walidacji sql", MessageBoxButtons.YesNo) == DialogResult.No)
+                if (MessageBox.Show(this, "Walidacja sql niepoprawna - wrócić do łączności, naprawić i sprawdzić?", "Błąd walidacji sql", MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
                     TablessControl397.SelectedIndex = 0;
                     return;
