@@ -81,7 +81,8 @@ namespace SubSync2.Scheduler
             try
             {
                 // The empty list assigned above remains if deserialising throws. In that case the
-                // grid stays empty and the error is only logged.
+                // grid stays empty, the error is logged and OK is disabled, so the empty grid
+                // cannot overwrite the stored tasks.
                 tasks = ScheduledTaskList.Deserialize();
                  
                 foreach (ScheduledTask task in tasks.TaskList)
@@ -94,6 +95,7 @@ namespace SubSync2.Scheduler
             catch (Exception ex_)
             {
                 EventLog.Write(ex_, Globalizacja.Get_msgerror_wait_description());
+                button_ok.Enabled = false;
             }
         }
 
