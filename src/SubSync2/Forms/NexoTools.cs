@@ -276,10 +276,13 @@ namespace SubSync2.Forms
                 string fileGost = Path.Combine(EventLog.GetAssemblyDir(), "cleanNexo.bat");
                 File.WriteAllText(fileGost, Properties.Resources.NexoClean);
                 Helper.MessageBox(this, "Za chwilę zresetowany zostanie program Firma Handlowa (sprawdź pasek statusu postępu - nie odbieraj tej operacji błędem, że aplikacja przestała odpowiadać).", null, MessageBoxIcon.Information, MessageBoxButtons.OK);
+                // The baseline is counted before the script starts, so a program it starts at
+                // once is still seen as new.
+                int processCount = Process.GetProcessesByName(Properties.Resources.NexoProcessName).Count();
                 Helper.PsExec(fileGost, Properties.Resources.e, false);
                 this.BeginInvokeEx(() => { statusLabel.Text = Properties.Resources.sss; });
                 // Blocks until the script's run of the program has started and ended.
-                WaitToClosedProcess();
+                WaitToClosedProcess(processCount);
                 File.Delete(fileGost);
                 this.BeginInvokeEx(() => { statusLabel.Text = Properties.Resources.e; });
                 Helper.MessageBox(this, "Program Firma Handlowa został pomyślnie zresetowany.", null, MessageBoxIcon.Information, MessageBoxButtons.OK);
@@ -292,13 +295,12 @@ namespace SubSync2.Forms
         }
 
         /// <summary>
-        /// Takes the current process count as a baseline. It first waits for the count to rise
-        /// above it, then for it to fall back. If no extra process ever appears, the loop keeps
-        /// waiting. Polls every 500 ms.
+        /// Takes the process count from before the script started as a baseline. It first waits
+        /// for the count to rise above it, then for it to fall back. If no extra process ever
+        /// appears, the loop keeps waiting. Polls every 500 ms.
         /// </summary>
-        private void WaitToClosedProcess()
+        private void WaitToClosedProcess(int processCount)
         {
-            int processCount = Process.GetProcessesByName(Properties.Resources.NexoProcessName).Count();
             bool someOneProcessExist = false;
             while (true)
             {

@@ -442,7 +442,7 @@ namespace SubSync2.Forms
         }
 
         /// <summary>
-        /// Loads the ERP list, then raises the one-shot AfterProductListLoaded_ERP on this worker
+        /// Loads the ERP list, then raises the one-shot AfterProductListLoaded_ERP on the UI
         /// thread. The result flag tells the completed handler whether an export was started.
         /// </summary>
         private void BgWorkerBind_DoWork(object sender, DoWorkEventArgs e)
@@ -455,7 +455,8 @@ namespace SubSync2.Forms
                 // Worked out before the event is raised, because the handler may start the export
                 // worker, which locks the form.
                 e.Result = AfterProductListLoaded_ERP?.GetInvocationList()?.Any() == true;
-                AfterProductListLoaded_ERP?.Invoke(this, e);
+                // Raised on the UI thread: the handler closes the form or starts the export.
+                this.InvokeEx(() => AfterProductListLoaded_ERP?.Invoke(this, e));
 
                 // A delegate subtracted from itself leaves null. This drops every handler so the
                 // event fires only once.
