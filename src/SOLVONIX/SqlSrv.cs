@@ -144,46 +144,53 @@ namespace SOLVONIX
             // SequentialAccess streams the column instead of loading the whole value into memory,
             // so columns must be read in order and only column 0 is read here.
             reader = query_st.ExecuteReader(CommandBehavior.SequentialAccess);
-            // loop throw the result
-            if (reader.HasRows == true)
+            try
             {
-                // Every row recreates the same file, so the last row's bytes are what it holds.
-                while (reader.Read())
+                // loop throw the result
+                if (reader.HasRows == true)
                 {
-                    // Create a file to hold the output; an existing file is truncated first.
-                    FileStream fs = new FileStream(file, FileMode.Create, FileAccess.Write);
-                    BinaryWriter bw = new BinaryWriter(fs);
-
-                    // Reset the starting byte for the new row.
-                    count = 0;
-
-                    // Read the bytes of the first column into the output
-                    // in buffer sized blocks.
-                    len = reader.GetBytes(0, count, buffer, 0, lenBuf);
-                    // GetBytes returns fewer than lenBuf bytes only on the final block, so a full
-                    // buffer means more may follow; a value exactly a multiple of 10MB ends with
-                    // one extra read returning 0.
-                    while (len == lenBuf)
+                    // Every row recreates the same file, so the last row's bytes are what it holds.
+                    while (reader.Read())
                     {
-                        bw.Write(buffer);
+                        // Create a file to hold the output; an existing file is truncated first.
+                        FileStream fs = new FileStream(file, FileMode.Create, FileAccess.Write);
+                        BinaryWriter bw = new BinaryWriter(fs);
+
+                        // Reset the starting byte for the new row.
+                        count = 0;
+
+                        // Read the bytes of the first column into the output
+                        // in buffer sized blocks.
+                        len = reader.GetBytes(0, count, buffer, 0, lenBuf);
+                        // GetBytes returns fewer than lenBuf bytes only on the final block, so a full
+                        // buffer means more may follow; a value exactly a multiple of 10MB ends with
+                        // one extra read returning 0.
+                        while (len == lenBuf)
+                        {
+                            bw.Write(buffer);
+                            bw.Flush();
+
+                            // count is the byte offset into the column, e.g. after two full blocks it
+                            // is 20971520.
+                            count += lenBuf;
+                            len = reader.GetBytes(0, count, buffer, 0, lenBuf);
+                        }
+                        // The last buffer
+                        bw.Write(buffer, 0, (int)len);
                         bw.Flush();
 
-                        // count is the byte offset into the column, e.g. after two full blocks it
-                        // is 20971520.
-                        count += lenBuf;
-                        len = reader.GetBytes(0, count, buffer, 0, lenBuf);
+                        // Close the output file.
+                        bw.Close();
+                        fs.Close();
                     }
-                    // The last buffer
-                    bw.Write(buffer, 0, (int)len);
-                    bw.Flush();
-
-                    // Close the output file.
-                    bw.Close();
-                    fs.Close();
                 }
             }
-            //close the reader
-            reader.Close();
+            finally
+            {
+                //close the reader, also when reading a row fails, so the shared connection
+                //stays usable
+                reader.Close();
+            }
         }
 
         public void Execute(string query, params SqlParameter[] parameters)
