@@ -81,6 +81,14 @@ namespace SubSync2.Tests
             return (T)typeof(ConfigForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
         }
 
+        /// <summary>
+        /// The user's click on Zapisz.
+        /// </summary>
+        private static void ClickSave(ConfigForm form)
+        {
+            typeof(ConfigForm).GetMethod("OnSaveClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+        }
+
         [Fact]
         public void Save_WritesTheWindowsValuesToTheSettings()
         {
@@ -95,7 +103,7 @@ namespace SubSync2.Tests
 
                 brokerUrl.Text = server.BaseUrl + "other.php";
                 Field<TextBox>(form, "TextBox30").Text = "wartość z okna";
-                typeof(ConfigForm).GetMethod("OnSaveClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+                ClickSave(form);
 
                 Assert.Equal(DialogResult.OK, form.DialogResult);
             }
@@ -123,7 +131,7 @@ namespace SubSync2.Tests
                 Application.DoEvents();
                 Assert.Equal("[Magazyn główny]", Field<TextBox>(form, "TextBox185").Text);
 
-                typeof(ConfigForm).GetMethod("OnSaveClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+                ClickSave(form);
 
                 Assert.Equal(DialogResult.OK, form.DialogResult);
             }
@@ -142,7 +150,7 @@ namespace SubSync2.Tests
                 // A connection field the window watches: saving now asks whether to go back and check it.
                 Field<TextBox>(form, "TextBox199").Text = "inny";
                 messages.Clear();
-                typeof(ConfigForm).GetMethod("OnSaveClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+                ClickSave(form);
 
                 Assert.Contains(messages, m => m.Contains("wrócić do łączności"));
                 Assert.Equal(0, tabs.SelectedIndex);
@@ -171,7 +179,7 @@ namespace SubSync2.Tests
                         var rules = Field<ListBox>(form, "ListBox317");
                         rules.Items.Add(new RegulaPodatkowa { KrajPlatnika = new[] { "DE" }, RodzajNabywcy = Sfera.TypKontrahenta.Firma, StatusVies = Sfera.StatusVIES.Aktywny, RodzajTransakcjiVat = "WDT" });
                         rules.Items.Add(new RegulaPodatkowa { KrajPlatnika = new[] { "DE" }, RodzajNabywcy = Sfera.TypKontrahenta.Firma, StatusVies = Sfera.StatusVIES.Nieaktywny, RodzajTransakcjiVat = "krajowa" });
-                        typeof(ConfigForm).GetMethod("OnSaveClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+                        ClickSave(form);
                     }
 
                     SOLVONIX.Settings.ClearCache();
