@@ -96,16 +96,17 @@ namespace SubSync2.Tests
         [Fact]
         public void CreateProducts_AddsEachVariantAndRefusesUsedSymbol()
         {
-            Product Variant(long localId, string symbol, string ean) => new Product
+            Product Variant(long localId, string symbol, string ean, int category) => new Product
             {
                 local_id = localId, symbol = symbol, name = "Kubek termiczny " + symbol, description = "Stal nierdzewna", ean = ean,
-                unit = "szt.", quantity = 5, weight = 0.5m, categories = new List<int> { 100 }, images = new List<byte[]> { new byte[] { 1, 2, 3 } },
+                unit = "szt.", quantity = 5, weight = 0.5m, categories = new List<int> { category }, images = new List<byte[]> { new byte[] { 1, 2, 3 } },
                 Price = new Price { price_gross = 59m, currency = "PLN" },
             };
 
             using (var client = Client())
             {
-                var results = client.CreateProducts(new List<Product> { Variant(1, "TERMO-300", "5901234123464"), Variant(2, "TERMO-500", null), Variant(3, "KUBEK-BIALY", null) }).Results;
+                // TERMO-500 is put in the leaf 110 itself, the others in its parent 100
+                var results = client.CreateProducts(new List<Product> { Variant(1, "TERMO-300", "5901234123464", 100), Variant(2, "TERMO-500", null, 110), Variant(3, "KUBEK-BIALY", null, 100) }).Results;
 
                 Assert.Equal(new[] { true, true, false }, results.Select(r => r.success));
                 Assert.StartsWith("Goods Id: ", results[0].message);

@@ -456,11 +456,13 @@ namespace Temu.Client
 
         /// <summary>
         /// This walks down the tree always taking the first child until a level has a leaf, and
-        /// then returns the first leaf. If a non-leaf has no children, indexing [0] throws.
+        /// then returns the first leaf. A category with no children is itself the leaf.
         /// </summary>
         private Goodscatslist GetFirstLeafCategoryId(Goodscatslist parentId)
         {
             var currentLevelCategories = GetCategoriesAtParentLevel(parentId.catId);
+            if (currentLevelCategories.Count == 0)
+                return parentId;
 
             var leafCategories = currentLevelCategories.Where(x => x.leaf).ToArray();
             if (leafCategories.Length > 0)
@@ -513,9 +515,8 @@ namespace Temu.Client
                 try
                 {
                     var storeProductSymbol = ValidateProduct(isExistResult.resultList, erpProduct);
-                    // The product's category may be a non-leaf. The first leaf beneath it is used,
-                    // and for a category that is already a leaf the request returns no children,
-                    // so [0] throws.
+                    // The product's category may be a non-leaf. The first leaf beneath it is used;
+                    // a category that is already a leaf is used as it is.
                     var firstLeafCategory = GetFirstLeafCategoryId(erpProduct.categories[0]);
                     var firstLeafCategoryId = firstLeafCategory.catId;
 
