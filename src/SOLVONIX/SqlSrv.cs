@@ -152,8 +152,9 @@ namespace SOLVONIX
                     // Every row recreates the same file, so the last row's bytes are what it holds.
                     while (reader.Read())
                     {
-                        // Create a file to hold the output; an existing file is truncated first.
-                        FileStream fs = new FileStream(file, FileMode.Create, FileAccess.Write);
+                        // Create a file to hold the output; an existing file is truncated first. It is
+                        // closed at the end of the row, also when reading the row fails.
+                        using FileStream fs = new FileStream(file, FileMode.Create, FileAccess.Write);
                         BinaryWriter bw = new BinaryWriter(fs);
 
                         // Reset the starting byte for the new row.
