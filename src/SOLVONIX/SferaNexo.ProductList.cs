@@ -59,9 +59,8 @@ namespace SOLVONIX
                     if (Settings.GetBool(SettingKeys.BOOL_MAGAZYNY_SUMOWANIE_PRODUKTOW))
                     {
                         // With product summing on, the filter reads this product's balance row whose
-                        // symbol is '9999'. The "> 1" / "<= 1"
-                        // split means a stock of exactly 1 counts as out of stock.
-                        whereSql += " AND (select mag_stan.si from MagazynSaldo mag_stan where mag_stan.symbol='9999' and mag_stan.TowarId = [Towary].[TowId]) " + (productFilter.StanMagazynowy.Value ? ">" : "<=") + "1";
+                        // symbol is '9999'. Any stock above zero counts as in stock.
+                        whereSql += " AND (select mag_stan.si from MagazynSaldo mag_stan where mag_stan.symbol='9999' and mag_stan.TowarId = [Towary].[TowId]) " + (productFilter.StanMagazynowy.Value ? ">" : "<=") + "0";
                     }
                     else if (Settings.GetBool(SettingKeys.BOOL_MAGAZYNY_WIELOMAGAZYNOWOSC))
                     {
@@ -69,14 +68,14 @@ namespace SOLVONIX
                         // its MagazynSaldo rows. A product with no rows gives NULL, so neither
                         // branch of the comparison matches it.
                         whereSql += " AND (select SUM(mag_stan.si) from MagazynSaldo mag_stan" +
-                                    " where mag_stan.TowarId = [Towary].[TowId] ) " + (productFilter.StanMagazynowy.Value ? ">" : "<=") + "1";
+                                    " where mag_stan.TowarId = [Towary].[TowId] ) " + (productFilter.StanMagazynowy.Value ? ">" : "<=") + "0";
                     }
                     else
                     {
                         // With a single warehouse, an arbitrary first balance row for the product
                         // is compared, since "top 1" has no ORDER BY here.
                         whereSql += " AND (select top 1 mag_stan.si from MagazynSaldo mag_stan " +
-                                    " where mag_stan.TowarId = [Towary].[TowId] ) " + (productFilter.StanMagazynowy.Value ? ">" : "<=") + "1";
+                                    " where mag_stan.TowarId = [Towary].[TowId] ) " + (productFilter.StanMagazynowy.Value ? ">" : "<=") + "0";
                     }
                 }
             }
