@@ -40,12 +40,16 @@ namespace SOLVONIX
                 " Towary.towkraj, Towary.towproducent, Towary.towzatw, Towary.towjm, Towary.towopco, Towary.towopcoval, Towary.towww, " +
                 "Towary.towdostzewewn, Towary.towwaga, Towary.towtyp, Ceny.vatstdproc, Ceny.vatstdwart, Ceny.cenanetto, Ceny.cenabrutto," +
                 " Towary.towdataost, Towary.towGNazwaTowaru, Towary.towGOPISTOWARU, Towary.Model, Towary.PublikowaniNaSerwisAukc," +
-                " Towary.PublikowaniNaWWW, Towary.PublikowaniNaMobile, Towary.towopis, Towary.towWymiaryKarta, Towary.towWymiaryPusta " +
+                " Towary.PublikowaniNaWWW, Towary.PublikowaniNaMobile, Towary.towopis, Towary.towWymiaryKarta, Towary.towWymiaryPusta," +
+                " Towary.towDodatkoweCechy1, Towary.towDodatkoweCechy2, Towary.towDodatkoweCechy3, Towary.towDodatkoweCechy4," +
+                " Towary.towDodatkoweCechy5, Towary.towDodatkoweCechy6, Towary.towDodatkoweCechy7, Towary.towDodatkoweCechy8{3} " +
                 "FROM Towary INNER JOIN [{0}] AS Ceny ON Ceny.towidentyfikator=Towary.towidentyfikator " +
                 "WHERE Towary.towidentyfikator={2} AND Ceny.messytuacja-liczbik is null",
                 tableWithPrices,
                 Settings.GetPrefixValueInt("Prefiks tabeli cen"),
-                towId);
+                towId,
+                // The extra barcodes are a column of a separate price table only.
+                tableWithPrices != "Towary" && Settings.GetBool("Synchronizuj dodatkowe kody kreskowe") ? ", Ceny.eany" : "");
 
             OrderedDictionary data = sqlSrv.GetRow(query);
             // Without this row nothing can be built, so a missing product stops here, before the
