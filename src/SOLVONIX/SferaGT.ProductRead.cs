@@ -35,6 +35,8 @@ namespace SOLVONIX
             // then matches Towary to itself.
             if (tableWithPrices == "TowaryCeny")
                 tableWithPrices = "Towary";
+            // The extra barcodes are a column of a separate price table only.
+            bool synchronizujDodatkoweKody = tableWithPrices != "Towary" && Settings.GetBool("Synchronizuj dodatkowe kody kreskowe");
 
             string query = string.Format("SELECT Towary.towidentyfikator, Towary.towkod, Towary.toweskod, Towary.towopis, Towary.towstatus," +
                 " Towary.towkraj, Towary.towproducent, Towary.towzatw, Towary.towjm, Towary.towopco, Towary.towopcoval, Towary.towww, " +
@@ -48,8 +50,7 @@ namespace SOLVONIX
                 tableWithPrices,
                 Settings.GetPrefixValueInt("Prefiks tabeli cen"),
                 towId,
-                // The extra barcodes are a column of a separate price table only.
-                tableWithPrices != "Towary" && Settings.GetBool("Synchronizuj dodatkowe kody kreskowe") ? ", Ceny.eany" : "");
+                synchronizujDodatkoweKody ? ", Ceny.eany" : "");
 
             OrderedDictionary data = sqlSrv.GetRow(query);
             // Without this row nothing can be built, so a missing product stops here, before the
@@ -84,7 +85,7 @@ namespace SOLVONIX
                     manufacturer_code = Helper.Coalesce(data["towproducent"], string.Empty).ToString()
                 };
 
-                if (tableWithPrices != "Towary" && Settings.GetBool("Synchronizuj dodatkowe kody kreskowe"))
+                if (synchronizujDodatkoweKody)
                 {
                     product.SetExtendedProperties_Json("towEanyDodatkowe", Helper.Coalesce(data["eany"], string.Empty).ToString());
                 }
